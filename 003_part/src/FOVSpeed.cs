@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class FOVSpeed : MonoBehaviour
+{
+    private Camera cam;
+    private bool NoAutostop;
+
+    private void Start()
+    {
+        cam = gameObject.GetComponent<Camera>();
+    }
+
+    private void Update()
+    {
+        // FOV runs from 50 at rest to 60 at maxSpeed; at half speed it is 55.
+        if (!NoAutostop)
+            cam.fieldOfView = 50 + TrainController.Instance.speed / TrainController.Instance.maxSpeed * 10 ;
+        else
+            cam.fieldOfView = Mathf.Lerp(cam.fieldOfView, 50, Time.deltaTime);
+
+    }
+
+    public void AutoStop()
+    {
+        NoAutostop = true;
+    }
+
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class NewUICoins : MonoBehaviour {
+
+    Text text;
+
+	// Use this for initialization
+	void Start () {
+        text = GetComponent<Text>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        // Refreshed every frame; it shows Stats.Exp as the coin count.
+        text.text = Stats.Exp + "";
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No members; the component carries no behaviour.
+/// </summary>
+public class OrientationDevice : MonoBehaviour
+{
+}

@@ -1,0 +1,133 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Holds one train's parts and turns its navmesh sources on or off as doors open and passengers are
+/// scanned.
+/// </summary>
+public class Train : MonoBehaviour
+{
+    /// <summary>
+    /// Set only by a train marked isPlayer; if several are marked, the last one to run Awake wins.
+    /// </summary>
+    public static Train player;
+
+    public string NameTrain;
+    public bool isPlayer;
+    public bool canMove;
+    public TrainSpawner nextSpawner;
+    
+    [HideInInspector]
+    public TrainUserControls trainUserController;
+    [HideInInspector]
+    public TrainController trainController;
+    [HideInInspector]
+    public TrainPassangerMood mood;
+
+    public Station currentStation;
+    public Doors[] leftDoors;
+    public Doors[] rightDoors;
+    public Collider stayCollider;
+    public List<PassangerController> passangersInTrain;
+
+    public int vagonCapacity;
+
+    public Transform vagonLink;
+    
+    public bool mainTrain;
+    public List<Transform> sitPoints = new List<Transform>();
+    public List<GameObject> trainNavModels = new List<GameObject>();
+
+    public List<Transform> doorsPosition = new List<Transform>();
+
+    private void Awake()
+    {
+        if (isPlayer)
+            player = this;
+
+        // Components are looked up in children, so they may sit on child objects of the train.
+        trainController = GetComponentInChildren<TrainController>();
+        mood = GetComponentInChildren<TrainPassangerMood>();
+        if (isPlayer)
+            trainUserController = GetComponentInChildren<TrainUserControls>();
+        
+    }
+
+    private void OnEnable()
+    {
+        EventAgregator.AddListener("OpenDoors", EnableNavMesh);
+        EventAgregator.AddListener("PassangersScan", DisableNavMesh);
+    }
+
+    private void OnDisable()
+    {
+        EventAgregator.RemoveListener("OpenDoors", EnableNavMesh);
+        EventAgregator.RemoveListener("PassangersScan", DisableNavMesh);
+    }
+
+    /// <summary>
+    /// Adds a NavMeshSourceTag the first time and only re-enables it after that, so a model never
+    /// gets two tags.
+    /// </summary>
+    void EnableNavMesh()
+    {
+        foreach (var m in trainNavModels)
+        {
+            var e = m.GetComponent<NavMeshSourceTag>();
+            if (e != null)
+                e.enabled = true;
+            else
+                m.AddComponent<NavMeshSourceTag>();
+        }
+    }
+    void DisableNavMesh()
+    {
+        foreach (var m in trainNavModels)
+        {
+            var e = m.GetComponent<NavMeshSourceTag>();
+            if (e != null)
+                e.enabled = false;
+        }
+    }
+
+    /// <summary>
+    /// Logs trains placed in the scene that are missing from GameController's list; this has no
+    /// other effect.
+    /// </summary>
+    private void Start()
+    {
+        bool inList = false;
+        foreach (var t in GameController.Instance.trains)
+        {
+            if (t == this)
+            {
+                inList = true;
+            }
+        }
+        if (!inList)
+            Debug.Log("Unspawned train spoted: " + gameObject.name);
+    }
+
+    private void Update()
+    {
+        
+    }
+
+    /// <summary>
+    /// The player loses on touching any collider whose parent has a Train with isEventTrain set;
+    /// other trains are ignored.
+    /// </summary>
+    private void OnTriggerEnter(Collider col)
+    {
+        if (isPlayer)
+        {
+            var train = col.transform.GetComponentInParent<Train>();
+            if (train)
+            {
+                if (train.trainController.isEventTrain)
+                    NGameMenu.Instance.OnLost();
+            }
+        }
+    }
+    
+}

@@ -1,0 +1,119 @@
+using UnityEngine;
+
+public class TrainFixedSliderControls : MonoBehaviour
+{
+
+    public enum StateSpeed
+    {
+        X2,
+        X1,
+        O,
+        T1,
+        T2
+
+    }
+
+    TrainEngine engine;
+    public StateSpeed SpeedState;
+
+    TrainSliderView view;
+	
+	void Start ()
+    {
+
+        engine = GetComponent<TrainEngine>();
+        // As with the lever, trains other than the player destroy their GameObject, and view then
+        // stays null for the subscription below.
+        if (Train.player.trainController == engine)
+        {
+            view = Resources.Load<TrainSliderView>("InterfacePrefabs/FixedControlls");
+            view =Instantiate(view);
+            view.transform.SetParent(EndGameNextButton.Instance.GameCanvas.transform, false);
+            
+        }
+        else
+        {
+            Destroy(gameObject);
+            Debug.LogError("Train" + gameObject.name + "can't use TrainSliderControls becose is not a player");
+        }
+
+     
+        // The FixedSlider reports the notch; the slider value still sets the target speed in the
+        // drive notches and in T2.
+        view.slider.gameObject.GetComponent<FixedSlider>().changeSpeedState += SetStateSpeed;
+
+    }
+
+    private void OnEnable()
+    {
+        if (view)
+        {
+            view.Activate();
+        }
+    }
+
+    private void OnDisable()
+    {
+        if (view)
+        {
+            view.Deactivate();
+        }
+        
+    }
+
+    private void FixedUpdate()
+    {
+
+        // Snaps to a stop at low slider and low speed, and the braking acceleration below 0.15
+        // matches the free slider.
+        if (view.slider.value < 0.1f && engine.speed < 0.2f)
+            engine.speed = 0;
+        engine.vertical = view.slider.value;
+
+        if (view.slider.value < 0.15f)
+            engine.acceleration = 0.25f;
+        else
+            engine.acceleration = 0.05f;
+
+        switch (SpeedState)
+        {
+            case StateSpeed.X2:
+                engine.speed = Mathf.Lerp(engine.speed, engine.maxSpeed * view.slider.value, Time.deltaTime *  engine.acceleration);
+                break;
+            case StateSpeed.X1:
+                engine.speed = Mathf.Lerp(engine.speed, engine.maxSpeed * view.slider.value, Time.deltaTime * engine.acceleration);
+                break;
+            case StateSpeed.O:
+                if (engine.speed > 0)
+                {
+                    // The -= in the argument cuts engine.speed by 90*deltaTime before the Lerp, as
+                    // in SwitchSlider.
+                    engine.speed = Mathf.Lerp(engine.speed, engine.speed -= (Time.deltaTime * 90), Time.deltaTime  * engine.acceleration);
+                    engine.vertical = view.slider.value;
+                }
+                break;
+            case StateSpeed.T1:
+                if (engine.speed > 0)
+                {
+                    engine.speed = Mathf.Lerp(engine.speed, engine.speed -= (Time.deltaTime * 880), Time.deltaTime * engine.acceleration);
+                }
+                else
+                    engine.speed = 0;
+                break;
+            // T2 eases toward the slider target just as the drive notches do, so it brakes only as
+            // far as the slider is lowered.
+            case StateSpeed.T2:
+                if (engine.speed > 0)
+                    engine.speed = Mathf.Lerp(engine.speed , engine.maxSpeed * view.slider.value, Time.deltaTime * engine.acceleration);
+                else
+                    engine.speed = 0;
+                break;
+        }
+        
+    }
+
+    void SetStateSpeed(StateSpeed state)
+    {
+        SpeedState = state;
+    }
+}
