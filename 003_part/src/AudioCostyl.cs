@@ -9,7 +9,7 @@ public class AudioCostyl : MonoBehaviour {
 
 	void Update () 
 	{
-		if(NGameMenu.Instance.State==NGameMenu.GameState.paused)
+		if(NGameMenu.Instance.State==NGameMenu.NGameMenuState.Pause)
 		{
 			s.SetActive(true);
 		}

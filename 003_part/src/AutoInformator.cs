@@ -8,7 +8,7 @@ public class AutoInformator : MonoBehaviour
 {
     public static AutoInformator Instance;
 
-    public enum StatusInfo { BeforeStation, OnStation, AfterStation, LastStation}
+    public enum StatusInfo { BeforeStation, OnStation, AfterStation, LastStation, ToDepo}
     public StatusInfo State;
 
     public AudioClip[] StationsEN;
@@ -52,6 +52,16 @@ public class AutoInformator : MonoBehaviour
     public int Koef = 1; 
 
     public bool isPlaying;
+
+    /// <summary>
+    /// While set, each change of the train's state is announced at once, as for a rider on board.
+    /// </summary>
+    public bool AutoPlay;
+    /// <summary>
+    /// The train announced for; without one the train this object sits in is used.
+    /// </summary>
+    [HideInInspector]
+    public MainTrain train;
     
     private void Awake()
     {
@@ -72,6 +82,53 @@ public class AutoInformator : MonoBehaviour
                 CurStations[i] = StationsEN[i];
                 lang = "EN";
             }
+        }
+    }
+
+    /// <summary>
+    /// State follows the train: OnStation on coming into a station, AfterStation with the next
+    /// station's index on leaving it, ToDepo on entering the depot.
+    /// </summary>
+    private void Start()
+    {
+        if (!train)
+        {
+            train = GetComponentInParent<MainTrain>();
+        }
+        if (train)
+        {
+            train.trainState.onStateChange += OnTrainState;
+        }
+    }
+
+    private void OnDestroy()
+    {
+        if (train)
+        {
+            train.trainState.onStateChange -= OnTrainState;
+        }
+    }
+
+    void OnTrainState(TrainState.State trainState)
+    {
+        switch (trainState)
+        {
+            case TrainState.State.onStationEnter:
+                State = StatusInfo.OnStation;
+                break;
+            case TrainState.State.onStationExit:
+                NextIndex();
+                State = StatusInfo.AfterStation;
+                break;
+            case TrainState.State.onDepoEnter:
+                State = StatusInfo.ToDepo;
+                break;
+            default:
+                return;
+        }
+        if (AutoPlay)
+        {
+            PlaySound();
         }
     }
 

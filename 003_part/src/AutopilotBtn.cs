@@ -52,7 +52,7 @@ public class AutopilotBtn : MonoBehaviour
         {
             // Leaving autopilot goes back to the control type saved in Stats, not to a fixed
             // slider.
-            Train.player.controlManager.SetControlsType(Stats.GetTypeSpeed());
+            Train.player.controlManager.SetControlsType(Stats.GetTypeSpeed() == "GradSpeed" ? ControlManager.ControlsType.FixedSlider : ControlManager.ControlsType.StandartSlider);
             PlayerPrefsHelper.SetInt("Autopilot", 0);
             SoundPlayer.Instance.Play("CloseAuto");
         }

@@ -320,7 +320,7 @@ public class AutopilotController : MonoBehaviour
         // pauses the stay.
         while (timeOnStation > 0)
         {
-            if (NGameMenu.Instance.State == NGameMenu.StateOfMenu.Closed)
+            if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Play)
             {
                 timeOnStation--;
             }

@@ -337,7 +337,7 @@ public class AutopilotV1 : MonoBehaviour {
 				speed = 0.01f;
 						}
 
-				TrainController trainEngine = Train.player.trainController;
+				TrainEngine trainEngine = Train.player.trainController;
 
 				while (StationStopTrain_MiniGame.Instance.stopPoint == null) {
 					yield return null;

@@ -72,7 +72,7 @@ public class ControlManager : MonoBehaviour
             else
             {
                 
-                SetControlsType(Stats.GetTypeSpeed());
+                SetControlsType(Stats.GetTypeSpeed() == "GradSpeed" ? ControlsType.FixedSlider : ControlsType.StandartSlider);
             }
         }
         else

@@ -80,7 +80,7 @@ public class DepoController : MonoBehaviour {
 			currentTrain.enabled = false;
 			currentTrain.GetComponent<RouteFollower> ().enabled = false;
 			currentTrain.GetComponentInChildren<TrainUserControls> ().enabled = false;
-			currentTrain.GetComponentInChildren<TrainController> ().enabled = false;
+			currentTrain.GetComponentInChildren<TrainEngine> ().enabled = false;
 			currentTrain.GetComponentInChildren<Camera> ().gameObject.SetActive (false);
 			currentTrain.GetComponentInChildren<TrainLights> ().gameObject.SetActive (false);
 			
@@ -89,7 +89,7 @@ public class DepoController : MonoBehaviour {
 				currentVagon = Instantiate (vagonPrefabs [i], currentTrain.vagonLink.position, currentTrain.vagonLink.rotation) as Train;
 				currentVagon.enabled = false;
 				currentVagon.GetComponent<RouteFollower> ().enabled = false;	
-				currentVagon.GetComponentInChildren<TrainController> ().enabled = false;
+				currentVagon.GetComponentInChildren<TrainEngine> ().enabled = false;
 			}
 		}
 	}

@@ -39,7 +39,7 @@ public class EngineLoop : MonoBehaviour
     {
 
         // Any open menu mutes the engine loop.
-        if (NGameMenu.Instance.State == NGameMenu.MenuState.Off)
+        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Play)
         {
             if (!UserSettings.SoundEnabled)
             {

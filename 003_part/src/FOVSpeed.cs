@@ -14,7 +14,7 @@ public class FOVSpeed : MonoBehaviour
     {
         // FOV runs from 50 at rest to 60 at maxSpeed; at half speed it is 55.
         if (!NoAutostop)
-            cam.fieldOfView = 50 + TrainController.Instance.speed / TrainController.Instance.maxSpeed * 10 ;
+            cam.fieldOfView = 50 + TrainEngine.Instance.speed / TrainEngine.Instance.maxSpeed * 10 ;
         else
             cam.fieldOfView = Mathf.Lerp(cam.fieldOfView, 50, Time.deltaTime);
 

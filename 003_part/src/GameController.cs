@@ -118,6 +118,8 @@ public class GameController : MonoBehaviour
     public bool EndSection = false;
     [Header("Направление движения поезда:")]
     public bool forwardDirection = false;
+    public bool SkyboxCamera;
+    public bool OcclusionCamera = true;
 
 
     public Train[] trains;

@@ -15,6 +15,11 @@ public class GameSettingPanel : MonoBehaviour
 	public GameObject MusicPanel;
 
 	/// <summary>
+	/// Raised when the player changes the throttle type: "GradSpeed" is the notched slider.
+	/// </summary>
+	public static event System.Action<ControlManager.ControlsType> onChangeControlls = delegate { };
+
+	/// <summary>
 	/// Restores every control from stored settings so the switches match saved state before any
 	/// click.
 	/// </summary>
@@ -139,6 +144,7 @@ public class GameSettingPanel : MonoBehaviour
 			ChangeType(true);
 		}
 		LoadTypeSpeed();
+		onChangeControlls(Stats.GetTypeSpeed() == "GradSpeed" ? ControlManager.ControlsType.FixedSlider : ControlManager.ControlsType.StandartSlider);
 		SoundPlayer.Instance.PlayClick();
 	}
 

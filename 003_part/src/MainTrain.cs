@@ -6,9 +6,10 @@ using UnityEngine;
 /// </summary>
 public class MainTrain : Train
 {
-    public bool isPlayer = false;
     public Train[] vagons;
     public Transform PointFront;
+    [HideInInspector]
+    public DoorSound soundDoors;
     void Awake()
     {
         if (isPlayer)
@@ -17,8 +18,12 @@ public class MainTrain : Train
             Train.player = this;
         }
         
-        // Cars wait for mainTrain to be set, and it is set on the lead car as well.
+        // The lead car is its own mainTrain and gives it to its cars, which wait for it in Init.
         mainTrain = this;
+        foreach (Train vagon in vagons)
+        {
+            vagon.mainTrain = this;
+        }
         trainController = GetComponent<TrainEngine>();
         controlManager = GetComponent<ControlManager>();
         // Missing ControlManager, TrainState, DoorsController and TrainSpeedLimits are added, so
@@ -46,6 +51,7 @@ public class MainTrain : Train
         mood = GetComponentInChildren<TrainPassangerMood>();
 
         routeFollower = GetComponent<RouteFollower>();
+        soundDoors = GetComponentInChildren<DoorSound>();
 
         trainSpeedLimits = GetComponent<TrainSpeedLimits>();
         if (trainSpeedLimits == null)

@@ -9,6 +9,7 @@ using AMEvents;
 /// </summary>
 public class MapController : MonoBehaviour
 {
+    public static MapController Instance;
     public TweenScale MapContainerTween;
     public float MaxScale;
     public float MinScale;
@@ -37,7 +38,7 @@ public class MapController : MonoBehaviour
     public GameObject ComingSoon;
     public GameObject BuyRoutePanel;
     public GameObject AccessContainer;
-    private string nameScene;
+    public string nameScene;
     private bool auto;
 
     public int PriceMapSilver;
@@ -46,13 +47,14 @@ public class MapController : MonoBehaviour
     public int PriceGoldToken;
     public Transform fromPoint;
     public Text CurrentStationDeparture;
-    private LineInfoMenu CurrentLine;
+    public LineInfoMenu CurrentLine;
     private int CurStationPassenger;
     public GameObject SilverPayPassanger;
     public GameObject GoldPayPassanger;
 
     void OnEnable()
     {
+        Instance = this;
         // Re-applies the stored line and lock visuals every time the menu opens, since the
         // player's level may have changed while it was hidden.
         SelectLine(NumLine);
@@ -429,6 +431,16 @@ public class MapController : MonoBehaviour
     public void SetLineStations()
     {
         CurrentLine = LinesInfo[NumLine];
+        CurrentStationDeparture.text = string.Empty + Localizator.GetString(CurrentLine.NameStations[0]);
+        PlayerPrefsHelper.SetInt("SpawnStationPass", 0);
+        CurStationPassenger = 0;
+    }
+
+    /// <summary>
+    /// As SetLineStations, for a line that SimpleLineSelector has already put in CurrentLine.
+    /// </summary>
+    public void SetInAppLineStations()
+    {
         CurrentStationDeparture.text = string.Empty + Localizator.GetString(CurrentLine.NameStations[0]);
         PlayerPrefsHelper.SetInt("SpawnStationPass", 0);
         CurStationPassenger = 0;

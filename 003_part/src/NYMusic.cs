@@ -69,6 +69,18 @@ public class NYMusic : MonoBehaviour
     }
 
     /// <summary>
+    /// Called as a game starts. In the game the volume follows the music setting every frame, so
+    /// the special music goes on only if the chosen train has turned it on; otherwise it stops.
+    /// </summary>
+    public void CheckTrainBeforeStart()
+    {
+        if (mute || Music.volume <= 0f)
+        {
+            Music.Stop();
+        }
+    }
+
+    /// <summary>
     /// Fades from the current volume over duration. Example: duration 2, 1 s in gives t 0.5,
     /// halfway to the target. The final value is set again after the loop.
     /// </summary>

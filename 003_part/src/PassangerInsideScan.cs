@@ -73,7 +73,7 @@ public class PassangerInsideScan : MonoBehaviour
         PassangerController passanger = col.GetComponentInParent<PassangerController>();
         // Counts only while the train stands still, so riders carried through a moving car do not
         // change the count.
-        if (passanger && TrainController.Instance.speed == 0)
+        if (passanger && TrainEngine.Instance.speed == 0)
         {
             GameController.Instance.passangersInTrain--;
 
@@ -91,7 +91,7 @@ public class PassangerInsideScan : MonoBehaviour
         PassangerController passanger = col.GetComponentInParent<PassangerController>();
         // Only riders sent to a seat by GoInside are counted; setting them to inside right after
         // stops a second collider from counting them again.
-        if (passanger != null && TrainController.Instance.speed == 0 && passanger.state == PassangerController.PState.goSit)
+        if (passanger != null && TrainEngine.Instance.speed == 0 && passanger.state == PassangerController.PState.goSit)
         {
             // The mood starts on the first rider, checked before the increment.
             if (GameController.Instance.passangersInTrain == 0 && MoodManager.Instance != null)

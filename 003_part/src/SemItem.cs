@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -18,6 +19,16 @@ public class SemItem : MonoBehaviour
     [HideInInspector]
     public Transform Target;
     public float koefSpeed = 3.6f;
+    [Header("Соседние семафоры (заполняет SemaphoreRoute):")]
+    public SemItem nextNode;
+    public SemItem previosNode;
+    [Header("Точки маршрута в зоне после семафора:")]
+    public List<itemRoute> pointsZone = new List<itemRoute>();
+    /// <summary>
+    /// Trains now in the zone after this signal.
+    /// </summary>
+    [HideInInspector]
+    public List<Train> trains = new List<Train>();
 
     public enum State
     {
@@ -69,6 +80,23 @@ public class SemItem : MonoBehaviour
                 Red.SetActive(!Red.activeSelf);
                 Green.SetActive(false);
                 break;
+        }
+    }
+
+    /// <summary>
+    /// The limit in km/h in the zone after this signal while the signal ahead shows state: the
+    /// zone's WarningSpeed on green, at most 40 on orange and 0 on red.
+    /// </summary>
+    public float GetZoneLimit(State state)
+    {
+        switch (state)
+        {
+            case State.Green:
+                return WarningSpeed;
+            case State.Orange:
+                return Mathf.Min(WarningSpeed, 40f);
+            default:
+                return 0f;
         }
     }
 

@@ -52,14 +52,14 @@ using UnityEngine;
 				// counts as false.
 				SoundsTrain.SetActive((bool)train.currentStation.playerPassanger || (bool)train.PlayerPassanger);
 			}
-			if (state==TrainState.State.onStationLeft)
+			if (state==TrainState.State.onStationExit)
 			if(train.PlayerPassanger==null)
 			{
 				// Leaving without a passenger turns the sounds off after 5 seconds.
 				Invoke("DisableSound",5f);
 			}
 
-			if (state == TrainState.State.onStationLeft)
+			if (state == TrainState.State.onStationExit)
 				if (train.PlayerPassanger)
 				{
 					SoundsTrain.SetActive(true);

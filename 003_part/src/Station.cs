@@ -44,6 +44,12 @@ public class Station : MonoBehaviour
 
     List<Train> trainVagons = new List<Train>();
 
+    /// <summary>
+    /// The walking player while on this station's platform; null when the player is elsewhere.
+    /// </summary>
+    [HideInInspector]
+    public FPSController playerPassanger;
+
     private void Start()
     {
         this.stopPositionForward.gameObject.SetActive(false);
@@ -283,6 +289,11 @@ public class Station : MonoBehaviour
                 TrainSpeedControlManager.Instance.StartRecomendation(stopPositionBackward.position);
             }
         }
+    }
+
+    public void DeletePassanger(PassangerController passanger)
+    {
+        passangers.Remove(passanger);
     }
 
     public bool HasAnyPassangersToGoToTrain()

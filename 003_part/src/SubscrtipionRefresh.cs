@@ -48,7 +48,7 @@ public class SubscrtipionRefresh : MonoBehaviour
             {
                 // On success the stored date is reset to now, restarting the interval, but only if
                 // the handler was attached in OnEnable.
-                PELLATOR.Store.PELLATORStoreManager.Instance.Refresh(RefreshSuccessHandler);
+                PELLATOR.Store.PELLATORStoreManager.Instance.Refresh(RefreshSuccessHandler, () => { });
             }
 
             Debug.Log("DIFF = " + datediff);

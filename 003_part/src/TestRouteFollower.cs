@@ -61,7 +61,7 @@ public class TestRouteFollower : MonoBehaviour
 
 	void NextPoint ()
 	{
-		var ind = currentRoute.points.IndexOf (currentPoint);
+		var ind = currentRoute.points.FindIndex (p => p.transform == currentPoint);
 
 		// Reaching index 0 means the route has wrapped to its start, which fires RespawnTrain.
 		if (ind == 0)
@@ -71,10 +71,10 @@ public class TestRouteFollower : MonoBehaviour
 		}
 
 		if (forward) {
-			cur = currentRoute.points.FindIndex (p => p == currentPoint);
+			cur = currentRoute.points.FindIndex (p => p.transform == currentPoint);
 		} else {
 			// Going backward, cur counts from the end: with 10 points and index 3 it reports 7.
-			cur = currentRoute.points.Count - currentRoute.points.FindIndex (p => p == currentPoint);
+			cur = currentRoute.points.Count - currentRoute.points.FindIndex (p => p.transform == currentPoint);
 		} 
 
 		onNextPointMain (cur);
@@ -82,14 +82,14 @@ public class TestRouteFollower : MonoBehaviour
 		if (forward) {
 		
 				if (ind + 1 < currentRoute.points.Count) {
-						currentPoint = currentRoute.points [ind + 1];
+						currentPoint = currentRoute.points [ind + 1].transform;
 				} else {
 						NextRoute ();
 				}
 		} else {
 			if(ind-1 >= 0)
 			{
-				currentPoint = currentRoute.points[ind-1];
+				currentPoint = currentRoute.points[ind-1].transform;
 			}else
 			{
 
@@ -107,9 +107,9 @@ public class TestRouteFollower : MonoBehaviour
 
 			if (currentRoute) {
 				if (forward) {
-					currentPoint = currentRoute.points [0];
+					currentPoint = currentRoute.points [0].transform;
 				} else {
-					currentPoint = currentRoute.points [currentRoute.points.Count - 1];
+					currentPoint = currentRoute.points [currentRoute.points.Count - 1].transform;
 				}
 			}
 		}
@@ -128,9 +128,9 @@ public class TestRouteFollower : MonoBehaviour
 		if (currentRoute) {
 
 			if (forward) {
-				currentPoint = currentRoute.points [0];
+				currentPoint = currentRoute.points [0].transform;
 			} else {
-				currentPoint = currentRoute.points [currentRoute.points.Count - 1];
+				currentPoint = currentRoute.points [currentRoute.points.Count - 1].transform;
 			}
 
 		} else {

@@ -20,9 +20,32 @@ public class Train : MonoBehaviour
     [HideInInspector]
     public TrainUserControls trainUserController;
     [HideInInspector]
-    public TrainController trainController;
+    public TrainEngine trainController;
     [HideInInspector]
     public TrainPassangerMood mood;
+    [HideInInspector]
+    public ControlManager controlManager;
+    [HideInInspector]
+    public TrainState trainState;
+    [HideInInspector]
+    public TrainSpeedLimits trainSpeedLimits;
+    [HideInInspector]
+    public CrashTrain crashTrain;
+    [HideInInspector]
+    public DoorsController doorsController;
+    [HideInInspector]
+    public RouteFollower routeFollower;
+    [HideInInspector]
+    public AutoInformator InformatorTrain;
+    /// <summary>
+    /// The walking player while riding this train; null when nobody rides it.
+    /// </summary>
+    [HideInInspector]
+    public FPSController PlayerPassanger;
+    /// <summary>
+    /// Set on cars whose model the ReverseVagon event turns around.
+    /// </summary>
+    public bool ReverseVagon;
 
     public Station currentStation;
     public Doors[] leftDoors;
@@ -34,7 +57,11 @@ public class Train : MonoBehaviour
 
     public Transform vagonLink;
     
-    public bool mainTrain;
+    /// <summary>
+    /// The lead car of this train's consist; on the lead car it is the car itself.
+    /// </summary>
+    [HideInInspector]
+    public MainTrain mainTrain;
     public List<Transform> sitPoints = new List<Transform>();
     public List<GameObject> trainNavModels = new List<GameObject>();
 
@@ -46,7 +73,7 @@ public class Train : MonoBehaviour
             player = this;
 
         // Components are looked up in children, so they may sit on child objects of the train.
-        trainController = GetComponentInChildren<TrainController>();
+        trainController = GetComponentInChildren<TrainEngine>();
         mood = GetComponentInChildren<TrainPassangerMood>();
         if (isPlayer)
             trainUserController = GetComponentInChildren<TrainUserControls>();

@@ -46,9 +46,9 @@ public class TrainUISpawner : MonoBehaviour
         instnatiateObj = Instantiate(Prefab) as GameObject;
 
         // A prefab may carry a UI item, stats, or both; only UI items are placed under Target.
-        if (instnatiateObj.GetComponent<uiMenuTrain>())
+        if (instnatiateObj.GetComponent<MenuTrain>())
         {
-            instnatiateObj.GetComponent<uiMenuTrain>().Index = i;
+            instnatiateObj.GetComponent<MenuTrain>().Index = i;
             instnatiateObj.transform.SetParent(Target.transform, false);
         }
 

@@ -40,7 +40,7 @@ public class VagonEngine : MonoBehaviour
 
         // Movement runs only in the START menu state; in any other state the car stays where it
         // is.
-        if (NGameMenu.Instance.State == NGameMenu.States.START) {
+        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Play) {
             speed = train.trainController.speed;
             angularSpeed = train.trainController.angularSpeed;
 

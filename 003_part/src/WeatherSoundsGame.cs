@@ -64,7 +64,7 @@ public class WeatherSoundsGame : MonoBehaviour
     void StatusChange(object param)
     {
         // Если есть котнроллер меню и включен звук и не стоит на паузе
-        if (NGameMenu.Instance != null && NGameMenu.Instance.State == NGameMenu.MenuState.Off && UserSettings.SoundEnabled)
+        if (NGameMenu.Instance != null && NGameMenu.Instance.State == NGameMenu.NGameMenuState.Play && UserSettings.SoundEnabled)
         {
             MainObjectSet.SetActive(true);
         }

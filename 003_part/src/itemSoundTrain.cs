@@ -26,7 +26,7 @@ public class itemSoundTrain : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (NGameMenu.Instance.State == NGameMenu.MenuState.Off)
+        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Play)
         {
             if (UserSettings.SoundEnabled == false)
             {

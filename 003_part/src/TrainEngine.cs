@@ -1,7 +1,8 @@
+using System;
 using System.Collections;
 using UnityEngine;
 
-public class TrainController : MonoBehaviour
+public class TrainEngine : MonoBehaviour
 {
 
     /// <summary>
@@ -17,7 +18,7 @@ public class TrainController : MonoBehaviour
     }
 
     public string displaySpeed = string.Empty;
-    public static TrainController Instance;
+    public static TrainEngine Instance;
 
     public bool isEventTrain;
     public string speedometer;
@@ -30,8 +31,9 @@ public class TrainController : MonoBehaviour
     bool isStoped;
     float _speed;
     /// <summary>
-    /// Fires TrainStoped or TrainStarted only when the 0.01 threshold is crossed, and only once a
-    /// player train exists; isStoped keeps each event from repeating every frame.
+    /// Fires trainStoped or trainStarted only when the 0.01 threshold is crossed; isStoped keeps
+    /// each event from repeating every frame. The player's engine also raises the global
+    /// TrainStoped and TrainStarted events.
     /// </summary>
     public float speed
     {
@@ -39,21 +41,42 @@ public class TrainController : MonoBehaviour
         set
         {
             _speed = value;
-            if (Train.player)
+            if (!isStoped)
             {
-                if (!isStoped)
+                if (speed < 0.01f)
                 {
-                    if (speed < 0.01f)
-                    {
-                        EventAgregator.Invoke("TrainStoped"); isStoped = true;
-                    }
-                }
-                else if (speed > 0.01f)
-                {
-                    EventAgregator.Invoke("TrainStarted"); isStoped = false;
+                    isStoped = true;
+                    if (Train.player == train)
+                        EventAgregator.Invoke("TrainStoped");
+                    trainStoped();
                 }
             }
+            else if (speed > 0.01f)
+            {
+                isStoped = false;
+                if (Train.player == train)
+                    EventAgregator.Invoke("TrainStarted");
+                trainStarted();
+            }
         }
+    }
+
+    public event Action trainStoped = delegate { };
+    public event Action trainStarted = delegate { };
+
+    /// <summary>
+    /// Throttle from 0 to 1 as the controls last set it.
+    /// </summary>
+    public float vertical;
+
+    /// <summary>
+    /// Takes the throttle and eases speed toward that share of maxSpeed at the current
+    /// acceleration; the controls call it every physics step.
+    /// </summary>
+    public void ChangeSpeed(float vertical)
+    {
+        this.vertical = vertical;
+        speed = Mathf.Lerp(speed, maxSpeed * vertical, Time.deltaTime * acceleration);
     }
 
     public float angularSpeed;
@@ -121,6 +144,8 @@ public class TrainController : MonoBehaviour
         }
 
         Instance = this;
+        if (!follower)
+            follower = GetComponent<RouteFollower>();
         if (follower)
             target = follower.target;
         fixedY = transform.position.y;
@@ -153,11 +178,11 @@ public class TrainController : MonoBehaviour
 
     public void FixedUpdate()
     {
-        if (NGameMenu.Instance.State == NGameMenu.GameState.Game)
+        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Play)
         {
-            // Companion trains copy the player's speed, turn rate and damper so they hold
-            // formation. Event trains keep their own speed with a fixed damper.
-            if (!train.isPlayer)
+            // Companion trains without controls of their own copy the player's speed, turn rate and
+            // damper so they hold formation. Event trains keep their own speed with a fixed damper.
+            if (!train.isPlayer && !train.controlManager)
             {
                 if (!isEventTrain)
                 {
@@ -173,7 +198,11 @@ public class TrainController : MonoBehaviour
             else
             {
                 lastSpeed = speed;
-                if (!GradSpeed)
+                if (train.controlManager)
+                {
+                    // The ControlManager's controls set the speed themselves.
+                }
+                else if (!GradSpeed)
                 {
                     // Small throttle at low speed snaps to a full stop so the Lerp does not creep
                     // forward forever.

@@ -1,0 +1,6 @@
+public enum PassengerDensity
+{
+    Low,
+    Normal,
+    High
+}

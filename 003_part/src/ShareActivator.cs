@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the share button of the trips chart once the tab cursor has moved there.
+/// </summary>
+public class ShareActivator : MonoBehaviour
+{
+    public static ShareActivator Instance;
+    public float Delay = 0.5f;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public void LateActivate()
+    {
+        CancelInvoke("Activate");
+        Invoke("Activate", Delay);
+    }
+
+    void Activate()
+    {
+        RepostManager.Instance.SetBtn(true);
+    }
+}

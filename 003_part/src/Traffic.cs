@@ -1,0 +1,7 @@
+public enum Traffic
+{
+    RU,
+    EU,
+    US,
+    ASIA
+}
