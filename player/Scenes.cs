@@ -1,3 +1,4 @@
+using PELLATOR.Store;
 using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -45,12 +46,23 @@ namespace Player
             Kit.Obj("EventSystem").AddComponent<EventSystem>();
         }
 
+        /// <summary>The menu's store; its catalogue is what the store console sells.</summary>
+        static PELLATORStoreManager Store;
+        /// <summary>The menu's train shop and garage state.</summary>
+        static TrainsManagerInterface Trains;
+
         /// <summary>
-        /// The menu: a canvas with the start screen (MainScreen) and the windows each part adds.
+        /// The menu: the store and the train manager, a canvas with the start screen (MainScreen)
+        /// and the windows each part adds.
         /// </summary>
         static void Menu()
         {
             Common();
+            Store = Kit.Obj("Store").AddComponent<PELLATORStoreManager>();
+            Store.consumables = new[] { Kit.Item<PELLATORItemConsumable>("coins", "$0.99") };
+            Store.nonconsumables = new[] { Kit.Item<PELLATORItemNonconsumable>("vip", "$4.99"), Kit.Item<PELLATORItemNonconsumable>("noads", "$2.99") };
+            Store.subscriptions = new[] { Kit.Set(Kit.Item<PELLATORItemSubscription>("subscription", "$1.99/week"), "subscriptionDuration", new SubscriptionDuration(SubscriptionDuration.Duration.Weekly, 7)) };
+            Trains = Kit.Obj("TrainsManager").AddComponent<TrainsManagerInterface>();
             var canvas = Kit.Ui("Canvas");
             canvas.AddComponent<Canvas>();
             var main = Kit.Ui("MainScreen", canvas.transform);
@@ -63,6 +75,7 @@ namespace Player
             MenuWeather(canvas.transform, main.transform);
             MenuRateUs(canvas.transform, main.transform);
             MenuContract(canvas.transform, main.transform);
+            Kit.Wire(Trains);
         }
 
         /// <summary>
