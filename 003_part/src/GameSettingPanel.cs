@@ -68,13 +68,13 @@ public class GameSettingPanel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Unlike the click handlers, these only apply the stored state and play no click sound.
+	/// Unlike the click handlers, these only apply the stored state and play no click sound; an
+	/// enabled switch keeps the saved volume that the volume bar set.
 	/// </summary>
 	public void GetSound()
 	{
 		if (UserSettings.SoundEnabled == true)
 		{
-			UserSettings.SetSoundVolume(1f);
 			SoundBgOn.PlayReverse();
 			SoundTween.PlayReverse();
 		}
@@ -91,7 +91,6 @@ public class GameSettingPanel : MonoBehaviour
 	{
 		if (UserSettings.MusicEnabled == true)
 		{
-			UserSettings.SetMusicVolume(1f);
 			MusicBgOn.PlayReverse();
 			MusicTween.PlayReverse();
 		}

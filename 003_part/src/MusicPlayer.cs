@@ -1,12 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Background music: one looping source that lives across scenes, at the music volume.
+/// Background music: one looping source that lives across scenes, following the music settings.
 /// </summary>
 [RequireComponent(typeof(AudioSource))]
 public class MusicPlayer : MonoBehaviour
 {
     public static MusicPlayer Instance;
+
+    AudioSource source;
 
     void Awake()
     {
@@ -17,8 +19,13 @@ public class MusicPlayer : MonoBehaviour
         }
         Instance = this;
         DontDestroyOnLoad(gameObject);
-        AudioSource source = GetComponent<AudioSource>();
+        source = GetComponent<AudioSource>();
         source.loop = true;
+        Update();
+    }
+
+    void Update()
+    {
         source.volume = UserSettings.MusicEnabled ? UserSettings.MusicVolume : 0f;
     }
 }

@@ -83,8 +83,8 @@ public static class Stats
 
     public static string NamePlayer
     {
-        get { return PlayerPrefsHelper.GetString("NamePlayer", ""); }
-        set { PlayerPrefsHelper.SetString("NamePlayer", value); }
+        get { return PlayerPrefsHelper.GetString("namePlayer", ""); }
+        set { PlayerPrefsHelper.SetString("namePlayer", value); }
     }
 
     public static string BaseGoodsCabine

@@ -45,17 +45,16 @@ public class SwipeUI : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 				EventDelegate.Execute(this.onFinishedLeft);
 		}
 
-		// The vertical checks run the horizontal lists; one diagonal swipe can fire two lists.
 		if (offset.y > LenghtSwipe)
 		{
 			if (onFinishedUp != null)
-				EventDelegate.Execute(this.onFinishedRight);
+				EventDelegate.Execute(this.onFinishedUp);
 		}
 
 		if (offset.y < -LenghtSwipe)
 		{
 			if (onFinishedDown != null)
-				EventDelegate.Execute(this.onFinishedLeft);
+				EventDelegate.Execute(this.onFinishedDown);
 		}
 	}
 }
