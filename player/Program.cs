@@ -20,7 +20,8 @@ namespace Player
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
         public const string Help =
-            "commands: load <scene> | wait <seconds> | click <path> | call <path> <Component>.<Method> [arg] |\n" +
+            "commands: load <scene> | wait <seconds> | click <path> | swipe <path> <dx> [dy] |\n" +
+            "          call <path> <Component>.<Method> [arg] |\n" +
             "          set <path> <value> | key <KeyCode> | show [path] | prefs | help | quit\n" +
             "<path> is an object's path from its root, e.g. Canvas/RateUs/Star3";
 
@@ -66,6 +67,7 @@ namespace Player
                     Engine.RunFor(float.Parse(rest, Inv));
                     return "";
                 case "click": return Click(rest);
+                case "swipe": return Swipe(rest);
                 case "call": return Call(rest);
                 case "set": return Set(rest);
                 case "key":
@@ -112,6 +114,20 @@ namespace Player
             foreach (var h in g.GetComponents<IPointerClickHandler>()) { h.OnPointerClick(data); handled = true; }
             foreach (var b in g.GetComponents<UIButton>()) { b.OnClick(); handled = true; }
             if (!handled) return path + " takes no clicks\n";
+            Engine.Frame();
+            return "";
+        }
+
+        /// <summary>A swipe: the pointer goes down at the screen's centre and up dx, dy pixels away.</summary>
+        public static string Swipe(string rest)
+        {
+            var parts = rest.Split(' ');
+            if (parts.Length < 2) return "usage: swipe <path> <dx> [dy]\n";
+            var g = FindActive(parts[0]);
+            var at = new Vector2(Screen.width / 2f, Screen.height / 2f);
+            var by = new Vector2(float.Parse(parts[1], Inv), parts.Length > 2 ? float.Parse(parts[2], Inv) : 0f);
+            foreach (var h in g.GetComponents<IPointerDownHandler>()) h.OnPointerDown(new PointerEventData(EventSystem.current) { position = at });
+            foreach (var h in g.GetComponents<IPointerUpHandler>()) h.OnPointerUp(new PointerEventData(EventSystem.current) { position = at + by });
             Engine.Frame();
             return "";
         }

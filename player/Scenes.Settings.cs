@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Player
@@ -79,11 +78,9 @@ namespace Player
             swipe.LenghtSwipe = 80f;
             swipe.onFinishedRight.Add(new EventDelegate(modes.OpenPass));
             swipe.onFinishedLeft.Add(new EventDelegate(modes.OpenSingle));
-            tabs.AddComponent<Finger>();
 
             var pages = Kit.Ui("Pages", w);
             pages.AddComponent<SwipeModes>().pgs = modes;
-            pages.AddComponent<Finger>();
             modes.pages = new TweenAlphaCanvas[2];
             modes.TrafficStatus = new Text[2];
             modes.PassStatus = new Text[2];
@@ -150,20 +147,6 @@ namespace Player
             var b = hide.GetComponent<Button>();
             UnityEventTools.AddBoolPersistentListener(b.onClick, hide.SetActive, false);
             UnityEventTools.AddBoolPersistentListener(b.onClick, show.SetActive, true);
-        }
-    }
-
-    /// <summary>
-    /// The player's finger on a swipe area: Swipe(dx) presses at the screen's centre and lifts dx
-    /// pixels to the right, as the event system sends it to the object's pointer handlers.
-    /// </summary>
-    public class Finger : MonoBehaviour
-    {
-        public void Swipe(float dx)
-        {
-            var at = new Vector2(Screen.width / 2f, Screen.height / 2f);
-            foreach (var h in GetComponents<IPointerDownHandler>()) h.OnPointerDown(new PointerEventData(EventSystem.current) { position = at });
-            foreach (var h in GetComponents<IPointerUpHandler>()) h.OnPointerUp(new PointerEventData(EventSystem.current) { position = at + new Vector2(dx, 0f) });
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -185,19 +184,17 @@ namespace Tests
         {
             Play.Fresh("menu");
             Play.Run("click Canvas/MainScreen/GameModesButton");
-            Play.Run("call Canvas/GameModes/Pages Finger.Swipe -200");
+            Play.Run("swipe Canvas/GameModes/Pages -200");
             Play.Run("wait 0.5");
             Assert.Equal(0f, Play.Get<CanvasGroup>("Canvas/GameModes/Pages/Single").alpha);
             Assert.Equal(1f, Play.Get<CanvasGroup>("Canvas/GameModes/Pages/Pass").alpha);
 
-            var tabs = Play.Get<SwipeUI>("Canvas/GameModes/Tabs");
-            tabs.OnPointerDown(new PointerEventData(null) { position = new Vector2(0f, 0f) });
-            tabs.OnPointerUp(new PointerEventData(null) { position = new Vector2(0f, 300f) });
-            Play.Run("call Canvas/GameModes/Tabs Finger.Swipe 50");
+            Play.Run("swipe Canvas/GameModes/Tabs 0 300");
+            Play.Run("swipe Canvas/GameModes/Tabs 50");
             Play.Run("wait 0.5");
             Assert.Equal(1f, Play.Get<CanvasGroup>("Canvas/GameModes/Pages/Pass").alpha);
 
-            Play.Run("call Canvas/GameModes/Tabs Finger.Swipe 200");
+            Play.Run("swipe Canvas/GameModes/Tabs 200");
             Play.Run("wait 0.5");
             Assert.Equal(1f, Play.Get<CanvasGroup>("Canvas/GameModes/Pages/Single").alpha);
             Assert.Equal(-100f, Play.Get<Transform>("Canvas/GameModes/Tabs/Selector").localPosition.x, 3);
