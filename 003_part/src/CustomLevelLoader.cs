@@ -12,6 +12,7 @@ public class CustomLevelLoader : MonoBehaviour
     public static bool firstTime = true;
 
     public AsyncOperation levelAsync;
+    private bool loading;
 
     public static float Progress
     {
@@ -36,8 +37,9 @@ public class CustomLevelLoader : MonoBehaviour
 
     public void Do()
     {
-        if (levelAsync != null)
+        if (loading)
             return;
+        loading = true;
         levelAsync = LoaderBundle.LoadScene(Stats.LevelAsset);
     }
 }
