@@ -87,7 +87,6 @@ namespace Player
             Kit.Button(map.transform, "Next", map.NextMap);
             var linesData = Kit.Wire(Kit.Ui("LinesData", map.transform).AddComponent<LinesData>());
             var station = Kit.Wire(Kit.Ui("Station", map.transform).AddComponent<StationInterface>());
-            station.PhotosStation = new Image[0];
 
             var pre = Kit.Ui("PreGame", map.transform, false).AddComponent<PreGameWindow>();
             pre.gameObject.AddComponent<IntervalAds>();
