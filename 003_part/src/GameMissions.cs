@@ -80,6 +80,14 @@ public class GameMissions : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The tasks' listeners are static: a scene left without DiactivateMissions must not keep them.
+    /// </summary>
+    void OnDestroy()
+    {
+        DiactivateMissions();
+    }
+
     public void DiactivateMissions()
     {
         foreach (BaseTask task in Tasks)

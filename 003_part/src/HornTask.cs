@@ -41,6 +41,11 @@ public class HornTask : BaseTask {
         }
     }
 
+    public override void DisubscribeMission()
+    {
+        EventAgregator.RemoveListener("Horn", CheckHorn);
+    }
+
     public override void ResetMission(int id) {
         base.ResetMission(id);
         PlayerPrefs.DeleteKey("HornsMission");

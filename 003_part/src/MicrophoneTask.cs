@@ -41,6 +41,11 @@ public class MicrophoneTask : BaseTask {
         }
     }
 
+    public override void DisubscribeMission()
+    {
+        EventAgregator.RemoveListener("MicMission", CheckMic);
+    }
+
     public override void ResetMission(int id)
     {
         base.ResetMission(id);

@@ -37,6 +37,11 @@ public class MoreTripsTask : BaseTask {
         }
     }
 
+    public override void DisubscribeMission()
+    {
+        EventAgregator.RemoveListener("MoreTrips", CheckTrip);
+    }
+
     public override void ResetMission(int id)
     {
         base.ResetMission(id);

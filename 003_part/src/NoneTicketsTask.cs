@@ -33,6 +33,11 @@ public class NoneTicketsTask : BaseTask {
         }
     }
 
+    public override void DisubscribeMission()
+    {
+        EventAgregator.RemoveListener("MoreTrips", CheckTickets);
+    }
+
     public override void ResetMission(int id)
     {
         base.ResetMission(id);

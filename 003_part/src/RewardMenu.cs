@@ -85,6 +85,8 @@ public class RewardMenu : MonoBehaviour
                 AccessBonus = true;
             }
 
+            if (!AccessBonus)
+                StartCoroutine(RemaningTimeBtn(TimerText));
             // The first call runs immediately, then once per second. OnDisable cancels it.
             InvokeRepeating("CheckStatus", 0.0f, 1.0f);
         }
@@ -113,8 +115,8 @@ public class RewardMenu : MonoBehaviour
             {
                 OnlineButtons.SetActive(true);
                 NoInetButton.SetActive(false);
-                StartBonusBtn.SetActive(true);
-                TimerBtn.SetActive(false);
+                StartBonusBtn.SetActive(AccessBonus);
+                TimerBtn.SetActive(!AccessBonus);
             }
             else
             {
@@ -149,11 +151,9 @@ public class RewardMenu : MonoBehaviour
                 DateTime rentTime = Convert.ToDateTime(PlayerPrefsHelper.GetString(LASTPRIZEGAME, string.Empty));
                 TimeSpan maxRent = new TimeSpan(0, TimeWaitMin, 0);
                 // Example: with a 30-minute wait, a last game at 12:00 and now at 12:10, this
-                // shows 20 : 00.
+                // shows 00 : 20 : 00.
                 TimeSpan remainingTime = maxRent.Subtract(Now().Subtract(rentTime));
-                // Only the Minutes and Seconds parts are shown, so any whole hours in the
-                // remainder do not appear.
-                text.text = string.Empty + remainingTime.Minutes.ToString("00") + " : " + remainingTime.Seconds.ToString("00");
+                text.text = string.Empty + ((int)remainingTime.TotalHours).ToString("00") + " : " + remainingTime.Minutes.ToString("00") + " : " + remainingTime.Seconds.ToString("00");
 
                 // Once the wait has passed, access is restored and the loop exits.
                 if (remainingTime.TotalSeconds < 0)
@@ -179,6 +179,7 @@ public class RewardMenu : MonoBehaviour
             PlayerPrefsHelper.SetString(LASTPRIZEGAME, Now().ToString());
             PlayerPrefsHelper.SetBool("BonusAccess", false);
             AccessBonus = false;
+            StartCoroutine(RemaningTimeBtn(TimerText));
         }
     }
 }

@@ -1,0 +1,119 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class DailyTests
+    {
+        const string Bonus = "Canvas/MainScreen/Bonus/OnlineButtons/";
+        const string Wheel = "Canvas/Roulette/MainWindow/RouletteWindow/";
+
+        [Fact]
+        public void SpinPaysTheLandedPrizeTimesItsMultiplierAndTheBonusWaitsADay()
+        {
+            Play.Fresh("menu");
+            Play.Run("click " + Bonus + "StartBonusBtn");
+            Play.Run("wait 2.5");
+            var prize = Play.Get<TargetPrize>(Wheel + "Prizes/Prize");
+            int koef = Play.Get<TargetKoef>(Wheel + "Multipliers/Koef").koef;
+            Play.Run("click " + Wheel + "Spin");
+            Play.Run("wait 5");
+            Assert.Equal(prize.ResultGold * koef, Stats.Gold);
+            Assert.Equal(prize.ResultSilver * koef, Stats.Silver);
+            Assert.StartsWith((Stats.Gold + Stats.Silver) + " ", Play.Get<Text>("Canvas/Roulette/MainWindow/PrizeWindow/Description").text);
+            Assert.False(Play.Shown(Bonus + "StartBonusBtn"));
+
+            Play.Restart("menu");
+            Assert.False(Play.Shown(Bonus + "StartBonusBtn"));
+            Assert.Matches(@"^(24 : 00|23 : 59) : \d\d$", Play.Get<Text>(Bonus + "TimerBtn/TimerText").text);
+
+            PlayerPrefs.SetString("LASTPRIZEGAME", DateTime.UtcNow.AddMinutes(-24 * 60 - 1).ToString());
+            Play.Restart("menu");
+            Assert.True(Play.Shown(Bonus + "StartBonusBtn"));
+            Assert.False(Play.Shown(Bonus + "TimerBtn"));
+            Assert.Empty(Play.Errors);
+        }
+
+        [Fact]
+        public void MultiplierCountsUpTheDrawnCurrencyOnly()
+        {
+            Play.Fresh("menu");
+            var wheel = Play.Get<DailyRoulette>("Canvas/Roulette");
+            wheel.TargetValute = "Silver";
+            wheel.ResultSilver = 50;
+            wheel.ResultGold = 0;
+            wheel.ResultKoef = 3;
+            wheel.SetAnimationCoins();
+            Play.Run("wait 0.5");
+            Assert.Equal(0, Stats.Silver);
+            Play.Run("wait 1");
+            Assert.Equal(150, Stats.Silver);
+            Assert.Equal("150 silver", wheel.ResultCard.text);
+            Assert.Equal(0, Stats.Gold);
+        }
+
+        /// <summary>A trip: what the game scene holds for the missions, and its horn.</summary>
+        static void Trip()
+        {
+            Engine.Build(() =>
+            {
+                Player.Scenes.MissionsWindow(Player.Program.Find("Canvas").transform);
+                var horn = Player.Kit.Obj("Horn").AddComponent<Horn>();
+                horn.hornSource = horn.gameObject.AddComponent<AudioSource>();
+            });
+            Engine.Frame();
+        }
+
+        static void Honk(int times)
+        {
+            for (int i = 0; i < times; i++)
+                Play.Run("call Horn Horn.PlayClip");
+        }
+
+        [Fact]
+        public void HornMissionCountsAcrossTripsPaysOnceAndDoublesForAVideo()
+        {
+            Play.Fresh("menu");
+            while (!PlayerPrefs.HasKey("Mission0"))
+            {
+                PlayerPrefs.DeleteKey("MissionsDay");
+                Play.Restart("menu");
+                Assert.Equal(3, Enumerable.Range(0, 7).Count(id => PlayerPrefs.HasKey("Mission" + id)));
+            }
+            int horns = PlayerPrefs.GetInt("Mission0Koef");
+            Assert.InRange(horns, 3, 5);
+            Play.Run("click Canvas/MainScreen/MissionsBtn");
+            Assert.Contains(Player.Program.Find("Canvas/Missions/List").GetComponentsInChildren<Text>(), t => t.text == "Sound the horn " + horns + " times");
+
+            Trip();
+            Honk(1);
+            Play.Restart("menu");
+            Trip();
+            int gold = Stats.Gold;
+            Honk(horns - 2);
+            Assert.Equal(gold, Stats.Gold);
+            Honk(1);
+            Assert.Equal(gold + 10, Stats.Gold);
+            Assert.Equal(1, PlayerPrefs.GetInt("Mission0Done"));
+            Assert.Equal("+10", Play.Get<Text>("Canvas/MissionDone/WindowTask/Gold").text);
+            Honk(1);
+            Assert.Equal(gold + 10, Stats.Gold);
+
+            Play.Run("click Canvas/MissionDone/WindowTask/Double");
+            Play.Run("wait 2.5");
+            Assert.Equal(gold + 20, Stats.Gold);
+            Assert.False(Play.Shown("Canvas/MissionDone/WindowTask/Double"));
+
+            Play.Restart("menu");
+            Trip();
+            Honk(horns);
+            Assert.Equal(gold + 20, Stats.Gold);
+            Play.Run("click Canvas/MainScreen/MissionsBtn");
+            Assert.True(Play.Shown("Canvas/Missions/List/Task0/DoneMark"));
+            Assert.Empty(Play.Errors);
+        }
+    }
+}
