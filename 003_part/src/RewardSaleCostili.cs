@@ -25,13 +25,14 @@ public class RewardSaleCostili : MonoBehaviour
     private void OnEnable()
     {
         EventAgregator.AddListener("SetTrain", OnTrainSet);
-        // Closed triggers a button refresh; this subscription stays in place after OnDisable.
+        // Closed triggers a button refresh.
         AMEvents.Ad.RewardedVideo.Closed += InitReward;
     }
 
     private void OnDisable()
     {
         EventAgregator.RemoveListener("SetTrain", OnTrainSet);
+        AMEvents.Ad.RewardedVideo.Closed -= InitReward;
     }
 
     /// <summary>
@@ -52,8 +53,8 @@ public class RewardSaleCostili : MonoBehaviour
             text.text = (needRewards - GetRewardCount(string.Empty)) + "/" + needRewards;
         }
         
-        // A train whose own key is 0 (set by OpenTrain) is bought and marked free; a missing key
-        // falls back to needRewards, so it stays locked.
+        // A train whose own key is 0 (counted down by each video, or set by OpenTrain) is bought
+        // and marked free; a missing key falls back to needRewards, so it stays locked.
         if (GetRewardCount(menuTrain.Index.ToString()) <= 0)
         {
             Stats.BuyTrain(TrainsManagerInterface.Instance.NameTrain);
@@ -164,8 +165,10 @@ public class RewardSaleCostili : MonoBehaviour
     {
         Otpiska();
         AnalyticsGame.Reward_video_Success();
-        // Each successful video lowers the shared counter by one; it is not clamped at 0.
+        // Each successful video lowers the shared counter and the train's own by one; neither is
+        // clamped at 0.
         PlayerPrefsHelper.SetInt("NeedRewards", GetRewardCount(string.Empty) - 1);
+        PlayerPrefsHelper.SetInt("NeedRewards" + indexTrain, GetRewardCount(indexTrain.ToString()) - 1);
         OnTrainSet(nowTrain);
     }
 
