@@ -1,6 +1,5 @@
 using System.Linq;
 using PELLATOR.Store;
-using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,7 +20,8 @@ namespace Player
         /// (TrainUISpawner), one model a train (TrainModelSpawner) with its lock: the first is free,
         /// the second is sold in the store, the third opens after rewarded videos. The garage
         /// buttons (TrainsManagerInterface), specs, repair, biography and sale badge sit beside.
-        /// Then the older depot screens (MenuOldDepot).
+        /// Play closes the garage for the start screen, where the line is chosen; MainScreen/Depot
+        /// opens it again. Then the older depot screens (MenuOldDepot).
         /// </summary>
         static partial void MenuDepot(Transform canvas, Transform main)
         {
