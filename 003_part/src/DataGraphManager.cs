@@ -112,7 +112,6 @@ public class DataGraphManager : MonoBehaviour
 			Stats.ResetDayGraph ("DayTickets", i, 0);
 		}
 		PlayerPrefsHelper.SetString (LastDayGraph, Now ().ToString ());
-		PlayerPrefsHelper.DeleteKey (FirstDayGraph);
 		Stats.SetDayGraph (input, 0, value);
 		PlayerPrefsHelper.SetInt ("GraphCount", 0);
 	}
@@ -137,7 +136,11 @@ public class DataGraphManager : MonoBehaviour
 			Stats.ResetDayGraph ("DayTickets", i, tempValue);
 		}
 		//Записывает новые данные прошедшего дня в последний день
+		Stats.ResetDayGraph ("DayTrips", 6, 0);
+		Stats.ResetDayGraph ("DayMood", 6, 0);
+		Stats.ResetDayGraph ("DayTickets", 6, 0);
 		Stats.ResetDayGraph (typeName, 6, value); 
+		PlayerPrefsHelper.SetInt ("GraphCount", 6);
 
 		//Опусташим дни, которых уже не будет на графике и в которые игрок не заходил
 		if (diff > 1) {
@@ -178,7 +181,7 @@ public class DataGraphManager : MonoBehaviour
 		CDebug.Log ("ResortTime");
 		DateTime PracticalFirstDay = DateTime.Parse (PlayerPrefsHelper.GetString (FirstDayGraph, string.Empty));
 		PracticalFirstDay = PracticalFirstDay.AddDays (AddNumDays);
-		PlayerPrefsHelper.SetString (FirstDayGraph, Now ().ToString ());
+		PlayerPrefsHelper.SetString (FirstDayGraph, PracticalFirstDay.ToString ());
 		SetTextDates (PracticalFirstDay);
 	}
 

@@ -111,7 +111,8 @@ public class GraphsManager : MonoBehaviour
 					item.text = string.Empty + tempDate.Day.ToString("00") + "." + tempDate.Month.ToString("00");
 					tempDate = tempDate.AddDays(1);
 				}
-			}		
+			}
+			else { DataGraphManager.Instance.SetDates(false); }
 		} else
 		{
 			tempDate = DateTime.Now;

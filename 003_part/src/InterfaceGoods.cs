@@ -40,5 +40,6 @@ public class InterfaceGoods : MonoBehaviour
     public void Reset() 
     {
         EventAgregator.Invoke("SetGoodsCabine", "none");
+        Stats.BaseGoodsCabine = "none";
     }
 }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows the share button of the trips chart once the tab cursor has moved there.
+/// Shows the share button of the trips chart once the tab cursor has moved there, if that tab
+/// is still the one chosen.
 /// </summary>
 public class ShareActivator : MonoBehaviour
 {
@@ -21,6 +22,7 @@ public class ShareActivator : MonoBehaviour
 
     void Activate()
     {
-        RepostManager.Instance.SetBtn(true);
+        if (GraphsManager.Instance.numPage == 1)
+            RepostManager.Instance.SetBtn(true);
     }
 }

@@ -64,6 +64,13 @@ public class CUIColorPicker : MonoBehaviour
     }
 
     public void SetOnValueChangeCallback(Action<Color> callback) { onValueChange = callback; }
+
+    /// <summary>Stand-in for the player's drag on the hue and saturation boxes: picks the colour given as RRGGBB.</summary>
+    public void Pick(string rrggbb)
+    {
+        int v = Convert.ToInt32(rrggbb, 16);
+        Color = new Color32((byte)(v >> 16), (byte)(v >> 8), (byte)v, 255);
+    }
 }
 
 public class NavMeshSourceTag : MonoBehaviour { }
