@@ -40,6 +40,7 @@ public class ItemData : MonoBehaviour
 			yield return null;
 		}
 		HandleData.text = string.Empty + (int)targetLerp + koef;
+		SliderData.value = targetSlider;
 		// A value under 1 hides its label so empty days show no "0".
 		if (targetData < 1) { HandleData.enabled = false; }
 
