@@ -31,9 +31,9 @@ namespace Player
         }
 
         /// <summary>
-        /// Statistics: tabs for mood, trips and tickets (CursorAnimate), seven bars (ItemData) with
-        /// their dates (GraphsManager), the share button and the layout RepostManager copies the
-        /// trips chart into, and TestGraph's sample week.
+        /// Statistics, opened on its charts page with the tab last chosen: tabs for mood, trips and
+        /// tickets (CursorAnimate), seven bars (ItemData) with their dates (GraphsManager), the share
+        /// button and the layout RepostManager copies the trips chart into, and TestGraph's sample week.
         /// </summary>
         static void Charts(Transform canvas, Transform main)
         {
@@ -47,6 +47,8 @@ namespace Player
             test.AddTripsDay = new float[] { 3, 5, 2, 0, 4, 8, 1 };
             test.AddTicketsDay = new float[] { 40, 75, 20, 0, 55, 90, 10 };
 
+            UnityEventTools.AddIntPersistentListener(main.Find("StatsButton").GetComponent<Button>().onClick, cursor.OpenPage, 1);
+            cursor.Pages = new[] { Kit.Label(w, "StatisticPage", "Statistic"), Kit.Label(w, "ChartsPage", "Charts") };
             string[] tabs = { "Mood", "Trips", "Tickets" };
             cursor.Labels = new Text[3];
             cursor.Active = new Color32(255, 165, 0, 255);

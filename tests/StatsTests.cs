@@ -63,6 +63,8 @@ namespace Tests
             Play.Run("click Canvas/Stats/Mood");
             Play.Run("wait 1.2");
             Assert.Equal("170%", Play.Get<Text>("Canvas/Stats/Max").text);
+            Play.Run("click Canvas/Stats/Close");
+            Play.Run("click Canvas/MainScreen/StatsButton");
             Assert.True(Play.Shown("Canvas/Stats/MoodTitle"));
             Assert.False(Play.Shown("Canvas/Stats/TripsTitle"));
             Assert.Empty(Play.Errors);
