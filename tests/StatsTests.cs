@@ -107,7 +107,9 @@ namespace Tests
             Assert.False(Play.Shown("Canvas/Stats/Share"));
 
             Play.Run("click Canvas/Stats/Prev");
-            Play.Run("wait 1.2");
+            Play.Run("wait 0.5");
+            Assert.False(Play.Shown("Canvas/Stats/Share"));
+            Play.Run("wait 0.7");
             int opened = VSSHARE.ShareButtonOpened;
             Play.Run("click Canvas/Stats/Share");
             Play.Run("wait 1.1");
