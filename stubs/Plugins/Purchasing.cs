@@ -1,7 +1,8 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): a billing stand-in, not a store. It initialises
 // with the products the game configures and answers every purchase unpaid (the purchase fails).
 // Only a test's own call to UnityPurchasing.ApprovePurchasesInTest makes it approve. Prices are
-// what a store console would hold: UnityPurchasing.Prices, set by the start.
+// what a store console would hold: UnityPurchasing.Prices, set by the start. Without a network
+// (AMUtils.AMNetwork.Connected off) initialising waits and never answers, as Unity IAP does.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -137,6 +138,11 @@ namespace UnityEngine.Purchasing
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
+            if (!AMUtils.AMNetwork.IsConnected())
+            {
+                Debug.Log("Billing: no network, waiting");
+                return;
+            }
             if (builder.definitions.Count == 0)
             {
                 listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
@@ -197,6 +203,7 @@ namespace UnityEngine.Purchasing
             {
                 foreach (var p in collection.all.Where(p => p.hasReceipt && p.definition.type != ProductType.Consumable))
                     listener.ProcessPurchase(new PurchaseEventArgs(p));
+                Debug.Log("Billing: purchases restored");
                 callback(true);
             }
 
