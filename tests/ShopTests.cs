@@ -1,0 +1,162 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class ShopTests
+    {
+        static bool Active(string path) { return Player.Program.Find(path).activeSelf; }
+
+        [Fact]
+        public void VipBoughtAtTheEndOfATripShowsVipAndAddsItsBonusUnpaidGivesNothing()
+        {
+            Play.Fresh("menu");
+            Player.Scenes.RegisterStoreScenes();
+            object wear = null;
+            System.Action<object> onWear = o => wear = o;
+            EventAgregator.AddListener("Iznos", onWear);
+            try
+            {
+                Play.Run("load storeTrip");
+                Assert.True(Active("Route/Depot"));
+                Assert.False(Active("Route/VipStation"));
+                GameController.Instance.passangersTransfered = 250;
+                Stats.MainPassMood = 80f;
+                Play.Run("call Canvas/End UICoinCounter.SelectEndGame true");
+                Assert.Equal(false, wear);
+                Play.Run("click Canvas/End/Window/GetVip");
+                Assert.Equal("250", Play.Get<Text>("Canvas/End/Window/Silver").text);
+                Assert.Equal(250, Stats.Silver);
+                Assert.False(Play.Shown("Canvas/End/Window/VipBadge") || Play.Shown("Canvas/End/Window/VipSilver"));
+
+                StoreTests.Approved(() => Play.Run("click Canvas/End/Window/GetVip"));
+                Assert.Equal("275", Play.Get<Text>("Canvas/End/Window/Silver").text);
+                Assert.Equal(275, Stats.Silver);
+                Assert.Equal("100%", Play.Get<Text>("Canvas/End/Window/Mood").text);
+                Assert.True(Play.Shown("Canvas/End/Window/VipBadge") && Play.Shown("Canvas/End/Window/VipSilver"));
+                Assert.False(Play.Shown("Canvas/End/Window/GetVip"));
+
+                wear = null;
+                Play.Run("call Canvas/End UICoinCounter.SelectEndGame false");
+                Play.Run("call Canvas/End UICoinCounter.SelectEndGame true");
+                Assert.Null(wear);
+                Play.Run("load storeTrip");
+                Assert.True(Active("Route/VipStation"));
+                Assert.False(Active("Route/Depot"));
+            }
+            finally { EventAgregator.RemoveListener("Iznos", onWear); }
+        }
+
+        [Fact]
+        public void ScreenshotBuildShowsTheVipLookWithoutVip()
+        {
+            Play.Fresh("menu");
+            Player.Scenes.RegisterStoreScenes();
+            AMConfigsParser.AMBuildParamsInside.build_type = "screenshot";
+            try
+            {
+                Play.Run("load storeTrip");
+                Assert.True(Active("Canvas/End/Window/VipBadge"));
+                Assert.False(Active("Canvas/End/Window/GetVip"));
+                Assert.Equal(0, PlayerPrefs.GetInt("InApp.NonConsumable.vip"));
+            }
+            finally { AMConfigsParser.AMBuildParamsInside.build_type = "release"; }
+        }
+
+        [Fact]
+        public void RemoveAdsOfferComesEveryIntervalAndUnpaidLeavesAdsOn()
+        {
+            Play.Fresh("menu");
+            Player.Scenes.RegisterStoreScenes();
+            AMEvents.Ad.Banner.ResetForTest();
+            try
+            {
+                Play.Run("load storeTrip");
+                GetRemove.Instance.IntervalSeconds = 10f;
+                Play.Run("wait 9.9");
+                Assert.False(Play.Shown("Canvas/AdsOffer/Window"));
+                Play.Run("wait 0.2");
+                Assert.Equal("5", Play.Get<Text>("Canvas/AdsOffer/Window/Timer").text);
+                Play.Run("click Canvas/AdsOffer/Window/Buy");
+                Assert.False(Play.Shown("Canvas/AdsOffer/Window"));
+                Assert.False(AMEvents.Ad.Banner.IsAdDisabled());
+                Play.Run("wait 10");
+                Assert.True(Play.Shown("Canvas/AdsOffer/Window"));
+                Play.Run("wait 5.1");
+                Assert.False(Play.Shown("Canvas/AdsOffer/Window"));
+
+                Play.Run("load storeLoading");
+                Play.Run("click Canvas/Loading/RemoveAds");
+                Assert.False(AMEvents.Ad.Banner.IsAdDisabled());
+                StoreTests.Approved(() => Play.Run("click Canvas/Loading/RemoveAds"));
+                Assert.True(AMEvents.Ad.Banner.IsAdDisabled());
+            }
+            finally
+            {
+                AMEvents.Ad.Banner.ResetForTest();
+                LoadProgressBar.startWindow = true;
+            }
+        }
+
+        [Fact]
+        public void SalesAndOffersShowAsTheirCountersSayAndUnpaidBuysShowInterstitials()
+        {
+            OfferButtons.show = true;
+            Play.Fresh("menu");
+            Assert.True(Play.Shown("Canvas/TrainSale/Window"));
+            Assert.False(Play.Shown("Canvas/VipSale/Window"));
+            Assert.True(Play.Shown("Canvas/Block"));
+            Play.Run("wait 2");
+            Assert.True(Play.Shown("Canvas/Sunrise"));
+            Assert.False(Play.Shown("Canvas/Block"));
+            Assert.Equal(1, PlayerPrefs.GetInt("numSessionWithOffer"));
+
+            int ads = AMEvents.Ad.Interstitial.ShownCount;
+            Play.Run("click Canvas/Sunrise/Buy");
+            Assert.Equal(ads, AMEvents.Ad.Interstitial.ShownCount);
+            Play.Run("click Canvas/Sunrise/Buy");
+            Assert.Equal(ads + 1, AMEvents.Ad.Interstitial.ShownCount);
+            Assert.True(Play.Shown("Canvas/Sunrise"));
+            Play.Run("click Canvas/TrainSale/Window/Buy");
+            Assert.Equal(ads + 2, AMEvents.Ad.Interstitial.ShownCount);
+            Play.Run("click Canvas/TrainSale/Window/Close");
+            Assert.False(Play.Shown("Canvas/TrainSale/Window"));
+
+            Play.Restart("menu");
+            Assert.False(Play.Shown("Canvas/TrainSale/Window") || Play.Shown("Canvas/Block"));
+            Assert.True(Play.Shown("Canvas/VipSale/Window"));
+            Play.Restart("menu");
+            Assert.False(Play.Shown("Canvas/VipSale/Window"));
+            Play.Restart("menu");
+            StoreTests.Approved(() => Play.Run("click Canvas/VipSale/Window/Buy"));
+            Assert.False(Play.Shown("Canvas/VipSale/Window"));
+            Assert.Equal(6, Stats.Level);
+
+            Play.Run("click Canvas/MainScreen/Shop");
+            Assert.True(Play.Shown("Canvas/Shop/Window/Featured/Pack"));
+            Assert.False(Play.Shown("Canvas/Shop/Window/Featured/Train"));
+            Play.Run("click Canvas/Shop/Window/Close");
+            Play.Run("click Canvas/MainScreen/Shop");
+            Assert.True(Play.Shown("Canvas/Shop/Window/Featured/Train"));
+            Assert.False(Play.Shown("Canvas/Shop/Window/Featured/Pack"));
+        }
+
+        [Fact]
+        public void AnOfferOpensTheShopOnItsPageAloneAndTheHeaderMarksIt()
+        {
+            Play.Fresh("menu");
+            Play.Run("click Canvas/MainScreen/GetVip");
+            Assert.True(Play.Shown("Canvas/Shop/Window/VipPage"));
+            Assert.False(Play.Shown("Canvas/Shop/Window/GoldPage") || Play.Shown("Canvas/Shop/Window/TrainsPage"));
+            Assert.True(Play.Get<Text>("Canvas/Shop/Window/Header/Vip").color == Color.yellow);
+            Assert.True(Play.Get<Text>("Canvas/Shop/Window/Header/Gold").color == Color.white);
+
+            Play.Run("click Canvas/Shop/Window/Header/Cities");
+            Assert.True(Play.Shown("Canvas/Shop/Window/CitiesPage"));
+            Assert.False(Play.Shown("Canvas/Shop/Window/VipPage") || Play.Shown("Canvas/Shop/Window/SkinsPage"));
+            Assert.True(Play.Get<Text>("Canvas/Shop/Window/Header/Cities").color == Color.yellow);
+            Assert.True(Play.Get<Text>("Canvas/Shop/Window/Header/Vip").color == Color.white);
+        }
+    }
+}
