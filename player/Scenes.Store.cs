@@ -75,9 +75,9 @@ namespace Player
             var sub = Kit.Ui("Subscription", canvas, false).AddComponent<SubscriptionInterface>();
             var s = sub.transform;
             sub.NoBoughtWindow = Kit.Ui("NotBought", s);
-            Kit.Button(sub.NoBoughtWindow.transform, "Week", sub.TryBuySub, "subsWeek");
-            Kit.Button(sub.NoBoughtWindow.transform, "Month", sub.TryBuySub, "subsMonth");
-            Kit.Button(sub.NoBoughtWindow.transform, "Year", sub.TryBuySub, "subsYear");
+            Price(Kit.Button(sub.NoBoughtWindow.transform, "Week", sub.TryBuySub, "subsWeek").transform, "subsWeek");
+            Price(Kit.Button(sub.NoBoughtWindow.transform, "Month", sub.TryBuySub, "subsMonth").transform, "subsMonth");
+            Price(Kit.Button(sub.NoBoughtWindow.transform, "Year", sub.TryBuySub, "subsYear").transform, "subsYear");
             sub.BoughtWindow = Kit.Ui("Bought", s);
             sub.RemainSubs = Kit.Label(sub.BoughtWindow.transform, "Remain");
             sub.ExpirationDate = Kit.Label(sub.BoughtWindow.transform, "Expires");
