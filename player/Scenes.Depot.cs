@@ -25,9 +25,8 @@ namespace Player
         /// </summary>
         static partial void MenuDepot(Transform canvas, Transform main)
         {
-            Store.nonconsumables = Store.nonconsumables.Concat(new[] { Kit.Item<PELLATORItemNonconsumable>("train_81720", "$1.99"), Kit.Item<PELLATORItemNonconsumable>("AllTrainsPack", "$4.99") }).ToArray();
+            Store.nonconsumables = Store.nonconsumables.Concat(new[] { Kit.Item<PELLATORItemNonconsumable>("train_81720", "$1.99") }).ToArray();
             var depot = Kit.Ui("Depot", canvas).transform;
-            depot.gameObject.AddComponent<MenuController>();
             depot.gameObject.AddComponent<SalesManager>();
             var info = Kit.Add<InfoTrainsData>(depot, "Info");
             Kit.Wire(Kit.Add<TrainStatistic>(depot, "Bars"));
@@ -37,7 +36,7 @@ namespace Player
             Kit.Button(depot, "Prev", ui.PrevTrain);
             Kit.Button(depot, "Next", ui.NextTrain);
 
-            var shop = Kit.Wire(Kit.Add<ShopSubway>(depot, "Shop"));
+            var shop = canvas.Find("Shop").GetComponent<ShopSubway>();
             var repair = Kit.Add<RepairManager>(depot, "Workshop");
             repair.TimerWindow = Kit.Ui("Timer", repair.transform, false);
             repair.TimerText = Kit.Label(repair.TimerWindow.transform, "Left");
@@ -59,9 +58,6 @@ namespace Player
             bio.PhotoImages = new[] { Kit.Add<Image>(bioWindow, "Photo1"), Kit.Add<Image>(bioWindow, "Photo2") };
             foreach (var f in new[] { "BioText", "PowerText", "LenghtText", "CapacityText", "WeightText" })
                 Kit.Set(bio, f, Kit.Label(bioWindow, f));
-            var colors = Kit.Wire(Kit.Add<ColorManager>(depot, "Colors"));
-            colors.EventColor = new ColorManager.ColorSelect();
-            colors.ColorParticle.AddComponent<ParticleSystem>();
             Kit.Wire(Kit.Add<LimitedActivator>(depot, "Sale"));
 
             var garage = Kit.Obj("Garage").AddComponent<TrainModelSpawner>();

@@ -74,7 +74,6 @@ namespace Player
         /// </summary>
         static partial void MenuMap(Transform canvas, Transform main)
         {
-            if (string.IsNullOrEmpty(Trains.NameTrain)) Trains.NameTrain = "Train1";
             canvas.gameObject.AddComponent<MenuController>();
             var map = Kit.Ui("Map", canvas, false).AddComponent<MapController>();
             Kit.Button(main, "Map", map.gameObject.SetActive, true);
@@ -82,7 +81,6 @@ namespace Player
             map.PriceMapSilver = 5000;
             map.PriceGoldToken = 10;
             map.PriceSilverToken = 50;
-            Kit.Wire(Kit.Ui("Coins", map.transform).AddComponent<ShopSubway>()).ShopWindow.SetActive(false);
             Kit.Button(map.transform, "Prev", map.PrevMap);
             Kit.Button(map.transform, "Next", map.NextMap);
             var linesData = Kit.Wire(Kit.Ui("LinesData", map.transform).AddComponent<LinesData>());

@@ -17,6 +17,7 @@ namespace Player
             Engine.RegisterScene("menu", Menu);
             RegisterLoading();
             RegisterGame();
+            RegisterStoreScenes();
         }
 
         // The parts each job adds; a part not written yet is left out.
@@ -35,6 +36,7 @@ namespace Player
         {
             if (SoundPlayer.Instance == null)
             {
+                Kit.Clip("Sounds/click", 0.1f);
                 var sound = Kit.Obj("SoundPlayer");
                 sound.AddComponent<AudioSource>().playOnAwake = false;
                 sound.AddComponent<SoundPlayer>();

@@ -77,7 +77,7 @@ namespace Tests
             Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "game1", 10f));
             Assert.Equal("game1", Play.Get<Text>("Game").text);
             Assert.Equal("game1", PlayerPrefs.GetString("LevelAsset"));
-            Assert.Equal("Train1", PlayerPrefs.GetString("GameTrain"));
+            Assert.Equal("81-717.5", PlayerPrefs.GetString("GameTrain"));
             Assert.Equal(0, PlayerPrefs.GetInt("CharacterMode"));
             Assert.Empty(Play.Errors);
 
@@ -103,7 +103,7 @@ namespace Tests
             Play.Run("click " + Map + "Mode/Gold");
             Assert.Equal(5, PlayerPrefs.GetInt("Gold"));
             Assert.Equal(0, PlayerPrefs.GetInt("CharacterMode"));
-            Assert.True(Play.Shown(Map + "Coins/ShopWindow") && !Play.Shown(Map + "Mode/Starting"));
+            Assert.True(Play.Shown("Canvas/Shop/Window") && !Play.Shown(Map + "Mode/Starting"));
             Play.Run("click " + Map + "Mode/Silver");
             Assert.Equal(10, PlayerPrefs.GetInt("Silver"));
             Assert.Equal(1, PlayerPrefs.GetInt("CharacterMode"));
