@@ -51,7 +51,7 @@ namespace Player
             var horn = Kit.Add<Horn>(canvas, "Horn");
             horn.hornSource = horn.gameObject.AddComponent<AudioSource>();
             horn.hornSource.playOnAwake = false;
-            horn.hornSource.clip = Kit.Clip("Sounds/horn_loop", 3f);
+            horn.hornSource.clip = Kit.Clip("Sounds/horn_loop", 10f);
             var help = Kit.Add<HelpSpeedUI>(canvas, "HelpSpeed");
             help.HelpPanel = Kit.Label(help.transform, "Panel", "Keep to the speed limit").gameObject;
 
