@@ -58,7 +58,6 @@ namespace Player
             var game = Kit.Obj("Game").transform;
             var controller = game.gameObject.AddComponent<GameController>();
             controller.Handle = Kit.Ui("Handle", canvas).gameObject;
-            controller.passangersTransferedToWin = TrainModels.Select(t => 50).ToArray();
             game.gameObject.AddComponent<NGameMenu>();
             game.gameObject.AddComponent<TrainSpeedControlManager>();
             game.gameObject.AddComponent<StationStopTrain_MiniGame>();
@@ -157,7 +156,6 @@ namespace Player
             var s = Kit.Obj("Station" + name).AddComponent<Station>();
             s.transform.position = new Vector3(0f, 0f, z + 30);
             s.NameStation = name;
-            s.rightDoors = true;
             s.passangers = new List<PassangerController>();
             s.arrived = Kit.Obj("Arrived", s.transform).AddComponent<AudioSource>();
             s.arrived.playOnAwake = false;
@@ -260,15 +258,12 @@ namespace Player
             var car = Kit.Obj(name, root).AddComponent<T>();
             car.transform.localPosition = new Vector3(0f, 0f, z);
             car.canMove = true;
-            car.vagonCapacity = 40;
             car.passangersInTrain = new List<PassangerController>();
             car.gameObject.AddComponent<Rigidbody>().isKinematic = true;
             car.stayCollider = Box(car.transform, "Stay", Vector3.zero, new Vector3(2f, 1f, 16f), true);
             car.stayCollider.enabled = false;
             Box(car.transform, "Inside", Vector3.zero, new Vector3(3f, 4f, 18f), true).gameObject.AddComponent<PassangerInsideScan>();
-            var seat = Box(car.transform, "Seat", new Vector3(1f, 0f, 5f), Vector3.one, true);
-            seat.gameObject.AddComponent<SitPoint>();
-            car.sitPoints.Add(seat.transform);
+            Box(car.transform, "Seat", new Vector3(1f, 0f, 5f), Vector3.one, true).gameObject.AddComponent<SitPoint>();
             return car;
         }
 

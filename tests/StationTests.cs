@@ -99,6 +99,7 @@ namespace Tests
             Play.Run("click Canvas/ExitDepo");
             Assert.Equal("menu", SceneManager.GetActiveScene().name);
             Assert.Equal(2, PlayerPrefs.GetInt("Trips"));
+            Assert.Empty(Play.Errors);
         }
     }
 }
