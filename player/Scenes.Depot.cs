@@ -83,7 +83,10 @@ namespace Player
 
                 var model = Engine.NewPrefab(t.name);
                 Kit.Wire(model.AddComponent<MenuTrain>());
-                model.AddComponent<ColorParams>().NameTrain = t.name;
+                var paint = model.AddComponent<ColorParams>();
+                paint.NameTrain = t.name;
+                if (i == 0)
+                    Colourable(paint);
                 if (i == 1)
                     model.AddComponent<inAppLocker>().idInApp = "train_81720";
                 else
@@ -122,7 +125,7 @@ namespace Player
 
         /// <summary>
         /// The older depot screens on one DepoController, which sells trains and lines for
-        /// experience. NewMainMenu leads from the start screen (MainScreen) to its garage and lines
+        /// experience. NewMainMenu leads from its own start screen to its garage and lines
         /// ("Classic"); the NGUI MainMenu does the same on its own panels ("Depo"), where
         /// DepoInterface's arrows step through the trains and its counter shows the experience.
         /// </summary>
@@ -137,7 +140,7 @@ namespace Player
             depo.levelTextures = Enumerable.Range(1, 3).Select(i => Resources.Load<Texture2D>("Depot/Line" + i)).ToArray();
             var menu = panels.gameObject.AddComponent<MainMenu>();
             var arrows = panels.gameObject.AddComponent<DepoInterface>();
-            menu.startScreen = main.gameObject.AddComponent<UIWidget>();
+            menu.startScreen = Kit.Add<UIWidget>(panels, "Start");
             menu.garage = Kit.Add<UIWidget>(panels, "Garage");
             menu.map = Kit.Add<UIWidget>(panels, "Lines");
             menu.loading = Kit.Add<UIWidget>(panels, "Loading");
@@ -158,7 +161,7 @@ namespace Player
             arrows.levelChooserWidget = menu.map.gameObject;
 
             var classic = Kit.Ui("Classic", canvas).AddComponent<NewMainMenu>();
-            classic.startScreen = main.gameObject;
+            classic.startScreen = Kit.Ui("Start", classic.transform);
             classic.garageScreen = Kit.Ui("Garage", classic.transform);
             classic.mapScreen = Kit.Ui("Lines", classic.transform);
             classic.trains = DepotTrains.Select((t, i) => Kit.Label(classic.garageScreen.transform, "Model" + (i + 1), t.name).gameObject).ToArray();

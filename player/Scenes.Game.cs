@@ -24,8 +24,6 @@ namespace Player
         static partial void GameEffects(Transform game, Transform canvas, Route route, Station[] stations, GameObject[] trains);
         static partial void GamePassenger(Transform game, Transform canvas, Route route, Station[] stations, GameObject[] trains);
 
-        /// <summary>The depot's trains with their top speed in km/h; Train1 is the free one.</summary>
-        static readonly (string name, float kmh)[] TrainModels = { ("Train1", 80f), ("Train2", 90f), ("Train3", 100f) };
 
         /// <summary>The prefabs the last game scene made; a new load makes them again.</summary>
         static readonly List<GameObject> assets = new List<GameObject>();
@@ -102,7 +100,7 @@ namespace Player
 
             ViewPrefabs();
             var spawn = game.gameObject.AddComponent<TrainSpawnManager>();
-            spawn.trainPrefabs = TrainModels.Select(t => TrainPrefab(t.name, t.kmh)).ToArray();
+            spawn.trainPrefabs = DepotTrains.Select(t => TrainPrefab(t.name, t.speed)).ToArray();
             spawn.spawners = new[] { start };
             spawn.toDepoSpawner = Spawner("ToDepo", depo, 0f);
 

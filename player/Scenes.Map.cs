@@ -32,15 +32,14 @@ namespace Player
             for (int i = 0; i < LineKeys.Length; i++)
             {
                 string line = "game" + i;
-                Engine.RegisterScene(line, () => GameForLine(line));
+                Engine.RegisterScene(line, GameForLine);
             }
         }
 
-        /// <summary>A line's game scene; the game scene's builder is not in yet, so a placeholder names the line.</summary>
-        static void GameForLine(string line)
+        /// <summary>A line's game scene: the game scene, which unloads the line's asset when it ends.</summary>
+        static void GameForLine()
         {
-            Common();
-            Kit.Ui("Game").AddComponent<Text>().text = line;
+            Game();
             Kit.Obj("UnloadAsset").AddComponent<UnloadAsset>();
         }
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using UnityEditor.Events;
 using UnityEngine;
@@ -146,8 +147,8 @@ namespace Player
         }
 
         /// <summary>
-        /// The palette (ColorManager) and the train it paints (ColorParams): first under the
-        /// canvas, so the palette is awake before any train shown in the menu.
+        /// The palette (ColorManager): first under the canvas, so it is awake before any train
+        /// shown in the menu. The depot's trains carry their ColorParams (Colourable).
         /// </summary>
         static void Palette(Transform canvas)
         {
@@ -158,24 +159,26 @@ namespace Player
             manager.ColorContainer = Kit.Ui("Palette", colors.transform, false);
             manager.ColorParticle = Kit.Ui("Dust", colors.transform, false);
             manager.ColorParticle.AddComponent<ParticleSystem>();
-            var train = Kit.Obj("Train", colors.transform).AddComponent<ColorParams>();
-            train.ColoredTrain = true;
-            train.NameTrain = "Train1";
-            train.NumSlot = 1;
-            train.MeshTrain = train.gameObject.AddComponent<MeshRenderer>();
-            train.MeshTrain.sharedMaterials = new[] { new Material { name = "Cabin" }, new Material { name = "Body" } };
-            train.ColorsInterface = new Color32[] { new Color32(200, 30, 30, 255), new Color32(30, 90, 200, 255), new Color32(40, 160, 60, 255), new Color32(230, 230, 230, 255) };
             string[] names = { "Red", "Blue", "Green", "White" };
-            train.TrainTextures = new Texture[names.Length];
             manager.ColorButtons = new Image[names.Length];
             manager.CurrentColor = new Image[names.Length];
             for (int i = 0; i < names.Length; i++)
             {
-                train.TrainTextures[i] = new Texture2D(4, 4) { name = "Train1_" + names[i] };
                 var button = Kit.Button(manager.ColorContainer.transform, names[i], manager.SelectColor, i);
                 manager.ColorButtons[i] = button.gameObject.AddComponent<Image>();
                 manager.CurrentColor[i] = Kit.Add<Image>(button.transform, "Current");
             }
+        }
+
+        /// <summary>A depot train that the palette paints: its body skins, one a palette colour.</summary>
+        static void Colourable(ColorParams train)
+        {
+            train.ColoredTrain = true;
+            train.NumSlot = 1;
+            train.MeshTrain = train.gameObject.AddComponent<MeshRenderer>();
+            train.MeshTrain.sharedMaterials = new[] { new Material { name = "Cabin" }, new Material { name = "Body" } };
+            train.ColorsInterface = new Color32[] { new Color32(200, 30, 30, 255), new Color32(30, 90, 200, 255), new Color32(40, 160, 60, 255), new Color32(230, 230, 230, 255) };
+            train.TrainTextures = new[] { "Red", "Blue", "Green", "White" }.Select(c => (Texture)new Texture2D(4, 4) { name = train.NameTrain + "_" + c }).ToArray();
         }
 
         /// <summary>

@@ -149,7 +149,7 @@ namespace Tests
             Play.Fresh("menu");
             Stats.Exp = 2000;
             Play.Run("click Canvas/MainScreen/Depo");
-            Assert.False(Play.Shown("Canvas/MainScreen"));
+            Assert.False(Play.Shown("Canvas/Depo/Start"));
             Play.Run("click Canvas/Depo/Garage/Right");
             Assert.Equal("1500", Play.Get<UILabel>("Canvas/Depo/Buy/Price").text);
             Play.Run("click Canvas/Depo/Buy");
@@ -161,7 +161,7 @@ namespace Tests
             Assert.Equal(500, Stats.Exp);
             Assert.False(Stats.IsTrainAvailable(2));
             Play.Run("click Canvas/Depo/Back");
-            Assert.True(Play.Shown("Canvas/MainScreen"));
+            Assert.True(Play.Shown("Canvas/Depo/Start"));
 
             Play.Run("click Canvas/MainScreen/Classic");
             Play.Run("click Canvas/Classic/Garage/Train2");
@@ -174,7 +174,7 @@ namespace Tests
             Assert.False(Stats.IsLevelAvailable(1));
             Play.Run("key Escape");
             Play.Run("key Escape");
-            Assert.True(Play.Shown("Canvas/MainScreen"));
+            Assert.True(Play.Shown("Canvas/Classic/Start"));
             Assert.Empty(Play.Errors);
         }
     }

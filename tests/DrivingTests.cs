@@ -35,8 +35,8 @@ namespace Tests
             Play.Fresh("game");
             Play.Run("wait 0.1");
             var seen = Record("TrainStarted", "TrainStoped");
-            var head = Play.Get<Transform>("Train1(Clone)/Head");
-            var car2 = Play.Get<Transform>("Train1(Clone)/Car2");
+            var head = Play.Get<Transform>("81-717.5(Clone)/Head");
+            var car2 = Play.Get<Transform>("81-717.5(Clone)/Car2");
             Play.Run("set " + Throttle + " 1");
             Play.Run("wait 10");
             var speed = TrainEngine.Instance.speed;
@@ -70,7 +70,7 @@ namespace Tests
             Play.Run("set Canvas/FixedControlls(Clone)/Slider 0");
             Assert.True(UnityEngine.Engine.RunUntil(() => TrainEngine.Instance.speed == 0f, 20f));
 
-            Play.Run("call Train1(Clone)/Head ControlManager.SetControlsType SwitchSlider");
+            Play.Run("call 81-717.5(Clone)/Head ControlManager.SetControlsType SwitchSlider");
             Play.Run("click Canvas/SwitchSliderView(Clone)/Next");
             Play.Run("click Canvas/SwitchSliderView(Clone)/Next");
             Assert.Equal("X2", Play.Get<Text>("Canvas/SwitchSliderView(Clone)/CurrentSpeed").text);
@@ -107,19 +107,19 @@ namespace Tests
         [Fact]
         public void WearLowersTheTopSpeedAndMarksTheTrainDamaged()
         {
-            Prefs("game", "DamageTrain_Train1", 30);
-            Assert.Equal(50f / 3.6f, TrainEngine.Instance.maxSpeed, 3);
-            Assert.Equal(0, PlayerPrefs.GetInt("Damaged_Train1"));
+            Prefs("game", "DamageTrain_81-717.5", 30);
+            Assert.Equal(60f / 3.6f, TrainEngine.Instance.maxSpeed, 3);
+            Assert.Equal(0, PlayerPrefs.GetInt("Damaged_81-717.5"));
             EventAgregator.Invoke("CrashDamage");
-            Assert.Equal(50, PlayerPrefs.GetInt("DamageTrain_Train1"));
-            Assert.Equal(20f / 3.6f, TrainEngine.Instance.maxSpeed, 3);
-            Assert.Equal(1.25f, PlayerPrefs.GetFloat("SpeedTrain_Train1"));
-            Assert.Equal(1, PlayerPrefs.GetInt("Damaged_Train1"));
+            Assert.Equal(50, PlayerPrefs.GetInt("DamageTrain_81-717.5"));
+            Assert.Equal(30f / 3.6f, TrainEngine.Instance.maxSpeed, 3);
+            Assert.Equal(1.25f, PlayerPrefs.GetFloat("SpeedTrain_81-717.5"));
+            Assert.Equal(1, PlayerPrefs.GetInt("Damaged_81-717.5"));
 
-            Prefs("game", "DamageTrain_Train1", 70);
-            Assert.Equal(1, PlayerPrefs.GetInt("Damaged_Train1"));
+            Prefs("game", "DamageTrain_81-717.5", 75);
+            Assert.Equal(1, PlayerPrefs.GetInt("Damaged_81-717.5"));
             EventAgregator.Invoke("CrashDamage");
-            Assert.Equal(70, PlayerPrefs.GetInt("DamageTrain_Train1"));
+            Assert.Equal(75, PlayerPrefs.GetInt("DamageTrain_81-717.5"));
         }
     }
 }

@@ -75,7 +75,7 @@ namespace Tests
             Play.Run("click " + Map + "Mode/Driver");
             Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "loadingAsset", 2f));
             Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "game1", 10f));
-            Assert.Equal("game1", Play.Get<Text>("Game").text);
+            Assert.NotNull(Player.Program.Find("81-717.5(Clone)"));
             Assert.Equal("game1", PlayerPrefs.GetString("LevelAsset"));
             Assert.Equal("81-717.5", PlayerPrefs.GetString("GameTrain"));
             Assert.Equal(0, PlayerPrefs.GetInt("CharacterMode"));

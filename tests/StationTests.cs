@@ -12,7 +12,7 @@ namespace Tests
         const string Open = "Canvas/DoorsBtnView(Clone)/Open";
         const string Close = "Canvas/DoorsBtnView(Clone)/Close";
 
-        static Transform Head { get { return Play.Get<Transform>("Train1(Clone)/Head"); } }
+        static Transform Head { get { return Play.Get<Transform>("81-717.5(Clone)/Head"); } }
 
         static void DriveUntil(float throttle, Func<bool> until)
         {
@@ -44,7 +44,7 @@ namespace Tests
 
             Play.Run("click " + Close);
             Play.Run("wait 2");
-            var train = Play.Get<Transform>("Train1(Clone)");
+            var train = Play.Get<Transform>("81-717.5(Clone)");
             var riders = train.GetComponentsInChildren<PassangerController>();
             Assert.Equal(game.passangersInTrain, riders.Length);
             DriveUntil(1f, () => seen.Count == 4);

@@ -181,20 +181,20 @@ namespace Tests
         {
             Play.Fresh("menu");
             Assert.True(Play.Shown("Canvas/Colors/Palette"));
-            Assert.Equal("Train1_Red", Body().GetTexture("_MainTex").name);
+            Assert.Equal("81-717.5_Red", Body().GetTexture("_MainTex").name);
             Play.Run("click Canvas/Colors/Palette/Green");
-            Assert.Equal(2, Stats.GetColorTrain("Train1"));
-            Assert.Equal("Train1_Green", Body().GetTexture("_MainTex").name);
+            Assert.Equal(2, Stats.GetColorTrain("81-717.5"));
+            Assert.Equal("81-717.5_Green", Body().GetTexture("_MainTex").name);
             Assert.Same(Body().GetTexture("_MainTex"), SkinSave.Skin);
             Assert.True(Play.Shown("Canvas/Colors/Dust"));
 
             Play.Restart("menu");
-            Assert.Equal("Train1_Green", Body().GetTexture("_MainTex").name);
+            Assert.Equal("81-717.5_Green", Body().GetTexture("_MainTex").name);
             Assert.True(Play.Get<Image>("Canvas/Colors/Palette/Green/Current").enabled);
             Assert.False(Play.Get<Image>("Canvas/Colors/Palette/Red/Current").enabled);
         }
 
-        static Material Body() { return Play.Get<MeshRenderer>("Canvas/Colors/Train").sharedMaterials[1]; }
+        static Material Body() { return Play.Get<MeshRenderer>("Garage/81-717.5(Clone)").sharedMaterials[1]; }
 
         [Fact]
         public void ACustomColourSlotIsKeptOnlyWhenSaved()

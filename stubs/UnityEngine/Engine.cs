@@ -39,6 +39,7 @@ namespace UnityEngine
         static AsyncOperation pendingAsync;
         static string pendingAsyncScene;
         static float fixedAccumulator;
+        static bool buildingScene;
 
         /// <summary>Raised after a scene was built and its objects woke.</summary>
         public static event Action<string> SceneBuilt;
@@ -89,10 +90,13 @@ namespace UnityEngine
             if (!builders.TryGetValue(name, out build)) { RequestScene(name); return; }
             foreach (var r in Roots().ToList())
                 if (!r.dontDestroyOnLoad) DestroyNow(r);
+            foreach (var a in objects.Where(g => g.isAssetRoot && g.sceneAsset).ToList()) DestroyNow(a);
             pendingScene = null;
             SceneManager.active = new Scene(name, SceneIndex(name));
             Time.timeSinceLevelLoad = 0f;
-            Build(build);
+            buildingScene = true;
+            try { Build(build); }
+            finally { buildingScene = false; }
             SceneManager.RaiseLoaded(SceneManager.active);
             SceneBuilt?.Invoke(name);
         }
@@ -113,7 +117,7 @@ namespace UnityEngine
         /// <summary>Destroys every object, kept ones too, and clears the scene state (for tests).</summary>
         public static void Reset()
         {
-            foreach (var r in Roots().ToList()) DestroyNow(r);
+            foreach (var r in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(r);
             pendingDestroy.Clear();
             delayedDestroy.Clear();
             pendingScene = null;
@@ -409,12 +413,12 @@ namespace UnityEngine
                 foreach (var o in all)
                     foreach (var c in o.components.ToArray())
                         if (c is Behaviour b && b.awoken) Send(b, "OnDestroy");
-                if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
+                if (!ReferenceEquals(g.transform.parentTr, null)) RemoveRef(g.transform.parentTr.children, g.transform);
                 foreach (var o in all)
                 {
-                    foreach (var c in o.components) { c.destroyed = true; components.Remove(c); if (c is MonoBehaviour m) { m.StopAllCoroutines(); m.invokes.Clear(); } }
+                    foreach (var c in o.components) { c.destroyed = true; RemoveRef(components, c); if (c is MonoBehaviour m) { m.StopAllCoroutines(); m.invokes.Clear(); } }
                     o.destroyed = true;
-                    objects.Remove(o);
+                    RemoveRef(objects, o);
                 }
                 return;
             }
@@ -428,21 +432,30 @@ namespace UnityEngine
                 }
                 if (comp is MonoBehaviour m) { m.StopAllCoroutines(); m.invokes.Clear(); }
                 comp.destroyed = true;
-                comp.go.components.Remove(comp);
-                components.Remove(comp);
+                RemoveRef(comp.go.components, comp);
+                RemoveRef(components, comp);
                 return;
             }
             obj.destroyed = true;
         }
 
+        /// <summary>Removes this very object: a destroyed Object equals null, and so every other destroyed one.</summary>
+        static void RemoveRef<T>(List<T> list, T item) where T : class
+        {
+            int i = list.FindLastIndex(x => ReferenceEquals(x, item));
+            if (i >= 0) list.RemoveAt(i);
+        }
+
         // ---------- assets and Instantiate ----------
 
-        /// <summary>Makes a prefab: an object that sits outside the scene, runs no messages and
-        /// survives scene loads; Instantiate clones it into the scene.</summary>
+        /// <summary>Makes a prefab: an object that sits outside the scene and runs no messages;
+        /// Instantiate clones it into the scene. One that a scene's builder makes belongs to that
+        /// scene's data and goes when the next scene loads.</summary>
         public static GameObject NewPrefab(string name)
         {
             var g = new GameObject(name);
             g.isAssetRoot = true;
+            g.sceneAsset = buildingScene;
             return g;
         }
 

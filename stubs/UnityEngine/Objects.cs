@@ -76,6 +76,7 @@ namespace UnityEngine
         Transform tr;
         bool active = true;
         internal bool isAssetRoot;
+        internal bool sceneAsset;
         internal bool dontDestroyOnLoad;
         public string tag = "Untagged";
         public int layer;
