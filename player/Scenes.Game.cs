@@ -23,6 +23,9 @@ namespace Player
         static partial void GameSounds(Transform game, Transform canvas, Route route, Station[] stations, GameObject[] trains);
         static partial void GameEffects(Transform game, Transform canvas, Route route, Station[] stations, GameObject[] trains);
         static partial void GamePassenger(Transform game, Transform canvas, Route route, Station[] stations, GameObject[] trains);
+        // The game's side of the menu's jobs (VIP and ads, settings, missions, charts); windows holds
+        // the results window (Windows/ChooseWindow).
+        static partial void GameMenuParts(Transform game, Transform canvas, Transform windows, Route route, Station[] stations, GameObject[] trains);
 
 
         /// <summary>The prefabs the last game scene made; a new load makes them again.</summary>
@@ -110,6 +113,7 @@ namespace Player
             GameSounds(game, canvas, route, stations, spawn.trainPrefabs);
             GameEffects(game, canvas, route, stations, spawn.trainPrefabs);
             GamePassenger(game, canvas, route, stations, spawn.trainPrefabs);
+            GameMenuParts(game, canvas, windows.transform, route, stations, spawn.trainPrefabs);
         }
 
         static GameObject Asset(string name)
