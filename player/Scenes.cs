@@ -44,6 +44,7 @@ namespace Player
                 var source = music.AddComponent<AudioSource>();
                 source.clip = Kit.Clip("Music/Menu", 120f);
                 music.AddComponent<MusicPlayer>();
+                MusicPieces(music.transform);
             }
             Kit.Obj("EventSystem").AddComponent<EventSystem>();
         }
@@ -77,6 +78,7 @@ namespace Player
             MenuWeather(canvas.transform, main.transform);
             MenuRateUs(canvas.transform, main.transform);
             MenuContract(canvas.transform, main.transform);
+            MenuSounds();
             Kit.Wire(Trains);
         }
 

@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The doors of a train. Opening them puts the train in onStationStay and closing them in
 /// onStationExit. On the player's train the global OpenDoors and CloseDoors events tell the
-/// station and the passengers, and the door buttons are shown while the train stands at a station.
-/// Instance is the player's.
+/// station and the passengers, DoorsSound plays them, and the door buttons are shown while the
+/// train stands at a station. Instance is the player's.
 /// </summary>
 public class DoorsController : MonoBehaviour
 {
@@ -60,6 +60,7 @@ public class DoorsController : MonoBehaviour
         if (train.isPlayer)
         {
             EventAgregator.Invoke("OpenDoors");
+            DoorsSound.Instance.PlayOpen();
         }
     }
 
@@ -74,6 +75,7 @@ public class DoorsController : MonoBehaviour
         if (train.isPlayer)
         {
             EventAgregator.Invoke("CloseDoors");
+            DoorsSound.Instance.PlayClose();
         }
     }
 }

@@ -39,15 +39,15 @@ public class KnockTrainSound : MonoBehaviour
             }
             else
             {
-                // Volume grows with the speed ratio and is held between 0.35 and 0.85 while
-                // moving. Example: ratio 0.5 at volume 1 gives 0.7.
+                // Volume grows with the speed ratio and is held between 0.35 × the setting and 0.85
+                // while moving. Example: ratio 0.5 at volume 1 gives 0.7.
                 float koef = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
                 source.volume = 1.4f * koef * UserSettings.SoundVolume;
                 if (source.volume > 0.85f)
                     source.volume = 0.85f;
                 // The 0.35 floor applies only above speed 1, so the sound fades out near a stop.
-                if (source.volume < 0.35 && Train.player.trainController.speed > 1)
-                        source.volume = 0.35f;
+                if (source.volume < 0.35 * UserSettings.SoundVolume && Train.player.trainController.speed > 1)
+                        source.volume = 0.35f * UserSettings.SoundVolume;
 
                 // Pitch is 1 + 0.7 × ratio, capped at 1.6; the cap takes effect above about 86% of
                 // max speed.

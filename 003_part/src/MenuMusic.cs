@@ -12,6 +12,7 @@ public class MenuMusic : MonoBehaviour
 
     void Awake()
     {
+        Instance = this;
         sources = GetComponent<AudioSource>();
         if (UserSettings.SoundEnabled == true)
         {

@@ -30,7 +30,10 @@ public class SoundPlayer : MonoBehaviour
             return;
         AudioClip clip = Resources.Load<AudioClip>("Sounds/" + clipName);
         if (clip != null)
-            source.PlayOneShot(clip, volume * UserSettings.SoundVolume);
+        {
+            source.volume = UserSettings.SoundVolume;
+            source.PlayOneShot(clip, volume);
+        }
     }
 
     public void PlayClick()

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// In game, an interstitial or the pause menu hides both music objects; they come back only in Play
-/// state, and only when both are hidden.
+/// In game, an interstitial or the pause menu hides both music objects; they come back in Play
+/// state, also when the menu's interstitial hid only the music.
 /// </summary>
 public class StopForceMusicGame : MonoBehaviour
 {
@@ -18,7 +18,7 @@ public class StopForceMusicGame : MonoBehaviour
 
     void Update()
     {
-        if (!cacheMusic.activeSelf && !cacheSounds.activeSelf && NGameMenu.Instance.State == NGameMenu.NGameMenuState.Play)
+        if ((!cacheMusic.activeSelf || !cacheSounds.activeSelf) && NGameMenu.Instance.State == NGameMenu.NGameMenuState.Play)
         {
             cacheMusic.SetActive(true);
             cacheSounds.SetActive(true);
