@@ -11,9 +11,12 @@ public class StopForceMusic : MonoBehaviour
 
     void Awake()
     {
-        // Subscribed in Awake and never removed, so the static event keeps this object referenced
-        // after it is destroyed.
         AMEvents.Ad.Interstitial.Impression += OnBannerSounds;
+    }
+
+    void OnDestroy()
+    {
+        AMEvents.Ad.Interstitial.Impression -= OnBannerSounds;
     }
 
     void Start()

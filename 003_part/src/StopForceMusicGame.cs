@@ -16,6 +16,11 @@ public class StopForceMusicGame : MonoBehaviour
         AMEvents.Ad.Interstitial.Impression += OnBannerSoundsGame;        
     }
 
+    void OnDestroy()
+    {
+        AMEvents.Ad.Interstitial.Impression -= OnBannerSoundsGame;
+    }
+
     void Update()
     {
         if ((!cacheMusic.activeSelf || !cacheSounds.activeSelf) && NGameMenu.Instance.State == NGameMenu.NGameMenuState.Play)
