@@ -60,7 +60,6 @@ namespace Player
             manager.source.playOnAwake = false;
             manager.gameObject.AddComponent<SoundMute>();
             manager.NextStation = Phrase(manager.transform, "next");
-            manager.LeftDoors = Phrase(manager.transform, "left_doors");
             manager.RightDoors = Phrase(manager.transform, "right_doors");
             foreach (var s in stations)
             {
