@@ -287,6 +287,8 @@ namespace UnityEngine
         public static void Send(object c, string name, object[] args = null)
         {
             var m = FindMethod(c.GetType(), name, args == null ? 0 : args.Length);
+            // A message handler may leave out its parameter (OnTriggerEnter()).
+            if (m == null && args != null) { m = FindMethod(c.GetType(), name, 0); args = null; }
             if (m == null) return;
             try
             {
