@@ -315,8 +315,12 @@ namespace UnityEngine
             if (!b.awoken)
             {
                 b.awoken = true;
+                b.awaking = true;
                 Send(b, "Awake");
+                b.awaking = false;
             }
+            // Objects its Awake makes wake at once; OnEnable waits until that Awake has returned.
+            if (b.awaking) return;
             if (b.enabled && !b.running && !b.destroyed && b.go.activeInHierarchy)
             {
                 b.running = true;

@@ -9,7 +9,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         bool enabledValue = true;
-        internal bool awoken, started, running;
+        internal bool awoken, awaking, started, running;
 
         public bool enabled
         {
