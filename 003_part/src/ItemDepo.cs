@@ -24,6 +24,7 @@ public class ItemDepo : MonoBehaviour
             // Activate can run more than once; Deactivate and OnDisable remove the listener.
             EventAgregator.AddListener("TrainStoped", CheckStopTrain);
             DoorsWait.Instance.StopCheckTooSlow();
+            Train.player.trainState.SetState(TrainState.State.onDepoEnter);
         }
     }
 
