@@ -12,7 +12,7 @@ namespace Tests
         static bool RunUntil(System.Func<bool> until, float seconds) { return UnityEngine.Engine.RunUntil(until, seconds); }
 
         [Fact]
-        public void AutopilotStopsInTheStationZoneWorksTheDoorsDepartsSurvivesARestartAndGivesTheThrottleBack()
+        public void AutopilotStopsInTheStationZoneWorksTheDoorsDepartsSurvivesARestartKeepsTheLimitAndGivesTheThrottleBack()
         {
             Play.Fresh("game");
             Play.Run("wait 0.5");
@@ -35,7 +35,9 @@ namespace Tests
             Play.Restart("game");
             Play.Run("wait 1");
             Assert.Equal(ControlManager.ControlsType.Autopilot, Train.player.controlManager.GetControlsType());
-            Assert.True(RunUntil(() => TrainEngine.Instance.speed > 3f, 10f));
+            Train.player.trainSpeedLimits.SetNewLimit(18f, 3.6f);
+            Play.Run("wait 7");
+            Assert.InRange(TrainEngine.Instance.speed, 3.5f, 5f);
 
             Play.Run("click " + Button);
             Assert.Equal(0, PlayerPrefs.GetInt("Autopilot"));
