@@ -58,6 +58,8 @@ namespace Player
             bar.loadIm = Kit.Add<Image>(usual.transform, "Bar");
             bar.loadIm.fillAmount = 0f;
             Kit.Wire(bar);
+            canvas.AddComponent<InAppSubway>();
+            Kit.Button(usual.transform, "RemoveAds", bar.RemoveAds);
             var error = Kit.Ui("ErrorWindow", canvas.transform, false);
             Kit.Set(bundle, "ErrorWindow", error);
             Kit.Set(bundle, "ErrorCode", Kit.Label(error.transform, "ErrorCode", "Could not load the line: "));

@@ -17,7 +17,6 @@ namespace Player
             Engine.RegisterScene("menu", Menu);
             RegisterLoading();
             RegisterGame();
-            RegisterStoreScenes();
         }
 
         // The parts each job adds; a part not written yet is left out.
