@@ -55,22 +55,20 @@ namespace Tests
             Assert.Equal(0, Stats.Gold);
         }
 
-        /// <summary>A trip: what the game scene holds for the missions, and its horn.</summary>
+        /// <summary>A trip in the game scene.</summary>
         static void Trip()
         {
-            Engine.Build(() =>
-            {
-                Player.Scenes.MissionsWindow(Player.Program.Find("Canvas").transform);
-                var horn = Player.Kit.Obj("Horn").AddComponent<Horn>();
-                horn.hornSource = horn.gameObject.AddComponent<AudioSource>();
-            });
-            Engine.Frame();
+            Play.Run("load game");
+            Play.Run("wait 0.1");
         }
 
         static void Honk(int times)
         {
             for (int i = 0; i < times; i++)
-                Play.Run("call Horn Horn.PlayClip");
+            {
+                Play.Run("call Canvas/Horn Horn.PlayClip");
+                Play.Run("call Canvas/Horn Horn.Release");
+            }
         }
 
         [Fact]
@@ -98,19 +96,21 @@ namespace Tests
             Honk(1);
             Assert.Equal(gold + 10, Stats.Gold);
             Assert.Equal(1, PlayerPrefs.GetInt("Mission0Done"));
-            Assert.Equal("+10", Play.Get<Text>("Canvas/MissionDone/WindowTask/Gold").text);
+            Assert.Equal("+10", Play.Get<Text>("Windows/MissionDone/WindowTask/Gold").text);
             Honk(1);
             Assert.Equal(gold + 10, Stats.Gold);
 
-            Play.Run("click Canvas/MissionDone/WindowTask/Double");
+            Play.Run("click Windows/MissionDone/WindowTask/Double");
             Play.Run("wait 2.5");
             Assert.Equal(gold + 20, Stats.Gold);
-            Assert.False(Play.Shown("Canvas/MissionDone/WindowTask/Double"));
+            Assert.False(Play.Shown("Windows/MissionDone/WindowTask/Double"));
 
             Play.Restart("menu");
             Trip();
             Honk(horns);
             Assert.Equal(gold + 20, Stats.Gold);
+            Play.Run("call Windows UICoinCounter.ActivateExitButtonInDepo");
+            Play.Run("click Canvas/ExitDepo");
             Play.Run("click Canvas/MainScreen/MissionsBtn");
             Assert.True(Play.Shown("Canvas/Missions/List/Task0/DoneMark"));
             Assert.Empty(Play.Errors);

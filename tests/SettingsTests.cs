@@ -51,7 +51,7 @@ namespace Tests
         }
 
         [Fact]
-        public void SpeedModeAndUnitsAreSavedAndRaisedByThePanelOrByTheGamesTypeSpeed()
+        public void SpeedModeAndUnitsAreSavedAndRaisedByThePanel()
         {
             var raised = new List<string>();
             var handlers = new Dictionary<string, Action>();
@@ -69,14 +69,6 @@ namespace Tests
                 Assert.Equal("Graded", Label(S + "Speed"));
                 Assert.Equal("mph", Label(S + "Metric"));
                 Assert.Equal(1.65f, Stats.GetMetric());
-
-                Engine.Build(() => new GameObject("TypeSpeed").AddComponent<TypeSpeed>());
-                Play.Run("click " + S + "Speed");
-                Play.Run("click " + S + "Metric");
-                Assert.Equal(new[] { "GradSpeed", "MphActive", "StandartSpeed", "KphActive" }, raised);
-                Assert.Equal("StandartSpeed", Stats.GetTypeSpeed());
-                Assert.Equal("Standard", Label(S + "Speed"));
-                Assert.Equal("km/h", Label(S + "Metric"));
             }
             finally
             {
@@ -101,6 +93,39 @@ namespace Tests
             Assert.Equal(ControlManager.ControlsType.FixedSlider, player.GetControlsType());
             Assert.True(player.GetComponent<TrainFixedSliderControls>().enabled);
             Assert.Null(bot.GetComponent<TrainFixedSliderControls>());
+        }
+
+        [Fact]
+        public void SavedControlTypeDrivesTheGameAndThePauseSettingsSwitchItAndTheUnits()
+        {
+            Play.Fresh("menu");
+            OpenSettings();
+            Play.Run("click " + S + "Speed");
+            Play.Run("load game");
+            Play.Run("wait 0.5");
+            var controls = Play.Get<ControlManager>("81-717.5(Clone)/Head");
+            Assert.Equal(ControlManager.ControlsType.FixedSlider, controls.GetControlsType());
+            Assert.True(TrainEngine.Instance.GradSpeed);
+
+            Play.Run("click Canvas/Pause");
+            Assert.Equal(0f, Time.timeScale);
+            const string P = "Windows/Pause/Window/";
+            Assert.Equal("Graded", Label(P + "Speed"));
+            Assert.False(Play.Shown(P + "MusicPanel"));
+            Play.Run("click " + P + "Speed");
+            Play.Run("click " + P + "Metric");
+            Assert.Equal(ControlManager.ControlsType.StandartSlider, controls.GetControlsType());
+            Assert.False(TrainEngine.Instance.GradSpeed);
+            Assert.Equal("mph", Label("Canvas/Speedometer/Metric"));
+            Play.Run("click " + P + "Resume");
+            Assert.Equal(1f, Time.timeScale);
+            Assert.False(Play.Shown(P + "Speed"));
+
+            Play.Restart("game");
+            Play.Run("wait 0.5");
+            Assert.Equal(ControlManager.ControlsType.StandartSlider, Play.Get<ControlManager>("81-717.5(Clone)/Head").GetControlsType());
+            Assert.Equal("StandartSpeed", PlayerPrefs.GetString("TypeSpeed"));
+            Assert.Empty(Play.Errors);
         }
 
         static ControlManager Train(string name, bool isPlayer)

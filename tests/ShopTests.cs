@@ -12,38 +12,37 @@ namespace Tests
         public void VipBoughtAtTheEndOfATripShowsVipAndAddsItsBonusUnpaidGivesNothing()
         {
             Play.Fresh("menu");
-            Player.Scenes.RegisterStoreScenes();
             object wear = null;
             System.Action<object> onWear = o => wear = o;
             EventAgregator.AddListener("Iznos", onWear);
             try
             {
-                Play.Run("load storeTrip");
-                Assert.True(Active("Route/Depot"));
-                Assert.False(Active("Route/VipStation"));
+                Play.Run("load game");
+                Assert.True(Active("StationA/Hall"));
+                Assert.False(Active("StationA/VipHall"));
                 GameController.Instance.passangersTransfered = 250;
                 Stats.MainPassMood = 80f;
-                Play.Run("call Canvas/End UICoinCounter.SelectEndGame true");
+                Play.Run("call Windows UICoinCounter.SelectEndGame true");
                 Assert.Equal(false, wear);
-                Play.Run("click Canvas/End/Window/GetVip");
-                Assert.Equal("250", Play.Get<Text>("Canvas/End/Window/Silver").text);
+                Play.Run("click Windows/ChooseWindow/GetVip");
+                Assert.Equal("250", Play.Get<Text>("Windows/ChooseWindow/Silver").text);
                 Assert.Equal(250, Stats.Silver);
-                Assert.False(Play.Shown("Canvas/End/Window/VipBadge") || Play.Shown("Canvas/End/Window/VipSilver"));
+                Assert.False(Play.Shown("Windows/ChooseWindow/VipBadge") || Play.Shown("Windows/ChooseWindow/VipSilver"));
 
-                StoreTests.Approved(() => Play.Run("click Canvas/End/Window/GetVip"));
-                Assert.Equal("275", Play.Get<Text>("Canvas/End/Window/Silver").text);
+                StoreTests.Approved(() => Play.Run("click Windows/ChooseWindow/GetVip"));
+                Assert.Equal("275", Play.Get<Text>("Windows/ChooseWindow/Silver").text);
                 Assert.Equal(275, Stats.Silver);
-                Assert.Equal("100%", Play.Get<Text>("Canvas/End/Window/Mood").text);
-                Assert.True(Play.Shown("Canvas/End/Window/VipBadge") && Play.Shown("Canvas/End/Window/VipSilver"));
-                Assert.False(Play.Shown("Canvas/End/Window/GetVip"));
+                Assert.Equal("100%", Play.Get<Text>("Windows/ChooseWindow/Mood").text);
+                Assert.True(Play.Shown("Windows/ChooseWindow/VipBadge") && Play.Shown("Windows/ChooseWindow/VipSilver"));
+                Assert.False(Play.Shown("Windows/ChooseWindow/GetVip"));
 
                 wear = null;
-                Play.Run("call Canvas/End UICoinCounter.SelectEndGame false");
-                Play.Run("call Canvas/End UICoinCounter.SelectEndGame true");
+                Play.Run("call Windows UICoinCounter.SelectEndGame false");
+                Play.Run("call Windows UICoinCounter.SelectEndGame true");
                 Assert.Null(wear);
-                Play.Run("load storeTrip");
-                Assert.True(Active("Route/VipStation"));
-                Assert.False(Active("Route/Depot"));
+                Play.Run("load game");
+                Assert.True(Active("StationA/VipHall"));
+                Assert.False(Active("StationA/Hall"));
             }
             finally { EventAgregator.RemoveListener("Iznos", onWear); }
         }
@@ -52,13 +51,12 @@ namespace Tests
         public void ScreenshotBuildShowsTheVipLookWithoutVip()
         {
             Play.Fresh("menu");
-            Player.Scenes.RegisterStoreScenes();
             AMConfigsParser.AMBuildParamsInside.build_type = "screenshot";
             try
             {
-                Play.Run("load storeTrip");
-                Assert.True(Active("Canvas/End/Window/VipBadge"));
-                Assert.False(Active("Canvas/End/Window/GetVip"));
+                Play.Run("load game");
+                Assert.True(Active("Windows/ChooseWindow/VipBadge"));
+                Assert.False(Active("Windows/ChooseWindow/GetVip"));
                 Assert.Equal(0, PlayerPrefs.GetInt("InApp.NonConsumable.vip"));
             }
             finally { AMConfigsParser.AMBuildParamsInside.build_type = "release"; }
@@ -68,28 +66,27 @@ namespace Tests
         public void RemoveAdsOfferComesEveryIntervalAndUnpaidLeavesAdsOn()
         {
             Play.Fresh("menu");
-            Player.Scenes.RegisterStoreScenes();
             AMEvents.Ad.Banner.ResetForTest();
             try
             {
-                Play.Run("load storeTrip");
+                Play.Run("load game");
                 GetRemove.Instance.IntervalSeconds = 10f;
                 Play.Run("wait 9.9");
-                Assert.False(Play.Shown("Canvas/AdsOffer/Window"));
+                Assert.False(Play.Shown("Windows/AdsOffer/Window"));
                 Play.Run("wait 0.2");
-                Assert.Equal("5", Play.Get<Text>("Canvas/AdsOffer/Window/Timer").text);
-                Play.Run("click Canvas/AdsOffer/Window/Buy");
-                Assert.False(Play.Shown("Canvas/AdsOffer/Window"));
+                Assert.Equal("5", Play.Get<Text>("Windows/AdsOffer/Window/Timer").text);
+                Play.Run("click Windows/AdsOffer/Window/Buy");
+                Assert.False(Play.Shown("Windows/AdsOffer/Window"));
                 Assert.False(AMEvents.Ad.Banner.IsAdDisabled());
                 Play.Run("wait 10");
-                Assert.True(Play.Shown("Canvas/AdsOffer/Window"));
+                Assert.True(Play.Shown("Windows/AdsOffer/Window"));
                 Play.Run("wait 5.1");
-                Assert.False(Play.Shown("Canvas/AdsOffer/Window"));
+                Assert.False(Play.Shown("Windows/AdsOffer/Window"));
 
-                Play.Run("load storeLoading");
-                Play.Run("click Canvas/Loading/RemoveAds");
+                Play.Run("load loadingAsset");
+                Play.Run("click Canvas/UsualLoad/RemoveAds");
                 Assert.False(AMEvents.Ad.Banner.IsAdDisabled());
-                StoreTests.Approved(() => Play.Run("click Canvas/Loading/RemoveAds"));
+                StoreTests.Approved(() => Play.Run("click Canvas/UsualLoad/RemoveAds"));
                 Assert.True(AMEvents.Ad.Banner.IsAdDisabled());
             }
             finally

@@ -11,13 +11,15 @@ namespace Tests
     {
         static readonly DateTime Today = DateTime.Today;
 
-        /// <summary>A game ends: its trips, tickets and mood saved into the week.</summary>
+        /// <summary>A game ends at the depot's exit: its trips, tickets and mood saved into the week.</summary>
         static void Game(int trips, int tickets, float mood)
         {
+            Play.Run("load game");
             GameController.Instance.tripsNow = trips;
             GameController.Instance.tickets = tickets;
             Stats.MainPassMood = mood;
-            Play.Run("call DataGraph DataGraphManager.SaveGameData");
+            Play.Run("call Windows UICoinCounter.ActivateExitButtonInDepo");
+            Play.Run("click Canvas/ExitDepo");
         }
 
         static void DaysAgo(int days, int slot)
