@@ -10,8 +10,8 @@ namespace Player
         /// The game's side of the menu's jobs: the VIP offer and bonus in the end-of-trip window
         /// (VipEndGame, VipManager, ScreenshotItem) and the VIP route objects (VipLine); the
         /// remove-ads offer every five minutes (GetRemove, GameAdsController); the pause window with
-        /// the in-game settings (NGameMenu, GameSettingPanel, TypeSpeed); the day's missions and the
-        /// depot exit that ends them and saves the day's charts (MissionsInteface.DisableScene).
+        /// the in-game settings (NGameMenu, GameSettingPanel, TypeSpeed); the day's missions, which the
+        /// way to the depot ends, saving the day's charts (MissionsInteface.DisableScene).
         /// </summary>
         static partial void GameMenuParts(Transform game, Transform canvas, Transform windows, Route route, Station[] stations, GameObject[] trains)
         {
@@ -64,10 +64,7 @@ namespace Player
 
             DailyMissions(game);
             var missions = MissionsWindow(windows);
-            var exit = canvas.Find("ExitDepo").GetComponent<Button>();
-            exit.onClick = new Button.ButtonClickedEvent();
-            UnityEventTools.AddPersistentListener(exit.onClick, missions.DisableScene);
-            UnityEventTools.AddPersistentListener(exit.onClick, game.GetComponent<GameController>().GoToDepo);
+            UnityEventTools.AddPersistentListener(choose.Find("Depot").GetComponent<Button>().onClick, missions.DisableScene);
         }
     }
 }

@@ -109,8 +109,7 @@ namespace Tests
             Trip();
             Honk(horns);
             Assert.Equal(gold + 20, Stats.Gold);
-            Play.Run("call Windows UICoinCounter.ActivateExitButtonInDepo");
-            Play.Run("click Canvas/ExitDepo");
+            Play.Run("load menu");
             Play.Run("click Canvas/MainScreen/MissionsBtn");
             Assert.True(Play.Shown("Canvas/Missions/List/Task0/DoneMark"));
             Assert.Empty(Play.Errors);

@@ -11,15 +11,15 @@ namespace Tests
     {
         static readonly DateTime Today = DateTime.Today;
 
-        /// <summary>A game ends at the depot's exit: its trips, tickets and mood saved into the week.</summary>
+        /// <summary>A game ends on the way to the depot: its trips, tickets and mood saved into the week.</summary>
         static void Game(int trips, int tickets, float mood)
         {
             Play.Run("load game");
+            Play.Run("call Windows UICoinCounter.SelectEndGame true");
             GameController.Instance.tripsNow = trips;
             GameController.Instance.tickets = tickets;
             Stats.MainPassMood = mood;
-            Play.Run("call Windows UICoinCounter.ActivateExitButtonInDepo");
-            Play.Run("click Canvas/ExitDepo");
+            Play.Run("click Windows/ChooseWindow/Depot");
         }
 
         static void DaysAgo(int days, int slot)
