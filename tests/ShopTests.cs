@@ -83,6 +83,7 @@ namespace Tests
                 Play.Run("wait 5.1");
                 Assert.False(Play.Shown("Windows/AdsOffer/Window"));
 
+                PlayerPrefs.SetString("LevelAsset", "game0");
                 Play.Run("load loadingAsset");
                 Play.Run("click Canvas/UsualLoad/RemoveAds");
                 Assert.False(AMEvents.Ad.Banner.IsAdDisabled());
