@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The game scene's state and its pause and lost windows. Pausing stops game time; playing on
-/// starts it again.
+/// The game scene's state and its pause and lost windows. Pausing or losing stops game time;
+/// playing on or leaving the scene starts it again.
 /// </summary>
 public class NGameMenu : MonoBehaviour
 {
@@ -42,6 +42,11 @@ public class NGameMenu : MonoBehaviour
         Time.timeScale = 1f;
         if (PauseWindow)
             PauseWindow.SetActive(false);
+    }
+
+    void OnDestroy()
+    {
+        Time.timeScale = 1f;
     }
 
     public void OnLost()

@@ -2,9 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The route point where the zone of semItem begins for trains running in the direction forward.
-/// A train passing it leaves its old zone and enters this one; the signals around both zones then
-/// show red while their zone holds a train, orange while the zone ahead does, and their own limit
-/// otherwise.
+/// A train passing it leaves its old zone and enters this one, taking its limit; the signals
+/// around both zones then show red while their zone holds a train, orange while the zone ahead
+/// does, and their own limit otherwise.
 /// </summary>
 public class SemaphorPoint : MonoBehaviour
 {
@@ -21,10 +21,12 @@ public class SemaphorPoint : MonoBehaviour
         LeaveZone(train);
         semItem.trains.Add(train);
         train.trainSpeedLimits.currZone = semItem;
+        train.trainSpeedLimits.SetNewLimit(semItem.WarningSpeed, semItem.koefSpeed);
         ShowAspect(semItem);
         ShowAspect(semItem.previosNode);
 
-        // The player's next signal is the one at the end of the new zone, and it is switched on.
+        // The player's next signal is the one at the end of the new zone; it is switched on showing
+        // its aspect.
         if (train.isPlayer && SemaphoreController.Instance && SemaphoreController.Instance.enabled)
         {
             SemaphoreController.Instance.CurrentLimit = semItem.WarningSpeed;
@@ -33,6 +35,7 @@ public class SemaphorPoint : MonoBehaviour
             if (semItem.nextNode)
             {
                 semItem.nextNode.gameObject.SetActive(true);
+                ShowAspect(semItem.nextNode);
             }
         }
     }

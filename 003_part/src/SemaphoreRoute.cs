@@ -18,6 +18,7 @@ public class SemaphoreRoute : MonoBehaviour {
 
     void OnEnable()
     {
+        SetItems();
     }
 
     void OnDisable()

@@ -79,7 +79,7 @@ public class TrainSpeedLimits : MonoBehaviour
 
     /// <summary>
     /// Counts once a second. The first ticket comes after overSpeedFirstTimeDelay + 1 seconds of
-    /// speeding, and the timer starts again after each ticket.
+    /// speeding, each further one after overSpeedDelay + 1 more, until the speed drops under the limit.
     /// </summary>
     IEnumerator CheckOverSpeed()
     {
@@ -97,7 +97,6 @@ public class TrainSpeedLimits : MonoBehaviour
                         {
                             TicketOverSpeed();
                             time = 0;
-                            fistOverSpeed = false;
 
                         }
                         else {
@@ -109,6 +108,7 @@ public class TrainSpeedLimits : MonoBehaviour
                         {
                             TicketOverSpeed();
                             time = 0;
+                            fistOverSpeed = false;
 
                         }
                         else
