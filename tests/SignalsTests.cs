@@ -82,9 +82,7 @@ namespace Tests
             Assert.True(Play.Shown("81-717.5(Clone)/Head/CrashEffect"));
             Assert.True(Play.Shown("Bot(Clone)/Head/CrashEffect"));
             Assert.Equal(20, PlayerPrefs.GetInt("DamageTrain_81-717.5"));
-            var stop = Head.position;
-            Play.Run("wait 1");
-            Assert.Equal(stop, Head.position);
+            Assert.False(Train.player.trainController.enabled);
 
             Play.Run("click Canvas/LostWindow/Menu");
             Play.Run("wait 0.1");
