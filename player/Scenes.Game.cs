@@ -102,7 +102,7 @@ namespace Player
             Point(depo, 60).gameObject.AddComponent<ItemDepo>().forward = true;
 
             ViewPrefabs();
-            var spawn = game.gameObject.AddComponent<TrainSpawnManager>();
+            var spawn = Kit.Obj("Trains", game).AddComponent<TrainSpawnManager>();
             spawn.trainPrefabs = DepotTrains.Select(t => TrainPrefab(t.name, t.speed)).ToArray();
             spawn.spawners = new[] { start };
             spawn.toDepoSpawner = Spawner("ToDepo", depo, 0f);

@@ -72,14 +72,17 @@ public class TrainEngine : MonoBehaviour
     /// <summary>
     /// Takes the throttle and eases speed toward that share of maxSpeed at the current
     /// acceleration; the controls call it every physics step. As in the engine's own throttle, a
-    /// small throttle at low speed snaps to a full stop.
+    /// small throttle at low speed snaps to a full stop and a drop in speed is applied twice.
     /// </summary>
     public void ChangeSpeed(float vertical)
     {
         this.vertical = vertical;
+        float last = speed;
         if (vertical < 0.1f && speed < 0.2f)
             speed = 0;
         speed = Mathf.Lerp(speed, maxSpeed * vertical, Time.deltaTime * acceleration);
+        if (last > speed)
+            speed -= last - speed;
     }
 
     public float angularSpeed;
