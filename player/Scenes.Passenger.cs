@@ -24,6 +24,7 @@ namespace Player
             mode.SpawnPoints = stations.Select(PassengerStation).ToArray();
 
             var controller = game.GetComponent<GameController>();
+            // The driver's TrainSpawnManager fills it; without one it stays as Unity would hold it, empty.
             controller.trains = new Train[0];
             var bots = Kit.Obj("Bots", null, false);
             bots.AddComponent<BotsBlock>();
