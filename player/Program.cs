@@ -22,7 +22,7 @@ namespace Player
         public const string Help =
             "commands: load <scene> | wait <seconds> | click <path> | swipe <path> <dx> [dy] |\n" +
             "          call <path> <Component>.<Method> [arg] |\n" +
-            "          set <path> <value> | key <KeyCode> | show [path] | prefs | help | quit\n" +
+            "          set <path> <value> | key <KeyCode> | hold <KeyCode> <seconds> | show [path] | prefs | help | quit\n" +
             "<path> is an object's path from its root, e.g. Canvas/RateUs/Star3";
 
         public static int Main(string[] args)
@@ -74,6 +74,16 @@ namespace Player
                     Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
                     Engine.Frame();
                     return "";
+                case "hold":
+                    {
+                        var words = rest.Split(' ');
+                        var key = (KeyCode)Enum.Parse(typeof(KeyCode), words[0], true);
+                        Input.Hold(key);
+                        Engine.RunFor(float.Parse(words[1], Inv));
+                        Input.Release(key);
+                        Engine.Frame();
+                        return "";
+                    }
                 case "show": return Show(rest);
                 case "prefs":
                     return string.Concat(PlayerPrefs.All().Select(p => p.Key + " = " + p.Value + "\n"));

@@ -491,6 +491,8 @@ namespace UnityEngine
         internal static void Step()
         {
             var live = Live();
+            var bounds = live.Select(c => c.bounds).ToArray();
+            var bodies = live.Select(c => c.attachedRigidbody).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
@@ -498,11 +500,11 @@ namespace UnityEngine
                     var a = live[i];
                     var b = live[j];
                     if (!a.isTrigger && !b.isTrigger) continue;
-                    var ra = a.attachedRigidbody;
-                    var rb = b.attachedRigidbody;
+                    var ra = bodies[i];
+                    var rb = bodies[j];
                     if (ra == null && rb == null) continue;
                     if (ra != null && ra == rb) continue;
-                    if (!a.bounds.Intersects(b.bounds)) continue;
+                    if (!bounds[i].Intersects(bounds[j])) continue;
                     var key = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
                     now.Add(key);
                     if (!touching.Contains(key)) Notify("OnTriggerEnter", key.Item1, key.Item2);
