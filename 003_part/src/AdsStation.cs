@@ -44,8 +44,16 @@ public class AdsStation : MonoBehaviour
             // Pause the game before the interstitial so it does not run behind the ad.
             NGameMenu.Instance.OnPauseButton_Click();
             EndGameNextButton.Instance.OnPause();
+            Ad.Interstitial.Closed += ResumeAfterAds;
             Ad.Interstitial.Show();
             CDebug.Log("Показываем ФС рекламу");
         }
+    }
+
+    void ResumeAfterAds()
+    {
+        Ad.Interstitial.Closed -= ResumeAfterAds;
+        NGameMenu.Instance.OnPlayBackButton_Click();
+        EndGameNextButton.Instance.OnResume();
     }
 }

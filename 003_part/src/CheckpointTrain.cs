@@ -8,7 +8,8 @@ using UnityEngine;
 /// opens the start window; once the timetable starts, a one-second timer shows the time left to the
 /// departure and to the next arrival. Opening the doors at a station reports the actual arrival of
 /// the current checkpoint, and closing them reports how long the train stood there, against the
-/// planned stop of the next checkpoint.
+/// planned stop of the next checkpoint. A station passed without a stop skips its checkpoint and
+/// shows that stop as missed.
 /// </summary>
 public class CheckpointTrain : MonoBehaviour
 {
@@ -23,6 +24,7 @@ public class CheckpointTrain : MonoBehaviour
     int index;
     DateTime arrived;
     bool onWay;
+    TrainState.State last;
     Train train;
 
     void Awake()
@@ -47,7 +49,7 @@ public class CheckpointTrain : MonoBehaviour
         this.checkPoints = checkPoints;
         DepartureDelay = departureDelay;
         index = 0;
-        onWay = false;
+        onWay = train.trainState.GetCurentState() == TrainState.State.inTunnel;
         CheckpointInterface.CheckPointsHandler(checkPoints);
         CheckpointInterface.DepartureHandler(DepartureTime);
         CheckpointInterface.ArrivalHandler(ArrivalTime);
@@ -77,6 +79,8 @@ public class CheckpointTrain : MonoBehaviour
 
     void OnStateChange(TrainState.State state)
     {
+        TrainState.State before = last;
+        last = state;
         if (index >= checkPoints.Count)
         {
             return;
@@ -84,6 +88,10 @@ public class CheckpointTrain : MonoBehaviour
         // Doors opened before the train has left the start station are no arrival.
         if (state == TrainState.State.inTunnel)
         {
+            if (before == TrainState.State.onStationEnter && onWay && ++index < checkPoints.Count)
+            {
+                CheckpointInterface.StationCheckPointHandler(Format(TimeSpan.Zero), index, 0, false);
+            }
             onWay = true;
         }
         else if (state == TrainState.State.onStationStay && onWay)

@@ -1,13 +1,38 @@
-/// <summary>
-/// Handles the game's in-game notifications by id; each one handled is logged.
-/// </summary>
-public static class NotificationManager
-{
-    public static string LastNotification { get; private set; }
+using System;
+using UnityEngine;
+using UnityEngine.UI;
 
-    public static void NotificationHandler(string id)
+/// <summary>
+/// Shows the game's notifications on the HUD: NotificationHandler(id) shows the text of the id for
+/// ShowSeconds.
+/// </summary>
+public class NotificationManager : MonoBehaviour
+{
+    public static Action<string> NotificationHandler = delegate { };
+
+    public Text NotificationText;
+    public float ShowSeconds = 3f;
+
+    void OnEnable()
     {
-        LastNotification = id;
-        CDebug.Log("Notification: " + id);
+        NotificationHandler += Show;
+    }
+
+    void OnDisable()
+    {
+        NotificationHandler -= Show;
+    }
+
+    void Show(string id)
+    {
+        NotificationText.text = Localizator.GetString(id);
+        NotificationText.gameObject.SetActive(true);
+        CancelInvoke("Hide");
+        Invoke("Hide", ShowSeconds);
+    }
+
+    void Hide()
+    {
+        NotificationText.gameObject.SetActive(false);
     }
 }

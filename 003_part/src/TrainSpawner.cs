@@ -54,5 +54,15 @@ public class TrainSpawner : MonoBehaviour
                 follower.SetRoute(firstRoute, forward);
             }
         }
+        if (train.isPlayer)
+        {
+            foreach (CheckpointManager checkpoints in FindObjectsOfType<CheckpointManager>())
+            {
+                if (checkpoints.SpawnerTrain == this)
+                {
+                    checkpoints.SetCheckpointsTrain();
+                }
+            }
+        }
     }
 }
