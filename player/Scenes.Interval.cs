@@ -24,7 +24,7 @@ namespace Player
                 else stop.gameObject.AddComponent<StopIntervalPoint>();
             }
             var timetable = Kit.Obj("Timetable").AddComponent<CheckpointManager>();
-            timetable.SpawnerTrain = game.GetComponent<TrainSpawnManager>().spawners[0];
+            timetable.SpawnerTrain = game.Find("Trains").GetComponent<TrainSpawnManager>().spawners[0];
             timetable.ForwardDirection = true;
             timetable.sheludeOnStartGame = true;
             timetable.StationsStopTime = new List<int> { 0, 20, 20 };
@@ -67,7 +67,7 @@ namespace Player
         }
 
         /// <summary>The scenes of their own: the endless tunnel and the tutorial.</summary>
-        public static void RegisterIntervalScenes()
+        static void RegisterIntervalScenes()
         {
             Engine.RegisterScene("tunnel", Tunnel);
             Engine.RegisterScene("tutorial", Tutorial);
@@ -85,7 +85,7 @@ namespace Player
             var route = Line("Tunnel", -100f, 0f);
             var start = Spawner("TunnelStart", route, -40f);
             start.nextSpawner = start;
-            GameObject.Find("Game").GetComponent<TrainSpawnManager>().spawners = new[] { start };
+            GameObject.Find("Game").transform.Find("Trains").GetComponent<TrainSpawnManager>().spawners = new[] { start };
 
             var way = Kit.Obj("Way").AddComponent<WayController>();
             way.LastBlock = Kit.Obj("LastBlock").transform;
@@ -126,7 +126,7 @@ namespace Player
         static void Tutorial()
         {
             Game();
-            var game = GameObject.Find("Game");
+            var game = GameObject.Find("Game").transform.Find("Trains").gameObject;
             var old = game.GetComponent<TrainSpawnManager>();
             var spawn = game.AddComponent<TutorialTrainSpawner>();
             spawn.trainPrefabs = old.trainPrefabs;

@@ -112,9 +112,6 @@ namespace Player
             pop.StationUI = Kit.Label(pop.PopUpStation.transform, "Name");
             pop.PopUpWarningTrain = Hidden(hud.transform, "Warning", "This train goes no further: please get off");
 
-            menu.PauseWindow = Kit.Ui("Pause", ui.transform, false);
-            Kit.Button(menu.PauseWindow.transform, "Play", menu.OnPlayBackButton_Click);
-
             var pass = ui.AddComponent<ControllerPlayerPass>();
             pass.GamePlayWindows = new[] { hud };
             pass.LooseWindow = Kit.Ui("Lost", ui.transform, false);

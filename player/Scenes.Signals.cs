@@ -42,7 +42,7 @@ namespace Player
             foreach (var car in head.vagons) Object.DestroyImmediate(car.gameObject);
             head.vagons = new Train[0];
             CrashParts(bot);
-            var depo = game.GetComponent<TrainSpawnManager>().toDepoSpawner.firstRoute;
+            var depo = game.Find("Trains").GetComponent<TrainSpawnManager>().toDepoSpawner.firstRoute;
             Object.Instantiate(bot).transform.position = Point(depo, 150).transform.position;
 
             var lost = Kit.Ui("LostWindow", canvas, false);

@@ -17,6 +17,7 @@ namespace Player
             Engine.RegisterScene("menu", Menu);
             RegisterLoading();
             RegisterGame();
+            RegisterIntervalScenes();
         }
 
         // The parts each job adds; a part not written yet is left out.

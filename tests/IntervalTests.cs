@@ -130,7 +130,6 @@ namespace Tests
         public void TheEndlessTunnelLaysBlocksEndToEndAheadRecyclesThemAndPutsAStationAfterEveryThree()
         {
             Play.Fresh("menu");
-            Player.Scenes.RegisterIntervalScenes();
             Play.Run("load tunnel");
             Play.Run("wait 2");
             var way = WayController.Instance;
@@ -161,7 +160,6 @@ namespace Tests
         public void TheTutorialFreezesAtTheStationLetsTheAutopilotStopThenHandsTheThrottleBackOnTheFirstTrain()
         {
             Play.Fresh("menu");
-            Player.Scenes.RegisterIntervalScenes();
             PlayerPrefs.SetString("GameTrain", "AYG-27");
             Play.Run("load tutorial");
             Assert.Null(Player.Program.Find("AYG-27(Clone)"));

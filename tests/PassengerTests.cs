@@ -46,7 +46,7 @@ namespace Tests
             Assert.Equal(1, ads);
             Assert.Equal(0, PlayerPrefs.GetInt("PlayerPassangerAds"));
             Assert.Equal(0f, Time.timeScale);
-            Play.Run("click PassangerCanvas/Pause/Play");
+            Play.Run("click Windows/Pause/Window/Resume");
             Assert.Equal(1f, Time.timeScale);
 
             BotStandsAt("B");
