@@ -28,9 +28,6 @@ namespace Player
         static partial void GameMenuParts(Transform game, Transform canvas, Transform windows, Route route, Station[] stations, GameObject[] trains);
 
 
-        /// <summary>The prefabs the last game scene made; a new load makes them again.</summary>
-        static readonly List<GameObject> assets = new List<GameObject>();
-
         /// <summary>
         /// The game scene: a straight line along z (route points every 10 m) with stations A, B and
         /// the terminal C, a dead end after C where the cabin is changed, a depot track, the train
@@ -38,8 +35,6 @@ namespace Player
         /// </summary>
         public static void Game()
         {
-            foreach (var a in assets) Object.DestroyImmediate(a);
-            assets.Clear();
             Common();
 
             var canvas = Kit.Ui("Canvas").transform;
@@ -116,11 +111,10 @@ namespace Player
             GameMenuParts(game, canvas, windows.transform, route, stations, spawn.trainPrefabs);
         }
 
+        /// <summary>A prefab of the scene's data; it goes when the next scene loads.</summary>
         static GameObject Asset(string name)
         {
-            var g = Engine.NewPrefab(name);
-            assets.Add(g);
-            return g;
+            return Engine.NewPrefab(name);
         }
 
         /// <summary>A route at x from z = -60 to end, a point P&lt;z&gt; every 10 m.</summary>

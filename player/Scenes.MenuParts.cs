@@ -51,16 +51,7 @@ namespace Player
             menu.PauseWindow = Kit.Ui("Window", pause.transform, false);
             var w = menu.PauseWindow.transform;
             Kit.Button(w, "Resume", menu.OnPlayBackButton_Click);
-            var panel = pause.AddComponent<GameSettingPanel>();
-            var sound = Kit.Button(w, "Sound", panel.SetSoundVolume);
-            panel.SoundBgOn = Fade(sound.gameObject, 1f, 0f);
-            panel.SoundTween = Slide(sound.transform, "Knob", 20f, -20f);
-            panel.MusicPanel = Kit.Ui("MusicPanel", w);
-            var music = Kit.Button(panel.MusicPanel.transform, "Music", panel.SetMusicVolume);
-            panel.MusicBgOn = Fade(music.gameObject, 1f, 0f);
-            panel.MusicTween = Slide(music.transform, "Knob", 20f, -20f);
-            panel.Speed = Cycler(w, "Speed", panel.NextSpeed);
-            panel.Metric = Cycler(w, "Metric", panel.NextMetric);
+            SettingPanel(pause, w);
 
             DailyMissions(game);
             var missions = MissionsWindow(windows);

@@ -8,6 +8,22 @@ namespace Player
 {
     public static partial class Scenes
     {
+        /// <summary>The settings panel's switches and choices (GameSettingPanel on holder, its widgets in w).</summary>
+        static GameSettingPanel SettingPanel(GameObject holder, Transform w)
+        {
+            var panel = holder.AddComponent<GameSettingPanel>();
+            var sound = Kit.Button(w, "Sound", panel.SetSoundVolume);
+            panel.SoundBgOn = Fade(sound.gameObject, 1f, 0f);
+            panel.SoundTween = Slide(sound.transform, "Knob", 20f, -20f);
+            panel.MusicPanel = Kit.Ui("MusicPanel", w);
+            var music = Kit.Button(panel.MusicPanel.transform, "Music", panel.SetMusicVolume);
+            panel.MusicBgOn = Fade(music.gameObject, 1f, 0f);
+            panel.MusicTween = Slide(music.transform, "Knob", 20f, -20f);
+            panel.Speed = Cycler(w, "Speed", panel.NextSpeed);
+            panel.Metric = Cycler(w, "Metric", panel.NextMetric);
+            return panel;
+        }
+
         /// <summary>
         /// The settings window (GameSettingPanel: sound, music, throttle type, speed unit; the
         /// volume bar; Quality; LanguageSelector; InputName), the start screen's sound buttons
@@ -21,16 +37,7 @@ namespace Player
             Kit.Button(w, "Close", w.gameObject.SetActive, false);
             Kit.Label(w, "Title").gameObject.AddComponent<TextLoc>().key = "ss_settings";
 
-            var panel = w.gameObject.AddComponent<GameSettingPanel>();
-            var sound = Kit.Button(w, "Sound", panel.SetSoundVolume);
-            panel.SoundBgOn = Fade(sound.gameObject, 1f, 0f);
-            panel.SoundTween = Slide(sound.transform, "Knob", 20f, -20f);
-            panel.MusicPanel = Kit.Ui("MusicPanel", w);
-            var music = Kit.Button(panel.MusicPanel.transform, "Music", panel.SetMusicVolume);
-            panel.MusicBgOn = Fade(music.gameObject, 1f, 0f);
-            panel.MusicTween = Slide(music.transform, "Knob", 20f, -20f);
-            panel.Speed = Cycler(w, "Speed", panel.NextSpeed);
-            panel.Metric = Cycler(w, "Metric", panel.NextMetric);
+            var panel = SettingPanel(w.gameObject, w);
             var volume = Kit.Add<Slider>(w, "Volume");
             UnityEventTools.AddVoidPersistentListener(volume.onValueChanged, volume.gameObject.AddComponent<NewSoundMusicBar>().OnValueChange);
 
