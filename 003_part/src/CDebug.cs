@@ -1,21 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// Debug log that can be switched off as a whole.
+/// The game's debug log.
 /// </summary>
 public static class CDebug
 {
-    public static bool enabled = true;
-
     public static void Log(string message)
     {
-        if (enabled)
-            Debug.Log(message);
+        Debug.Log(message);
     }
 
     public static void LogError(string message)
     {
-        if (enabled)
-            Debug.LogError(message);
+        Debug.LogError(message);
     }
 }

@@ -1,15 +1,6 @@
 /// <summary>
-/// An NGUI label whose text is the Localizator's text for Key, set each time it is shown. A key
-/// without a text leaves the label as it is.
+/// The NGUI label of the old depot screen's buy button, which DepoInterface writes the price into.
 /// </summary>
 public class LocalizedUILabel : UILabel
 {
-    public string Key;
-
-    void OnEnable()
-    {
-        string localized = Localizator.GetString(Key);
-        if (localized != null)
-            text = localized;
-    }
 }

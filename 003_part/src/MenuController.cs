@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Which menu screen is open: the train choice first, the line choice after the "PlayBtn" event;
-/// the back button returns to the trains.
+/// Which menu screen is open: the train choice first, the line choice after the "PlayBtn" event.
 /// </summary>
 public class MenuController : MonoBehaviour
 {
@@ -35,10 +34,5 @@ public class MenuController : MonoBehaviour
     void SelectLine()
     {
         StatusMenu = statusMenu.selectLine;
-    }
-
-    public void SelectTrains()
-    {
-        StatusMenu = statusMenu.selectTrains;
     }
 }
