@@ -30,10 +30,15 @@ public class ShopSubway : MonoBehaviour
 
     void Start()
     {
-        shownGold = Stats.Gold;
-        shownSilver = Stats.Silver;
-        GoldText.text = string.Empty + shownGold;
-        SilverText.text = string.Empty + shownSilver;
+        ShowCoins(Stats.Gold, Stats.Silver);
+    }
+
+    void ShowCoins(int gold, int silver)
+    {
+        shownGold = gold;
+        shownSilver = silver;
+        GoldText.text = string.Empty + gold;
+        SilverText.text = string.Empty + silver;
     }
 
     public void OpenShop()
@@ -57,16 +62,10 @@ public class ShopSubway : MonoBehaviour
         while (Time.unscaledTime < end)
         {
             float t = 1f - (end - Time.unscaledTime) / DurationCoins;
-            shownGold = (int)Mathf.Lerp(fromGold, Stats.Gold, t);
-            shownSilver = (int)Mathf.Lerp(fromSilver, Stats.Silver, t);
-            GoldText.text = string.Empty + shownGold;
-            SilverText.text = string.Empty + shownSilver;
+            ShowCoins((int)Mathf.Lerp(fromGold, Stats.Gold, t), (int)Mathf.Lerp(fromSilver, Stats.Silver, t));
             yield return null;
         }
-        shownGold = Stats.Gold;
-        shownSilver = Stats.Silver;
-        GoldText.text = string.Empty + shownGold;
-        SilverText.text = string.Empty + shownSilver;
+        ShowCoins(Stats.Gold, Stats.Silver);
     }
 
     /// <summary>
