@@ -47,7 +47,6 @@ public class CheckpointTrain : MonoBehaviour
     {
         StopAllCoroutines();
         this.checkPoints = checkPoints;
-        DepartureDelay = departureDelay;
         index = 0;
         onWay = train.trainState.GetCurentState() == TrainState.State.inTunnel;
         CheckpointInterface.CheckPointsHandler(checkPoints);
