@@ -24,7 +24,6 @@ namespace UnityEngine.Events
         internal readonly List<Delegate> runtime = new List<Delegate>();
 
         public void RemoveAllListeners() { runtime.Clear(); }
-        public int GetPersistentEventCount() { return persistent.Count; }
 
         protected void Add(Delegate d) { if (d != null) runtime.Add(d); }
         protected void Remove(Delegate d)
@@ -75,14 +74,6 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0> call) { Remove(call); }
         public void Invoke(T0 arg0) { Call(arg0); }
     }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
-        public void Invoke(T0 arg0, T1 arg1) { Call(arg0, arg1); }
-    }
 }
 
 namespace UnityEditor.Events
@@ -93,12 +84,9 @@ namespace UnityEditor.Events
     public static class UnityEventTools
     {
         public static void AddPersistentListener(UnityEvent unityEvent, UnityAction call) { unityEvent.AddPersistent(call, null); }
-        public static void AddPersistentListener<T0>(UnityEvent<T0> unityEvent, UnityAction<T0> call) { unityEvent.AddPersistent(call, null); }
         public static void AddVoidPersistentListener(UnityEventBase unityEvent, UnityAction call) { unityEvent.AddPersistent(call, new object[0]); }
         public static void AddIntPersistentListener(UnityEventBase unityEvent, UnityAction<int> call, int argument) { unityEvent.AddPersistent(call, new object[] { argument }); }
-        public static void AddFloatPersistentListener(UnityEventBase unityEvent, UnityAction<float> call, float argument) { unityEvent.AddPersistent(call, new object[] { argument }); }
         public static void AddBoolPersistentListener(UnityEventBase unityEvent, UnityAction<bool> call, bool argument) { unityEvent.AddPersistent(call, new object[] { argument }); }
         public static void AddStringPersistentListener(UnityEventBase unityEvent, UnityAction<string> call, string argument) { unityEvent.AddPersistent(call, new object[] { argument }); }
-        public static void AddObjectPersistentListener<T>(UnityEventBase unityEvent, UnityAction<T> call, T argument) where T : UnityEngine.Object { unityEvent.AddPersistent(call, new object[] { argument }); }
     }
 }
