@@ -55,7 +55,6 @@ namespace UnityEngine
             if (!buildOrder.Contains(name)) buildOrder.Add(name);
         }
 
-        public static bool HasScene(string name) { return builders.ContainsKey(name); }
         internal static string SceneAt(int index) { return index >= 0 && index < buildOrder.Count ? buildOrder[index] : null; }
         internal static int SceneIndex(string name) { return buildOrder.IndexOf(name); }
 
