@@ -41,7 +41,4 @@ public class TweenAlphaCanvas : UITweener
     {
         value = Mathf.Lerp(from, to, factor);
     }
-
-    public override void SetStartToCurrentValue() { from = value; }
-    public override void SetEndToCurrentValue() { to = value; }
 }

@@ -28,7 +28,4 @@ public class TweenColorCanvas : UITweener
     {
         value = Color.Lerp(from, to, factor);
     }
-
-    public override void SetStartToCurrentValue() { from = value; }
-    public override void SetEndToCurrentValue() { to = value; }
 }

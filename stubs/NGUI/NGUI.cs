@@ -19,9 +19,6 @@ public class EventDelegate
     public EventDelegate(Callback call) { Set(call); }
     public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
 
-    public MonoBehaviour target { get { return mTarget; } }
-    public string methodName { get { return mMethodName; } }
-
     void Set(Callback call)
     {
         mCachedCallback = call;
@@ -64,14 +61,6 @@ public class EventDelegate
         list.Add(d);
         return d;
     }
-    public static void Set(List<EventDelegate> list, Callback callback) { list.Clear(); Add(list, callback); }
-    public static bool Remove(List<EventDelegate> list, Callback callback)
-    {
-        var i = list.FindIndex(d => d.mCachedCallback == callback);
-        if (i < 0) return false;
-        list.RemoveAt(i);
-        return true;
-    }
 }
 
 public abstract class UITweener : MonoBehaviour
@@ -83,11 +72,9 @@ public abstract class UITweener : MonoBehaviour
 
     public Method method = Method.Linear;
     public Style style = Style.Once;
-    public AnimationCurve animationCurve;
     public bool ignoreTimeScale = true;
     public float delay;
     public float duration = 1f;
-    public int tweenGroup;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     float mFactor;
@@ -110,10 +97,6 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-    public int direction { get { return amountPerDelta < 0f ? -1 : 1; } }
-
-    void Reset() { if (!mStarted) { SetStartToCurrentValue(); SetEndToCurrentValue(); } }
 
     protected virtual void Start() { DoUpdate(); }
 
@@ -156,10 +139,7 @@ public abstract class UITweener : MonoBehaviour
         else Sample(mFactor, false);
     }
 
-    public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
     public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-    public void AddOnFinished(EventDelegate del) { onFinished.Add(del); }
-    public void RemoveOnFinished(EventDelegate del) { onFinished.Remove(del); }
 
     public void Sample(float factor, bool isFinished)
     {
@@ -172,7 +152,6 @@ public abstract class UITweener : MonoBehaviour
 
     public void PlayForward() { Play(true); }
     public void PlayReverse() { Play(false); }
-    public void Play() { Play(true); }
 
     public virtual void Play(bool forward)
     {
@@ -193,22 +172,7 @@ public abstract class UITweener : MonoBehaviour
         Sample(mFactor, false);
     }
 
-    public void Toggle()
-    {
-        if (mFactor > 0f) mAmountPerDelta = -amountPerDelta;
-        else mAmountPerDelta = Mathf.Abs(amountPerDelta);
-        enabled = true;
-    }
-
     protected abstract void OnUpdate(float factor, bool isFinished);
-
-    public virtual void SetStartToCurrentValue() { }
-    public virtual void SetEndToCurrentValue() { }
-}
-
-public class AnimationCurve
-{
-    public float Evaluate(float time) { return time; }
 }
 
 public class TweenPosition : UITweener
@@ -224,8 +188,6 @@ public class TweenPosition : UITweener
     }
 
     protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
-    public override void SetStartToCurrentValue() { from = value; }
-    public override void SetEndToCurrentValue() { to = value; }
 }
 
 public class TweenScale : UITweener
@@ -236,8 +198,6 @@ public class TweenScale : UITweener
     public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
 
     protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
-    public override void SetStartToCurrentValue() { from = value; }
-    public override void SetEndToCurrentValue() { to = value; }
 }
 
 public class TweenRotation : UITweener
@@ -251,8 +211,6 @@ public class TweenRotation : UITweener
     {
         value = Quaternion.Euler(new Vector3(Mathf.Lerp(from.x, to.x, factor), Mathf.Lerp(from.y, to.y, factor), Mathf.Lerp(from.z, to.z, factor)));
     }
-    public override void SetStartToCurrentValue() { from = value.eulerAngles; }
-    public override void SetEndToCurrentValue() { to = value.eulerAngles; }
 }
 
 public class TweenTransform : UITweener
@@ -285,29 +243,11 @@ public class TweenTransform : UITweener
     }
 }
 
-public class TweenAlpha : UITweener
-{
-    public float from = 1f;
-    public float to = 1f;
-
-    public float value
-    {
-        get { var w = GetComponent<UIWidget>(); return w != null ? w.alpha : 1f; }
-        set { var w = GetComponent<UIWidget>(); if (w != null) w.alpha = value; }
-    }
-
-    protected override void OnUpdate(float factor, bool isFinished) { value = Mathf.Lerp(from, to, factor); }
-}
-
 public class UIWidget : MonoBehaviour
 {
     [SerializeField] protected Color mColor = Color.white;
     [SerializeField] protected Texture mTexture;
-    public int depth;
-    public int width = 100;
-    public int height = 100;
 
-    public Color color { get { return mColor; } set { mColor = value; } }
     public float alpha { get { return mColor.a; } set { mColor.a = value; } }
     public virtual Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
 }
@@ -315,7 +255,6 @@ public class UIWidget : MonoBehaviour
 public class UILabel : UIWidget
 {
     [SerializeField] protected string mText = "";
-    public int fontSize = 16;
     public virtual string text { get { return mText; } set { mText = value ?? ""; } }
 }
 
@@ -323,11 +262,6 @@ public class UITexture : UIWidget { }
 
 public class UIButtonColor : MonoBehaviour
 {
-    public GameObject tweenTarget;
-    public Color hover = new Color(0.88f, 0.88f, 0.88f, 1f);
-    public Color pressed = new Color(0.72f, 0.72f, 0.72f, 1f);
-    public Color disabledColor = Color.grey;
-    public float duration = 0.2f;
     [SerializeField] Color mDefaultColor = Color.white;
     public Color defaultColor { get { return mDefaultColor; } set { mDefaultColor = value; } }
 }
