@@ -25,7 +25,6 @@ namespace AMEvents
             public static event Action Closed;
             /// <summary>Stand-in only: how many interstitials were shown.</summary>
             public static int ShownCount { get; private set; }
-            public static bool IsReady() { return true; }
             public static void Show()
             {
                 ShownCount++;

@@ -86,10 +86,6 @@ namespace UnityEngine.AI
 {
     public class NavMeshLink : MonoBehaviour
     {
-        public Vector3 startPoint;
-        public Vector3 endPoint;
-        public float width;
-        public bool bidirectional = true;
         /// <summary>Stand-in: how many times the link was updated.</summary>
         public int updates;
         public void UpdateLink() { updates++; }

@@ -40,9 +40,8 @@ namespace UnityEngine.Purchasing
 
     public class ProductDefinition
     {
-        public ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; storeSpecificId = id; }
+        public ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; }
         public string id { get; private set; }
-        public string storeSpecificId { get; private set; }
         public ProductType type { get; private set; }
     }
 
@@ -90,7 +89,6 @@ namespace UnityEngine.Purchasing
         internal readonly List<ProductDefinition> definitions = new List<ProductDefinition>();
         ConfigurationBuilder() { }
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) { return new ConfigurationBuilder(); }
-        public ConfigurationBuilder AddProduct(string id, ProductType type) { return AddProduct(id, type, null); }
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
         {
             definitions.RemoveAll(d => d.id == id);
@@ -103,8 +101,6 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(Product product);
-        void InitiatePurchase(string productId);
-        void ConfirmPendingPurchase(Product product);
     }
 
     public interface IStoreExtension { }
@@ -179,8 +175,6 @@ namespace UnityEngine.Purchasing
 
             public ProductCollection products { get { return collection; } }
 
-            public void InitiatePurchase(string productId) { InitiatePurchase(collection.WithID(productId)); }
-
             public void InitiatePurchase(Product product)
             {
                 if (product == null) return;
@@ -194,8 +188,6 @@ namespace UnityEngine.Purchasing
                 product.receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + product.transactionID + "\",\"PurchaseDate\":\"" + DateTime.UtcNow.ToString("o", CultureInfo.InvariantCulture) + "\"}";
                 listener.ProcessPurchase(new PurchaseEventArgs(product));
             }
-
-            public void ConfirmPendingPurchase(Product product) { }
 
             public T GetExtension<T>() where T : IStoreExtension { return this is T t ? t : default(T); }
 
