@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// A route point where the line comes out of a tunnel (outside) or goes back in. For the player's
 /// train it keeps GameController.SkyboxCamera and raises "CameraSetSkybox" for the cameras and

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Marks the route point in a station where a train's stop comes up, which closes a timetable
 /// checkpoint (CheckpointManager). Passing it hands the station's stop point on to the train's
