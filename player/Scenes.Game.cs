@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using PELLATOR.Store;
 using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.UI;
 
 namespace Player
 {
