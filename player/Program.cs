@@ -30,6 +30,8 @@ namespace Player
             {
                 var prefix = type == LogType.Log ? "log" : type.ToString().ToLowerInvariant();
                 Console.WriteLine("  " + prefix + ": " + text);
+                if (type == LogType.Exception && !string.IsNullOrEmpty(stack))
+                    Console.WriteLine("    " + stack.TrimStart().Split('\n')[0].Trim());
             };
             Scenes.RegisterAll();
             Engine.LoadSceneNow(args.Length > 0 ? args[0] : "menu");

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.UI;
@@ -51,7 +52,11 @@ namespace Player
             menu.PauseWindow = Kit.Ui("Window", pause.transform, false);
             var w = menu.PauseWindow.transform;
             Kit.Button(w, "Resume", menu.OnPlayBackButton_Click);
-            SettingPanel(pause, w);
+            var settings = Kit.Ui("Settings", w);
+            var panel = Kit.Ui("SettingsPanel", pause.transform);
+            SettingPanel(panel, settings.transform);
+            var mode = Object.FindObjectOfType<CharacterMode>();
+            mode.MachinistComponents = mode.MachinistComponents.Concat(new[] { settings, panel }).ToArray();
 
             DailyMissions(game);
             var missions = MissionsWindow(windows);

@@ -18,7 +18,7 @@ namespace Player
             var mode = Kit.Obj("CharacterMode").AddComponent<CharacterMode>();
             var driverTrains = game.Find("Trains").gameObject;
             driverTrains.SetActive(false);
-            mode.MachinistComponents = new[] { canvas.gameObject, driverTrains };
+            mode.MachinistComponents = new[] { canvas.gameObject, driverTrains, game.Find("Cameras").gameObject, game.Find("Hints").gameObject };
             mode.PassangerFPS = PlayerFPS();
             mode.SpawnPoints = stations.Select(PassengerStation).ToArray();
 

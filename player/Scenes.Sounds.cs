@@ -83,7 +83,7 @@ namespace Player
 
             Radio(game, canvas);
 
-            var doors = Kit.Obj("Doors", game).AddComponent<DoorsSound>();
+            var doors = Kit.Obj("Doors", game.Find("Trains")).AddComponent<DoorsSound>();
             doors.open = Kit.Obj("Open", doors.transform).AddComponent<AudioSource>();
             doors.close = Kit.Obj("Close", doors.transform).AddComponent<AudioSource>();
             doors.open.playOnAwake = doors.close.playOnAwake = false;

@@ -109,7 +109,7 @@ namespace Tests
 
             Play.Run("click Canvas/Pause");
             Assert.Equal(0f, Time.timeScale);
-            const string P = "Windows/Pause/Window/";
+            const string P = "Windows/Pause/Window/Settings/";
             Assert.Equal("Graded", Label(P + "Speed"));
             Assert.False(Play.Shown(P + "MusicPanel"));
             Play.Run("click " + P + "Speed");
@@ -117,7 +117,7 @@ namespace Tests
             Assert.Equal(ControlManager.ControlsType.StandartSlider, controls.GetControlsType());
             Assert.False(TrainEngine.Instance.GradSpeed);
             Assert.Equal("mph", Label("Canvas/Speedometer/Metric"));
-            Play.Run("click " + P + "Resume");
+            Play.Run("click Windows/Pause/Window/Resume");
             Assert.Equal(1f, Time.timeScale);
             Assert.False(Play.Shown(P + "Speed"));
 

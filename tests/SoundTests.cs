@@ -67,10 +67,10 @@ namespace Tests
             Assert.Contains("♪male_A_en", Sounds(Informator));
             StopInStationA();
             Play.Run("click " + Doors + "Open");
-            Assert.Contains("♪doors_open", Sounds("Game/Doors/Open"));
+            Assert.Contains("♪doors_open", Sounds("Game/Trains/Doors/Open"));
             Play.Run("wait 8");
             Play.Run("click " + Doors + "Close");
-            Assert.Contains("♪doors_close", Sounds("Game/Doors/Close"));
+            Assert.Contains("♪doors_close", Sounds("Game/Trains/Doors/Close"));
             Assert.Contains("♪male_doors_close_en", Sounds(Informator));
             Play.Run("wait 4");
             Assert.Contains("♪male_B_en", Sounds(Informator));
@@ -97,7 +97,7 @@ namespace Tests
             Assert.Contains("♪knock_81-717.5 (silent)", Sounds(Head + "Wheels"));
             StopInStationA();
             Play.Run("click " + Doors + "Open");
-            Assert.Contains("♪doors_open (silent)", Sounds("Game/Doors/Open"));
+            Assert.Contains("♪doors_open (silent)", Sounds("Game/Trains/Doors/Open"));
         }
 
         [Fact]
