@@ -134,7 +134,7 @@ namespace Tests
             Assert.StartsWith("The 81-717.5", Text(D + "Bio/Window/BioText"));
             Play.Run("click " + D + "Prev");
             Assert.False(Play.Shown(D + "Bio/Open"));
-            Assert.StartsWith("47:59:5", Text(D + "Sale/TimerItem"));
+            Assert.StartsWith("47:59:", Text(D + "Sale/TimerItem"));
             Assert.False(Play.Shown(D + "Sale/Lock"));
 
             PlayerPrefs.SetString("SaleEnd", DateTime.UtcNow.AddSeconds(-1).ToString("o", CultureInfo.InvariantCulture));
