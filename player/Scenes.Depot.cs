@@ -1,5 +1,6 @@
 using System.Linq;
 using PELLATOR.Store;
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -20,8 +21,8 @@ namespace Player
         /// (TrainUISpawner), one model a train (TrainModelSpawner) with its lock: the first is free,
         /// the second is sold in the store, the third opens after rewarded videos. The garage
         /// buttons (TrainsManagerInterface), specs, repair, biography and sale badge sit beside.
-        /// Play closes the garage for the start screen, where the line is chosen; MainScreen/Depot
-        /// opens it again. Then the older depot screens (MenuOldDepot).
+        /// Play, shown only for a train that can run, closes the garage and opens the map, where the
+        /// line is chosen; MainScreen/Depot opens the garage again and closes the map.
         /// </summary>
         static partial void MenuDepot(Transform canvas, Transform main)
         {
@@ -40,8 +41,11 @@ namespace Player
             var repair = Kit.Add<RepairManager>(depot, "Workshop");
             repair.TimerWindow = Kit.Ui("Timer", repair.transform, false);
             repair.TimerText = Kit.Label(repair.TimerWindow.transform, "Left");
-            Trains.PlayButton = Kit.Button(depot, "Play", depot.gameObject.SetActive, false).gameObject;
-            Kit.Button(main, "Depot", depot.gameObject.SetActive, true);
+            var map = canvas.Find("Map").gameObject;
+            var play = Kit.Button(depot, "Play", depot.gameObject.SetActive, false);
+            UnityEventTools.AddBoolPersistentListener(play.onClick, map.SetActive, true);
+            Trains.PlayButton = play.gameObject;
+            UnityEventTools.AddBoolPersistentListener(Kit.Button(main, "Depot", depot.gameObject.SetActive, true).onClick, map.SetActive, false);
             Trains.BuyButton = Kit.Button(depot, "Buy", shop.BuyTrain).gameObject;
             Trains.PriceText = Kit.Label(Trains.BuyButton.transform, "Price");
             Trains.LockedObject = Kit.Label(depot, "Locked", "Locked").gameObject;
@@ -120,69 +124,6 @@ namespace Player
             }
             info.FirstTrain = ui.TrainPrefabs[0];
             Kit.Wire(info);
-            MenuOldDepot(canvas, main);
-        }
-
-        /// <summary>
-        /// The older depot screens on one DepoController, which sells trains and lines for
-        /// experience. NewMainMenu leads from its own start screen to its garage and lines
-        /// ("Classic"); the NGUI MainMenu does the same on its own panels ("Depo"), where
-        /// DepoInterface's arrows step through the trains and its counter shows the experience.
-        /// </summary>
-        static void MenuOldDepot(Transform canvas, Transform main)
-        {
-            var panels = Kit.Ui("Depo", canvas).transform;
-            var depo = panels.gameObject.AddComponent<DepoController>();
-            depo.textureMode = true;
-            depo.trainPrices = new[] { 0, 1500, 4000 };
-            depo.levelPrices = new[] { 0, 1000, 2500 };
-            depo.trainTextures = DepotTrains.Select(t => Resources.Load<Texture2D>("Depot/" + t.name)).ToArray();
-            depo.levelTextures = Enumerable.Range(1, 3).Select(i => Resources.Load<Texture2D>("Depot/Line" + i)).ToArray();
-            var menu = panels.gameObject.AddComponent<MainMenu>();
-            var arrows = panels.gameObject.AddComponent<DepoInterface>();
-            menu.startScreen = Kit.Add<UIWidget>(panels, "Start");
-            menu.garage = Kit.Add<UIWidget>(panels, "Garage");
-            menu.map = Kit.Add<UIWidget>(panels, "Lines");
-            menu.loading = Kit.Add<UIWidget>(panels, "Loading");
-            depo.trainTextureHolder = Kit.Add<UITexture>(menu.garage.transform, "Train");
-            depo.levelImageHolder = Kit.Add<UITexture>(menu.map.transform, "Line");
-            menu.garageButtons = Enumerable.Range(0, 3).Select(i => NButton(menu.garage.transform, "Train" + (i + 1), menu, "ChooseTrain" + i)).ToArray();
-            menu.mapButtons = Enumerable.Range(0, 3).Select(i => NButton(menu.map.transform, "Line" + (i + 1), menu, "ChooseLevel" + i)).ToArray();
-            NButton(menu.garage.transform, "Left", arrows, "OnLeftButtonClick");
-            NButton(menu.garage.transform, "Right", arrows, "OnRightButtonClick");
-            arrows.money = Kit.Add<UILabel>(panels, "Exp").gameObject;
-            menu.buyButton = NButton(panels, "Buy", menu, "BuyButton").gameObject.AddComponent<UIWidget>();
-            menu.buyLabel = Kit.Add<LocalizedUILabel>(menu.buyButton.transform, "Price");
-            menu.playButton = NButton(panels, "Play", menu, "PlayButton").gameObject.AddComponent<UIWidget>();
-            NButton(panels, "Back", menu, "BackButton");
-            NButton(main, "Depo", menu, "PlayButton");
-            arrows.buyButton = menu.buyButton.gameObject;
-            arrows.playButton = menu.playButton.gameObject;
-            arrows.levelChooserWidget = menu.map.gameObject;
-
-            var classic = Kit.Ui("Classic", canvas).AddComponent<NewMainMenu>();
-            classic.startScreen = Kit.Ui("Start", classic.transform);
-            classic.garageScreen = Kit.Ui("Garage", classic.transform);
-            classic.mapScreen = Kit.Ui("Lines", classic.transform);
-            classic.trains = DepotTrains.Select((t, i) => Kit.Label(classic.garageScreen.transform, "Model" + (i + 1), t.name).gameObject).ToArray();
-            classic.maps = Enumerable.Range(1, 3).Select(i => Kit.Label(classic.mapScreen.transform, "Map" + i, "Line " + i).gameObject).ToArray();
-            for (int i = 0; i < 3; i++)
-            {
-                Kit.Button(classic.garageScreen.transform, "Train" + (i + 1), classic.EnableTrain, i);
-                Kit.Button(classic.mapScreen.transform, "Line" + (i + 1), classic.EnableMap, i);
-            }
-            classic.play = Kit.Button(classic.transform, "Play", classic.Play).gameObject;
-            classic.buy = Kit.Button(classic.transform, "Buy", classic.Buy).gameObject;
-            classic.buyText = Kit.Label(classic.buy.transform, "Price");
-            Kit.Button(main, "Classic", classic.OnStartGame);
-        }
-
-        /// <summary>An NGUI button that calls the target's method.</summary>
-        static UIButton NButton(Transform parent, string name, MonoBehaviour target, string method)
-        {
-            var b = Kit.Add<UIButton>(parent, name);
-            b.onClick.Add(new EventDelegate(target, method));
-            return b;
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.Events;
@@ -68,22 +69,24 @@ namespace Player
         }
 
         /// <summary>
-        /// The line map (MapController) that the start screen's Map button opens: the line points,
-        /// each line's route with its stations, the line's info with its play, lock and buy panels,
-        /// and the two set-up windows before a run: MapController's (Mode) and PreGameWindow's,
-        /// which a line point's Go opens (itemSimpleLine, SimpleLineSelector).
+        /// The line map (MapController) that the depot's Play opens, raising "PlayBtn" (the menu moves
+        /// from the train to the line): the line points, each line's route with its stations, the
+        /// line's info with its play, lock and buy panels, and the two set-up windows before a run:
+        /// MapController's (Mode) and PreGameWindow's, which a line point's Go opens (itemSimpleLine,
+        /// SimpleLineSelector). A set-up window covers the line points and arrows: the buttons that
+        /// open one hide them, its Close shows them again.
         /// </summary>
         static partial void MenuMap(Transform canvas, Transform main)
         {
             canvas.gameObject.AddComponent<MenuController>();
             var map = Kit.Ui("Map", canvas, false).AddComponent<MapController>();
-            Kit.Button(main, "Map", map.gameObject.SetActive, true);
+            map.gameObject.AddComponent<EventSenderEnable>().nameEventSender = "PlayBtn";
             map.PriceMapGold = 100;
             map.PriceMapSilver = 5000;
             map.PriceGoldToken = 10;
             map.PriceSilverToken = 50;
-            Kit.Button(map.transform, "Prev", map.PrevMap);
-            Kit.Button(map.transform, "Next", map.NextMap);
+            var behind = new List<GameObject> { Kit.Button(map.transform, "Prev", map.PrevMap).gameObject, Kit.Button(map.transform, "Next", map.NextMap).gameObject };
+            var openers = new List<Button>();
             var linesData = Kit.Wire(Kit.Ui("LinesData", map.transform).AddComponent<LinesData>());
             var station = Kit.Wire(Kit.Ui("Station", map.transform).AddComponent<StationInterface>());
 
@@ -135,6 +138,7 @@ namespace Player
                 tween.to = Vector3.one * 1.3f;
                 tween.duration = 0.3f;
                 map.TweenLinePoint[i] = tween;
+                behind.Add(point.gameObject);
                 points[i] = point.gameObject.AddComponent<itemLineInterface>();
                 points[i].PointScaleMap = tween;
                 points[i].DataLine = new LineData { IdScene = "game" + i, TargetLevel = LineLevels[i] };
@@ -158,6 +162,7 @@ namespace Player
                 Kit.Set(selector, "DataLine", map.LinesInfo[i]);
                 UnityEventTools.AddPersistentListener(go.onClick, simple.LaunchSelectedLine);
                 UnityEventTools.AddPersistentListener(go.onClick, selector.SelectGame);
+                openers.Add(go);
             }
 
             var lineInfo = Kit.Ui("Info", map.transform);
@@ -168,6 +173,7 @@ namespace Player
             var play = Kit.Button(map.AccessContainer.transform, "Play", map.SetLineStations);
             UnityEventTools.AddBoolPersistentListener(play.onClick, mode.SetActive, true);
             map.AccessButton = play.gameObject;
+            openers.Add(play);
             map.LockContent = Kit.Ui("Lock", lineInfo.transform);
             map.LockText = Kit.Label(map.LockContent.transform, "LockText");
             map.BuyRoutePanel = Kit.Ui("BuyRoute", lineInfo.transform);
@@ -182,12 +188,20 @@ namespace Player
             map.SilverPayPassanger = mode.transform.Find("Silver").gameObject;
             map.PreGameAnimation = Starting(mode.transform, map, "StartGame");
             map.CurrentLine = map.LinesInfo[0];
+            foreach (var g in behind)
+            {
+                foreach (var opener in openers)
+                    UnityEventTools.AddBoolPersistentListener(opener.onClick, g.SetActive, false);
+                foreach (var window in new[] { pre.transform, mode.transform })
+                    UnityEventTools.AddBoolPersistentListener(window.Find("Close").GetComponent<Button>().onClick, g.SetActive, true);
+            }
             Kit.Wire(map);
         }
 
-        /// <summary>A run's set-up window: the departure station with its arrows, Driver, and the gold and silver passenger tokens (each shakes when refused).</summary>
+        /// <summary>A run's set-up window: Close, the departure station with its arrows, Driver, and the gold and silver passenger tokens (each shakes when refused).</summary>
         static Text RunSetup(Transform window, UnityAction<bool> station, UnityAction gold, UnityAction silver)
         {
+            Kit.Button(window, "Close", window.gameObject.SetActive, false);
             Kit.Button(window, "PrevStation", station, false);
             Kit.Button(window, "NextStation", station, true);
             Kit.Button(window, "Driver", null);

@@ -142,40 +142,5 @@ namespace Tests
             Assert.True(Play.Shown(D + "Sale/Lock"));
             Assert.False(Play.Get<Text>(D + "Sale/TimerItem").enabled);
         }
-
-        [Fact]
-        public void OlderDepotsSellTrainsAndLinesForExpOnlyWhenThereIsEnough()
-        {
-            Play.Fresh("menu");
-            Stats.Exp = 2000;
-            Play.Run("click Canvas/MainScreen/Depo");
-            Assert.False(Play.Shown("Canvas/Depo/Start"));
-            Play.Run("click Canvas/Depo/Garage/Right");
-            Assert.Equal("1500", Play.Get<UILabel>("Canvas/Depo/Buy/Price").text);
-            Play.Run("click Canvas/Depo/Buy");
-            Assert.Equal(500, Stats.Exp);
-            Assert.True(Play.Shown("Canvas/Depo/Play"));
-            Assert.Equal(1, TrainSpawnManager.currentPrefab);
-            Play.Run("click Canvas/Depo/Garage/Train3");
-            Play.Run("click Canvas/Depo/Buy");
-            Assert.Equal(500, Stats.Exp);
-            Assert.False(Stats.IsTrainAvailable(2));
-            Play.Run("click Canvas/Depo/Back");
-            Assert.True(Play.Shown("Canvas/Depo/Start"));
-
-            Play.Run("click Canvas/MainScreen/Classic");
-            Play.Run("click Canvas/Classic/Garage/Train2");
-            Assert.True(Play.Shown("Canvas/Classic/Play"));
-            Play.Run("click Canvas/Classic/Play");
-            Play.Run("click Canvas/Classic/Lines/Line2");
-            Assert.Equal("1000", Text("Canvas/Classic/Buy/Price"));
-            Play.Run("click Canvas/Classic/Buy");
-            Assert.Equal(500, Stats.Exp);
-            Assert.False(Stats.IsLevelAvailable(1));
-            Play.Run("key Escape");
-            Play.Run("key Escape");
-            Assert.True(Play.Shown("Canvas/Classic/Start"));
-            Assert.Empty(Play.Errors);
-        }
     }
 }

@@ -15,7 +15,7 @@ namespace Tests
         public void PickingALineShowsItsInfoAndStationsAndLinesAboveTheLevelShowLocked()
         {
             Play.Fresh("menu");
-            Play.Run("click Canvas/MainScreen/Map");
+            Play.Run("click Canvas/Depot/Play");
             Play.Run("click " + Map + "Next");
             Assert.Equal("Blue line", Text(Map + "LineName"));
             Assert.True(Play.Shown(Map + "Route1") && !Play.Shown(Map + "Route0"));
@@ -33,10 +33,37 @@ namespace Tests
 
             PlayerPrefs.SetInt("Exp", 1000);
             Play.Restart("menu");
-            Play.Run("click Canvas/MainScreen/Map");
+            Play.Run("click Canvas/Depot/Play");
             Play.Run("click " + Map + "Line2");
             Assert.True(Play.Shown(Map + "Info/Access/Play") && Play.Shown(Map + "Line2/Open/Go"));
             Assert.True(Play.Shown(Map + "Line3/Locked"));
+            Assert.Empty(Play.Errors);
+        }
+
+        [Fact]
+        public void OnlyATrainThatCanRunOpensTheMapAndASetUpWindowCoversTheLinePoints()
+        {
+            Play.Fresh("menu");
+            Assert.Null(Player.Program.Find("Canvas/MainScreen/Map"));
+            Play.Run("click Canvas/Depot/Next");
+            Assert.False(Play.Shown("Canvas/Depot/Play"));
+            Play.Run("click Canvas/Depot/Prev");
+            Play.Run("click Canvas/Depot/Play");
+            Assert.True(Play.Shown("Canvas/Map") && !Play.Shown("Canvas/Depot"));
+            Assert.Equal(MenuController.statusMenu.selectLine, MenuController.Instance.StatusMenu);
+            Play.Run("click Canvas/MainScreen/Depot");
+            Assert.False(Play.Shown("Canvas/Map"));
+            Play.Run("click Canvas/Depot/Play");
+
+            Play.Run("click " + Map + "Info/Access/Play");
+            Assert.False(Play.Shown(Map + "Line4") || Play.Shown(Map + "Line3") || Play.Shown(Map + "Next"));
+            Play.Run("click " + Map + "Mode/Close");
+            Assert.False(Play.Shown(Map + "Mode"));
+            Play.Run("click " + Map + "Line0/Open/Go");
+            Assert.True(Play.Shown(Map + "PreGame"));
+            Assert.False(Play.Shown(Map + "Line4") || Play.Shown(Map + "Prev"));
+            Play.Run("click " + Map + "PreGame/Close");
+            Assert.True(Play.Shown(Map + "Line4") && Play.Shown(Map + "Line3/Locked") && Play.Shown(Map + "Next"));
             Assert.Empty(Play.Errors);
         }
 
@@ -46,7 +73,7 @@ namespace Tests
             Play.Fresh("menu");
             PlayerPrefs.SetInt("Gold", 150);
             PlayerPrefs.SetInt("Silver", 40);
-            Play.Run("click Canvas/MainScreen/Map");
+            Play.Run("click Canvas/Depot/Play");
             Play.Run("click " + Map + "Line4");
             Assert.True(Play.Shown(Map + "Info/BuyRoute") && !Play.Shown(Map + "Info/Access"));
 
@@ -60,7 +87,7 @@ namespace Tests
             Assert.True(Play.Shown(Map + "Info/Access/Play") && !Play.Shown(Map + "Info/BuyRoute"));
 
             Play.Restart("menu");
-            Play.Run("click Canvas/MainScreen/Map");
+            Play.Run("click Canvas/Depot/Play");
             Play.Run("click " + Map + "Line4");
             Assert.True(Play.Shown(Map + "Info/Access/Play"));
         }
@@ -69,7 +96,7 @@ namespace Tests
         public void ARunLoadsTheLineThroughTheLoadingScreenAndALineThatCannotLoadReturnsToTheMenu()
         {
             Play.Fresh("menu");
-            Play.Run("click Canvas/MainScreen/Map");
+            Play.Run("click Canvas/Depot/Play");
             Play.Run("click " + Map + "Next");
             Play.Run("click " + Map + "Info/Access/Play");
             Play.Run("click " + Map + "Mode/Driver");
@@ -94,7 +121,7 @@ namespace Tests
             Play.Fresh("menu");
             PlayerPrefs.SetInt("Gold", 5);
             PlayerPrefs.SetInt("Silver", 60);
-            Play.Run("click Canvas/MainScreen/Map");
+            Play.Run("click Canvas/Depot/Play");
             Play.Run("click " + Map + "Info/Access/Play");
             Play.Run("click " + Map + "Mode/PrevStation");
             Assert.Equal("River", Text(Map + "Mode/Departure"));
@@ -111,7 +138,7 @@ namespace Tests
 
             Play.Restart("menu");
             PlayerPrefs.SetInt("CharacterMode", 0);
-            Play.Run("click Canvas/MainScreen/Map");
+            Play.Run("click Canvas/Depot/Play");
             Play.Run("click " + Map + "Line0/Open/Go");
             Assert.Equal("game0", PlayerPrefs.GetString("LevelAsset"));
             Play.Run("click " + Map + "PreGame/NextStation");

@@ -26,7 +26,7 @@ namespace Tests
             Play.Fresh("menu");
             PlayerPrefs.SetInt("Silver", 100);
             PlayerPrefs.SetInt("PlayerPassangerAds", 3);
-            Play.Run("click Canvas/MainScreen/Map");
+            Play.Run("click Canvas/Depot/Play");
             Play.Run("click Canvas/Map/Info/Access/Play");
             Play.Run("click Canvas/Map/Mode/Silver");
             Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "game0", 15f));
