@@ -1,7 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.AI;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Player
@@ -47,6 +50,13 @@ namespace Player
             horn.hornSource = horn.gameObject.AddComponent<AudioSource>();
             horn.hornSource.playOnAwake = false;
             horn.hornSource.clip = Kit.Clip("Sounds/horn_loop", 10f);
+            var press = horn.gameObject.AddComponent<EventTrigger>();
+            foreach (var (id, call) in new[] { (EventTriggerType.PointerDown, (UnityAction)horn.PlayClip), (EventTriggerType.PointerUp, horn.Release) })
+            {
+                var entry = new EventTrigger.Entry { eventID = id };
+                UnityEventTools.AddVoidPersistentListener(entry.callback, call);
+                press.triggers.Add(entry);
+            }
             var help = Kit.Add<HelpSpeedUI>(canvas, "HelpSpeed");
             help.HelpPanel = Kit.Label(help.transform, "Panel", "Keep to the speed limit").gameObject;
 

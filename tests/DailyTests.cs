@@ -66,8 +66,7 @@ namespace Tests
         {
             for (int i = 0; i < times; i++)
             {
-                Play.Run("call Canvas/Horn Horn.PlayClip");
-                Play.Run("call Canvas/Horn Horn.Release");
+                Play.Run("click Canvas/Horn");
             }
         }
 

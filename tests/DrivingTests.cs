@@ -83,15 +83,13 @@ namespace Tests
         }
 
         [Fact]
-        public void HornSoundsWhileHeldFadesAfterReleaseAndStaysSilentWithSoundOff()
+        public void HornSoundsOnAPressFadesAfterReleaseAndStaysSilentWithSoundOff()
         {
             Play.Fresh("game");
             var seen = Record("Horn");
             var horn = Play.Get<AudioSource>("Canvas/Horn");
-            Play.Run("call Canvas/Horn Horn.PlayClip");
-            Play.Run("wait 1");
+            Play.Run("click Canvas/Horn");
             Assert.True(horn.isPlaying);
-            Play.Run("call Canvas/Horn Horn.Release");
             Play.Run("wait 0.6");
             Assert.True(horn.volume < 0.1f);
             Play.Run("wait 1.5");
@@ -99,7 +97,7 @@ namespace Tests
             Assert.Single(seen);
 
             UserSettings.SetSoundEnabled(false);
-            Play.Run("call Canvas/Horn Horn.PlayClip");
+            Play.Run("click Canvas/Horn");
             Assert.False(horn.isPlaying);
             Assert.Single(seen);
         }

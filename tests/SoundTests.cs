@@ -80,6 +80,14 @@ namespace Tests
         }
 
         [Fact]
+        public void AfterAStationPassedWithoutAStopTheArrivalNamesTheNextOne()
+        {
+            Play.Fresh("game");
+            DriveUntil(1f, () => Play.Shown("StationB/Ambience"));
+            Assert.Contains("♪male_B_en", Sounds(Informator));
+        }
+
+        [Fact]
         public void VolumeZeroInTheSettingsSilencesTheMusicAndTheGamesSounds()
         {
             Play.Fresh("menu");

@@ -62,6 +62,7 @@ public class AutoInformator : MonoBehaviour
     /// </summary>
     [HideInInspector]
     public MainTrain train;
+    private TrainState.State lastState;
     
     private void Awake()
     {
@@ -87,7 +88,8 @@ public class AutoInformator : MonoBehaviour
 
     /// <summary>
     /// State follows the train: OnStation on coming into a station, AfterStation with the next
-    /// station's index on leaving it, ToDepo on entering the depot.
+    /// station's index on leaving it, BeforeStation with the next station's index on passing one
+    /// without a stop (into the tunnel straight from entering it), ToDepo on entering the depot.
     /// </summary>
     private void Start()
     {
@@ -111,6 +113,8 @@ public class AutoInformator : MonoBehaviour
 
     void OnTrainState(TrainState.State trainState)
     {
+        TrainState.State before = lastState;
+        lastState = trainState;
         switch (trainState)
         {
             case TrainState.State.onStationEnter:
@@ -119,6 +123,14 @@ public class AutoInformator : MonoBehaviour
             case TrainState.State.onStationExit:
                 NextIndex();
                 State = StatusInfo.AfterStation;
+                break;
+            case TrainState.State.inTunnel:
+                if (before != TrainState.State.onStationEnter)
+                {
+                    return;
+                }
+                NextIndex();
+                State = StatusInfo.BeforeStation;
                 break;
             case TrainState.State.onDepoEnter:
                 State = StatusInfo.ToDepo;
