@@ -9,7 +9,7 @@ namespace Player
     public static partial class Scenes
     {
         /// <summary>
-        /// The daily rewards in the menu: the bonus button (RewardMenu: once a day, while online)
+        /// The daily rewards in the menu: the bonus button (RewardMenu: once every 30 minutes, while online)
         /// that opens the roulette after a rewarded video (DailyRoulette), and the day's missions
         /// listed in their window (GameMissions, TaskScrollSpawner).
         /// </summary>
@@ -20,7 +20,7 @@ namespace Player
             var roulette = Roulette(canvas);
 
             var bonus = Kit.Ui("Bonus", main).AddComponent<RewardMenu>();
-            bonus.TimeWaitMin = 24 * 60;
+            bonus.TimeWaitMin = 30;
             bonus.gt = bonus.gameObject.AddComponent<GetTime>();
             bonus.OnlineButtons = Kit.Ui("OnlineButtons", bonus.transform);
             bonus.StartBonusBtn = Kit.Button(bonus.OnlineButtons.transform, "StartBonusBtn", roulette.TryOpenWindow).gameObject;

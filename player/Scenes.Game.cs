@@ -16,7 +16,8 @@ namespace Player
             Engine.RegisterScene("game", Game);
         }
 
-        // The parts later issues add to the game scene: game holds the scene's managers, canvas is
+        // The parts of the game scene that each file builds (autopilot, signals, interval mode,
+        // sounds, effects, passenger mode): game holds the scene's managers, canvas is
         // the HUD (EndGameNextButton.GameCanvas), route the line, stations its stations in order and
         // trains the train prefabs (root, Head with MainTrain, Car1, Car2) by the depot's names.
         static partial void GameAutopilot(Transform game, Transform canvas, Route route, Station[] stations, GameObject[] trains);

@@ -221,9 +221,7 @@ namespace Player
 
             var photo = Kit.Ui("Photo", w, false).AddComponent<TrainColorShare>();
             Kit.Button(w, "PhotoButton", photo.Show);
-            var logo = Kit.Label(photo.transform, "Logo", "Metro Simulator");
-            logo.gameObject.SetActive(false);
-            photo.enabledObj.Add(logo.gameObject);
+            photo.enabledObj.Add(Kit.Add<Image>(photo.transform, "Logo", false).gameObject);
             photo.disabledObj.Add(controls.gameObject);
             photo.disabledObj.Add(Kit.Button(photo.transform, "Shoot", photo.Share).gameObject);
             photo.disabledObj.Add(Kit.Button(photo.transform, "Back", photo.Hide).gameObject);

@@ -12,7 +12,7 @@ namespace Tests
         const string Wheel = "Canvas/Roulette/MainWindow/RouletteWindow/";
 
         [Fact]
-        public void SpinPaysTheLandedPrizeTimesItsMultiplierAndTheBonusWaitsADay()
+        public void SpinPaysTheLandedPrizeTimesItsMultiplierAndTheBonusWaitsHalfAnHour()
         {
             Play.Fresh("menu");
             Play.Run("click " + Bonus + "StartBonusBtn");
@@ -28,9 +28,9 @@ namespace Tests
 
             Play.Restart("menu");
             Assert.False(Play.Shown(Bonus + "StartBonusBtn"));
-            Assert.Matches(@"^(24 : 00|23 : 59) : \d\d$", Play.Get<Text>(Bonus + "TimerBtn/TimerText").text);
+            Assert.Matches(@"^(30 : 00|29 : \d\d)$", Play.Get<Text>(Bonus + "TimerBtn/TimerText").text);
 
-            PlayerPrefs.SetString("LASTPRIZEGAME", DateTime.UtcNow.AddMinutes(-24 * 60 - 1).ToString());
+            PlayerPrefs.SetString("LASTPRIZEGAME", DateTime.UtcNow.AddMinutes(-31).ToString());
             Play.Restart("menu");
             Assert.True(Play.Shown(Bonus + "StartBonusBtn"));
             Assert.False(Play.Shown(Bonus + "TimerBtn"));

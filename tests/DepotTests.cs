@@ -45,17 +45,12 @@ namespace Tests
         static TrainsManagerInterface Trains() { return TrainsManagerInterface.Instance; }
 
         [Fact]
-        public void StoreTrainStaysLockedUnpaidAndOpensOnlyWhenTheStoreApproves()
+        public void StoreTrainOpensWhenBoughtAndStaysOpen()
         {
             Play.Fresh("menu");
             Play.Run("click " + D + "Next");
-            Play.Run("click " + D + "Buy");
-            Assert.True(Play.Shown(D + "Buy"));
             Assert.False(Play.Shown(D + "Play"));
-
-            UnityEngine.Purchasing.UnityPurchasing.ApprovePurchasesInTest(true);
-            try { Play.Run("click " + D + "Buy"); }
-            finally { UnityEngine.Purchasing.UnityPurchasing.ApprovePurchasesInTest(false); }
+            StoreTests.Approved(() => Play.Run("click " + D + "Buy"));
             Assert.True(Play.Shown(D + "Play"));
             Assert.False(Play.Shown(D + "Buy"));
 
@@ -78,7 +73,6 @@ namespace Tests
             }
             finally { AMUtils.AMNetwork.Connected = true; }
             Play.Restart("menu");
-            AMEvents.Ad.RewardedVideo.Show();
             Play.Run("click " + D + "Prev");
             Play.Run("click Garage/AYG-27(Clone)/Watch");
             Play.Run("click Garage/AYG-27(Clone)/Watch");

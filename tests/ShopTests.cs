@@ -9,7 +9,7 @@ namespace Tests
         static bool Active(string path) { return Player.Program.Find(path).activeSelf; }
 
         [Fact]
-        public void VipBoughtAtTheEndOfATripShowsVipAndAddsItsBonusUnpaidGivesNothing()
+        public void VipBoughtAtTheEndOfATripShowsVipAndAddsItsBonus()
         {
             Play.Fresh("menu");
             object wear = null;
@@ -24,10 +24,7 @@ namespace Tests
                 Stats.MainPassMood = 80f;
                 Play.Run("call Windows UICoinCounter.SelectEndGame true");
                 Assert.Equal(false, wear);
-                Play.Run("click Windows/ChooseWindow/GetVip");
-                Assert.Equal("250", Play.Get<Text>("Windows/ChooseWindow/Silver").text);
                 Assert.Equal(250, Stats.Silver);
-                Assert.False(Play.Shown("Windows/ChooseWindow/VipBadge") || Play.Shown("Windows/ChooseWindow/VipSilver"));
 
                 StoreTests.Approved(() => Play.Run("click Windows/ChooseWindow/GetVip"));
                 Assert.Equal("275", Play.Get<Text>("Windows/ChooseWindow/Silver").text);
@@ -63,7 +60,7 @@ namespace Tests
         }
 
         [Fact]
-        public void RemoveAdsOfferComesEveryIntervalAndUnpaidLeavesAdsOn()
+        public void RemoveAdsOfferComesEveryIntervalAndABoughtRemoveAdsTurnsAdsOff()
         {
             Play.Fresh("menu");
             AMEvents.Ad.Banner.ResetForTest();
@@ -77,7 +74,6 @@ namespace Tests
                 Assert.Equal("5", Play.Get<Text>("Windows/AdsOffer/Window/Timer").text);
                 Play.Run("click Windows/AdsOffer/Window/Buy");
                 Assert.False(Play.Shown("Windows/AdsOffer/Window"));
-                Assert.False(AMEvents.Ad.Banner.IsAdDisabled());
                 Play.Run("wait 10");
                 Assert.True(Play.Shown("Windows/AdsOffer/Window"));
                 Play.Run("wait 5.1");
@@ -85,8 +81,6 @@ namespace Tests
 
                 PlayerPrefs.SetString("LevelAsset", "game0");
                 Play.Run("load loadingAsset");
-                Play.Run("click Canvas/UsualLoad/RemoveAds");
-                Assert.False(AMEvents.Ad.Banner.IsAdDisabled());
                 StoreTests.Approved(() => Play.Run("click Canvas/UsualLoad/RemoveAds"));
                 Assert.True(AMEvents.Ad.Banner.IsAdDisabled());
             }

@@ -39,14 +39,14 @@ namespace Tests
         }
 
         [Fact]
-        public void GamesOfADayAddUpAndTheChartShowsThemScaledToTheWeeksMaximum()
+        public void ADaysLastGameIsItsValueAndTheChartShowsTheDaysScaledToTheWeeksMaximum()
         {
             Play.Fresh("menu");
             Play.Run("click Canvas/MainScreen/StatsButton");
             Assert.Equal(Today.ToString(), PlayerPrefs.GetString("FIRSTGRAPHDAY"));
-            Game(3, 40, 80);
-            Game(2, 10, 90);
-            Assert.Equal(new[] { 5f, 50f, 170f }, new[] { Day("DayTrips", 0), Day("DayTickets", 0), Day("DayMood", 0) });
+            Game(3, 40, 100);
+            Game(2, 10, 100);
+            Assert.Equal(new[] { 2f, 10f, 100f }, new[] { Day("DayTrips", 0), Day("DayTickets", 0), Day("DayMood", 0) });
 
             DaysAgo(2, 0);
             Game(4, 30, 70);
@@ -57,14 +57,14 @@ namespace Tests
             Play.Run("click Canvas/MainScreen/StatsButton");
             Play.Run("wait 1.2");
             Assert.Equal(Today.ToString("dd.MM"), Play.Get<Text>("Canvas/Stats/Bars/Day2/Date").text);
-            Assert.Equal("5", Play.Get<Text>("Canvas/Stats/Max").text);
-            Assert.Equal(0.8f, Play.Get<Slider>("Canvas/Stats/Bars/Day2").value);
+            Assert.Equal("4", Play.Get<Text>("Canvas/Stats/Max").text);
+            Assert.Equal(0.5f, Play.Get<Slider>("Canvas/Stats/Bars/Day0").value);
             Assert.Equal("4", Play.Get<Text>("Canvas/Stats/Bars/Day2/Value").text);
             Assert.False(Play.Get<Text>("Canvas/Stats/Bars/Day1/Value").enabled);
 
             Play.Run("click Canvas/Stats/Mood");
             Play.Run("wait 1.2");
-            Assert.Equal("170%", Play.Get<Text>("Canvas/Stats/Max").text);
+            Assert.Equal("100%", Play.Get<Text>("Canvas/Stats/Max").text);
             Play.Run("click Canvas/Stats/Close");
             Play.Run("click Canvas/MainScreen/StatsButton");
             Assert.True(Play.Shown("Canvas/Stats/MoodTitle"));

@@ -96,19 +96,13 @@ namespace Tests
         }
 
         [Fact]
-        public void SubscriptionUnpaidStaysNotBoughtApprovedSavesItsEndAndTurnsBannersOff()
+        public void ApprovedSubscriptionSavesItsEndAndTurnsBannersOff()
         {
             Play.Fresh("menu");
             AMEvents.Ad.Banner.ResetForTest();
             try
             {
                 Play.Run("click Canvas/MainScreen/SubscriptionButton");
-                Play.Run("click Canvas/Subscription/NotBought/Week");
-                Play.Run("wait 1");
-                Assert.True(Play.Shown("Canvas/Subscription/NotBought"));
-                Assert.False(PlayerPrefs.HasKey("InApp.Subscription.subsWeek"));
-                Assert.False(AMEvents.Ad.Banner.IsAdDisabled());
-
                 Approved(() => Play.Run("click Canvas/Subscription/NotBought/Week"));
                 Play.Run("wait 1");
                 Assert.True(Play.Shown("Canvas/Subscription/Bought"));

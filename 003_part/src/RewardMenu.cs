@@ -151,9 +151,11 @@ public class RewardMenu : MonoBehaviour
                 DateTime rentTime = Convert.ToDateTime(PlayerPrefsHelper.GetString(LASTPRIZEGAME, string.Empty));
                 TimeSpan maxRent = new TimeSpan(0, TimeWaitMin, 0);
                 // Example: with a 30-minute wait, a last game at 12:00 and now at 12:10, this
-                // shows 00 : 20 : 00.
+                // shows 20 : 00.
                 TimeSpan remainingTime = maxRent.Subtract(Now().Subtract(rentTime));
-                text.text = string.Empty + ((int)remainingTime.TotalHours).ToString("00") + " : " + remainingTime.Minutes.ToString("00") + " : " + remainingTime.Seconds.ToString("00");
+                // Only the Minutes and Seconds parts are shown, so any whole hours in the
+                // remainder do not appear.
+                text.text = string.Empty + remainingTime.Minutes.ToString("00") + " : " + remainingTime.Seconds.ToString("00");
 
                 // Once the wait has passed, access is restored and the loop exits.
                 if (remainingTime.TotalSeconds < 0)

@@ -145,10 +145,10 @@ public static class Stats
         PlayerPrefsHelper.SetInt("ColorTrain_" + trainName, color);
     }
 
-    /// <summary>Adds the value to the day's total in the week's chart.</summary>
+    /// <summary>Writes the day's value in the week's chart.</summary>
     public static void SetDayGraph(string key, int day, float value)
     {
-        ResetDayGraph(key, day, GetDayGraph(key, day) + value);
+        ResetDayGraph(key, day, value);
     }
 
     /// <summary>Replaces the day's value in the week's chart.</summary>

@@ -12,14 +12,12 @@ namespace AppAdvisory.SharingSystem
     public static class VSSHARE
     {
         public static event Action<Texture2D> OnScreenshotTaken;
-        public static Texture2D LastScreenshot { get; private set; }
         public static int ShareButtonOpened { get; private set; }
 
         public static void DOTakeScreenShot()
         {
-            LastScreenshot = new Texture2D(Screen.width, Screen.height) { name = "Screenshot" };
             Debug.Log("Share: screenshot taken");
-            OnScreenshotTaken?.Invoke(LastScreenshot);
+            OnScreenshotTaken?.Invoke(new Texture2D(Screen.width, Screen.height) { name = "Screenshot" });
         }
 
         public static void DOOpenScreenshotButton()
@@ -77,18 +75,14 @@ public class NavMeshSourceTag : MonoBehaviour { }
 
 public class LocalNavMeshBuilder : MonoBehaviour
 {
-    /// <summary>Stand-in: how many times the nav mesh was rebuilt.</summary>
-    public int updates;
-    public void UpdateNavMesh(bool asyncUpdate = false) { updates++; }
+    public void UpdateNavMesh(bool asyncUpdate = false) { }
 }
 
 namespace UnityEngine.AI
 {
     public class NavMeshLink : MonoBehaviour
     {
-        /// <summary>Stand-in: how many times the link was updated.</summary>
-        public int updates;
-        public void UpdateLink() { updates++; }
+        public void UpdateLink() { }
     }
 }
 

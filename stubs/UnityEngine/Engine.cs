@@ -41,8 +41,6 @@ namespace UnityEngine
         static float fixedAccumulator;
         static bool buildingScene;
 
-        /// <summary>Raised after a scene was built and its objects woke.</summary>
-        public static event Action<string> SceneBuilt;
         /// <summary>Raised at the end of every frame.</summary>
         public static event Action FrameEnded;
 
@@ -97,7 +95,6 @@ namespace UnityEngine
             try { Build(build); }
             finally { buildingScene = false; }
             SceneManager.RaiseLoaded(SceneManager.active);
-            SceneBuilt?.Invoke(name);
         }
 
         /// <summary>Runs code that creates objects as a scene file would: the objects wake only
