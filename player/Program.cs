@@ -123,7 +123,6 @@ namespace Player
             foreach (var h in g.GetComponents<IPointerDownHandler>()) { h.OnPointerDown(data); handled = true; }
             foreach (var h in g.GetComponents<IPointerUpHandler>()) { h.OnPointerUp(data); handled = true; }
             foreach (var h in g.GetComponents<IPointerClickHandler>()) { h.OnPointerClick(data); handled = true; }
-            foreach (var b in g.GetComponents<UIButton>()) { b.OnClick(); handled = true; }
             if (!handled) return path + " takes no clicks\n";
             Engine.Frame();
             return "";
@@ -229,9 +228,7 @@ namespace Player
                 switch (c)
                 {
                     case Text t when t.enabled: if (t.text.Length > 0) d.Append(" \"" + t.text.Replace("\n", "\\n") + "\""); break;
-                    case UILabel l when l.enabled: if (l.text.Length > 0) d.Append(" \"" + l.text + "\""); break;
                     case Button b when b.enabled: d.Append(b.IsInteractable() ? " [button]" : " [button, off]"); break;
-                    case UIButton nb when nb.enabled: d.Append(nb.isEnabled ? " [button]" : " [button, off]"); break;
                     case Slider s when s.enabled: d.Append(" [slider " + s.value.ToString("0.##", Inv) + "]"); break;
                     case Toggle tg when tg.enabled: d.Append(tg.isOn ? " [on]" : " [off]"); break;
                     case InputField i when i.enabled: d.Append(" [input \"" + i.text + "\"]"); break;

@@ -266,22 +266,4 @@ public class UIButtonColor : MonoBehaviour
     public Color defaultColor { get { return mDefaultColor; } set { mDefaultColor = value; } }
 }
 
-public class UIButton : UIButtonColor
-{
-    public static UIButton current;
-    public List<EventDelegate> onClick = new List<EventDelegate>();
-    [SerializeField] bool mEnabled = true;
-
-    public bool isEnabled { get { return mEnabled && enabled; } set { mEnabled = value; } }
-
-    /// <summary>What NGUI does on a click: runs onClick while the button is enabled.</summary>
-    public virtual void OnClick()
-    {
-        if (current == null && isEnabled)
-        {
-            current = this;
-            EventDelegate.Execute(onClick);
-            current = null;
-        }
-    }
-}
+public class UIButton : UIButtonColor { }

@@ -41,12 +41,9 @@ namespace AMEvents
             public static event Action Impression;
             public static event Action<int> Success;
             public static event Action Closed;
-            /// <summary>Stand-in only: how many rewarded videos were shown.</summary>
-            public static int ShownCount { get; private set; }
             public static bool IsReady() { return true; }
             public static void Show()
             {
-                ShownCount++;
                 Debug.Log("Ad: rewarded video shown");
                 Impression?.Invoke();
                 Success?.Invoke(Reward);

@@ -94,7 +94,6 @@ namespace UnityEngine
             buildingScene = true;
             try { Build(build); }
             finally { buildingScene = false; }
-            SceneManager.RaiseLoaded(SceneManager.active);
         }
 
         /// <summary>Runs code that creates objects as a scene file would: the objects wake only

@@ -178,7 +178,6 @@ namespace UnityEngine
         public bool allowSceneActivation = true;
         public float progress { get { return activated ? 1f : loadProgress; } }
         public bool isDone { get { return activated; } }
-        public event Action<AsyncOperation> completed;
-        internal void Complete() { activated = true; completed?.Invoke(this); }
+        internal void Complete() { activated = true; }
     }
 }
