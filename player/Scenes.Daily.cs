@@ -9,9 +9,9 @@ namespace Player
     public static partial class Scenes
     {
         /// <summary>
-        /// The daily rewards in the menu: the bonus button (RewardMenu: once every 30 minutes, while online)
-        /// that opens the roulette after a rewarded video (DailyRoulette), and the day's missions
-        /// listed in their window (GameMissions, TaskScrollSpawner).
+        /// The daily rewards in the menu: the bonus button (RewardMenu: once every 30 minutes, while
+        /// online) that opens the roulette after a rewarded video (DailyRoulette), and the day's
+        /// missions listed in their window (GameMissions, TaskScrollSpawner).
         /// </summary>
         static partial void MenuDaily(Transform canvas, Transform main)
         {

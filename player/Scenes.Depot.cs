@@ -45,7 +45,8 @@ namespace Player
             var play = Kit.Button(depot, "Play", depot.gameObject.SetActive, false);
             UnityEventTools.AddBoolPersistentListener(play.onClick, map.SetActive, true);
             Trains.PlayButton = play.gameObject;
-            UnityEventTools.AddBoolPersistentListener(Kit.Button(main, "Depot", depot.gameObject.SetActive, true).onClick, map.SetActive, false);
+            var open = Kit.Button(main, "Depot", depot.gameObject.SetActive, true);
+            UnityEventTools.AddBoolPersistentListener(open.onClick, map.SetActive, false);
             Trains.BuyButton = Kit.Button(depot, "Buy", shop.BuyTrain).gameObject;
             Trains.PriceText = Kit.Label(Trains.BuyButton.transform, "Price");
             Trains.LockedObject = Kit.Label(depot, "Locked", "Locked").gameObject;

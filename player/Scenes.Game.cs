@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.AI;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -52,12 +51,10 @@ namespace Player
             horn.hornSource.playOnAwake = false;
             horn.hornSource.clip = Kit.Clip("Sounds/horn_loop", 10f);
             var press = horn.gameObject.AddComponent<EventTrigger>();
-            foreach (var (id, call) in new[] { (EventTriggerType.PointerDown, (UnityAction)horn.PlayClip), (EventTriggerType.PointerUp, horn.Release) })
-            {
-                var entry = new EventTrigger.Entry { eventID = id };
-                UnityEventTools.AddVoidPersistentListener(entry.callback, call);
-                press.triggers.Add(entry);
-            }
+            press.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.PointerDown });
+            press.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.PointerUp });
+            UnityEventTools.AddVoidPersistentListener(press.triggers[0].callback, horn.PlayClip);
+            UnityEventTools.AddVoidPersistentListener(press.triggers[1].callback, horn.Release);
             var help = Kit.Add<HelpSpeedUI>(canvas, "HelpSpeed");
             help.HelpPanel = Kit.Label(help.transform, "Panel", "Keep to the speed limit").gameObject;
 

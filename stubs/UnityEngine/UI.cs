@@ -42,8 +42,8 @@ namespace UnityEngine.EventSystems
         {
             foreach (var e in triggers) if (e.eventID == id) e.callback.Invoke(data);
         }
-        public virtual void OnPointerDown(PointerEventData eventData) { Execute(EventTriggerType.PointerDown, eventData); }
-        public virtual void OnPointerUp(PointerEventData eventData) { Execute(EventTriggerType.PointerUp, eventData); }
+        public void OnPointerDown(PointerEventData eventData) { Execute(EventTriggerType.PointerDown, eventData); }
+        public void OnPointerUp(PointerEventData eventData) { Execute(EventTriggerType.PointerUp, eventData); }
     }
 
     public class EventSystem : UIBehaviour
