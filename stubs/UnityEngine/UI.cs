@@ -29,7 +29,7 @@ namespace UnityEngine.EventSystems
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 
-    public enum EventTriggerType { PointerDown = 2, PointerUp = 3 }
+    public enum EventTriggerType { PointerDown, PointerUp }
 
     /// <summary>The pointer events a scene wires on an object: each entry's callback runs on its event.</summary>
     public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
