@@ -127,7 +127,7 @@ namespace Player
 
         /// <summary>
         /// The dispatcher's radio: the HUD's Radio button sends "Radio" (its Call object is shown
-        /// again), which switches the talk on and off.
+        /// again), which switches the talk on and off; the driver has two voices.
         /// </summary>
         static void Radio(Transform game, Transform canvas)
         {
@@ -199,7 +199,7 @@ namespace Player
         static MachinistPhrase Driver(GameObject g, string phrase)
         {
             var m = g.AddComponent<MachinistPhrase>();
-            m.Machinists = new[] { Sound(g, phrase) };
+            m.Machinists = new[] { Sound(g, phrase), Sound(g, phrase + "_voice2") };
             return m;
         }
 

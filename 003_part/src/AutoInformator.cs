@@ -38,9 +38,9 @@ public class AutoInformator : MonoBehaviour
     public bool firstStationEnd;
 
     /// <summary>
-    /// Fixed size of 4, so Awake throws once StationsEN has more than four clips.
+    /// One clip for each of StationsEN, sized in Awake.
     /// </summary>
-    private AudioClip[] CurStations = new AudioClip[4];
+    private AudioClip[] CurStations;
     
     private AudioSource source;
     private string lang = string.Empty;
@@ -69,6 +69,7 @@ public class AutoInformator : MonoBehaviour
         Instance = this;
         CurStation = 0;
         source = gameObject.AddComponent<AudioSource>();
+        CurStations = new AudioClip[StationsEN.Length];
         // StationsRU must be at least as long as StationsEN, since the same index is read from
         // both.
         for (int i = 0; i < StationsEN.Length; i++)

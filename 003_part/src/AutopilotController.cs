@@ -44,7 +44,7 @@ public class AutopilotController : MonoBehaviour
         switch (state)
         {
             case TrainState.State.inTunnel:
-                timeOnStation = 15;
+                timeOnStation = stationTime;
                 StopAllCoroutines();
                 if (view)
                 {
@@ -55,7 +55,7 @@ public class AutopilotController : MonoBehaviour
                 StartCoroutine(InTunnel());
                 break;
             case TrainState.State.onStationEnter:
-                timeOnStation = 15;
+                timeOnStation = stationTime;
                 StopAllCoroutines();
                 if (view)
                 {
@@ -66,7 +66,7 @@ public class AutopilotController : MonoBehaviour
                 StartCoroutine(OnStationEnter());
                 break;
             case TrainState.State.onStationStay:
-                timeOnStation = 15;
+                timeOnStation = stationTime;
                 StopAllCoroutines();
                 if (view)
                 {

@@ -55,10 +55,11 @@ public class AutopilotV1 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Lets the inspector's publicState drive the state while editing.
+	/// Lets the inspector's publicState drive the state while playing.
 	/// </summary>
 	void OnValidate(){
-		state = publicState;
+		if (Application.isPlaying)
+			state = publicState;
 	}
 
 	public State state {
@@ -388,6 +389,7 @@ public class AutopilotV1 : MonoBehaviour {
 	float timeOnStation = 15;
 
 	IEnumerator OnStationStay() {
+		timeOnStation = stationTime;
 		while (timeOnStation > 0) {
 
 			// The stop timer only counts down while the game menu is in state 0 and the choose

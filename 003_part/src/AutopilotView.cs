@@ -36,8 +36,8 @@ public class AutopilotView : MonoBehaviour
 
     /// <summary>
     /// Flashes the text and lamp each time. When the object is active the text types in one letter
-    /// per 0.05 s; when inactive it is set at once, since coroutines cannot start on an inactive
-    /// object.
+    /// per 0.05 s, cutting off any message still being typed; when inactive it is set at once,
+    /// since coroutines cannot start on an inactive object.
     /// </summary>
     public void SetTextConsole(string inputText)
     {
@@ -50,6 +50,7 @@ public class AutopilotView : MonoBehaviour
         if (gameObject.activeInHierarchy)
         {
             MainTextConsole.text = ">_";
+            StopAllCoroutines();
             StartCoroutine(TextCoroutine(inputText));
         }
 

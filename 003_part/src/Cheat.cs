@@ -26,7 +26,7 @@ public class Cheat : MonoBehaviour
         {C.SetActive(false);}
     }
 	}
- void FixedUpdate()
+ void Update()
 	 {
          if (Application.isEditor)
          {

@@ -36,9 +36,8 @@ public class CheckpointManager : MonoBehaviour
     {
         ResetData();
         if (SpawnerTrain == null) { Debug.LogError("Не занесен Spawner!"); return; }
-        // Stops one short of the last point because CheckRouteItem reads points[i + 1] to measure
-        // the segment.
-        for (int i = 0; i < SpawnerTrain.firstRoute.points.Count - 1; i++)
+        // The last point has no segment after it; CheckRouteItem measures only up to it.
+        for (int i = 0; i < SpawnerTrain.firstRoute.points.Count; i++)
         {
             if (SpawnerTrain.firstRoute.points[i].gameObject.GetComponent<itemStation>())
             {
@@ -90,9 +89,6 @@ public class CheckpointManager : MonoBehaviour
     {
         if (setCheckpoint == false)
         {
-            // A stop point adds no distance of its own; the segment from it to the next point
-            // counts toward the following zone.
-            distanceZone += Vector3.Distance(SpawnerTrain.firstRoute.points[i].transform.position, SpawnerTrain.firstRoute.points[i + 1].transform.position);
             if (SpawnerTrain.firstRoute.points[i].GetComponent<SemaphorPoint>())
             {
                 // Semaphor warning speeds are averaged per zone in km/h; CheckPoint.AverageSpeed
@@ -105,6 +101,10 @@ public class CheckpointManager : MonoBehaviour
         {
             SetCheckpointOnEditor();
         }
+        // The segment to the next point counts toward the zone it starts in; after a stop point
+        // that is the following zone.
+        if (i + 1 < SpawnerTrain.firstRoute.points.Count)
+            distanceZone += Vector3.Distance(SpawnerTrain.firstRoute.points[i].transform.position, SpawnerTrain.firstRoute.points[i + 1].transform.position);
     }
     void CalculateAllTime()
     {

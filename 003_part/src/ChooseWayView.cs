@@ -15,7 +15,7 @@ public class ChooseWayView : MonoBehaviour {
     public Action onDepoBtnClick = delegate { };
     public Action onNextRouteBtnClick = delegate { };
 
-    void Awake() {
+    void OnEnable() {
         depoBtn.onClick.AddListener(DepoBtnClick);
         nextRouteBtn.onClick.AddListener(NextRouteBtnClick);
     }
@@ -40,8 +40,7 @@ public class ChooseWayView : MonoBehaviour {
     }
 
     /// <summary>
-    /// The listeners added in Awake are removed here, so after being disabled the buttons stay dead
-    /// even if it is shown again.
+    /// The listeners added in OnEnable are removed here, and added again when it is shown again.
     /// </summary>
     void OnDisable() {
         depoBtn.onClick.RemoveListener(DepoBtnClick);

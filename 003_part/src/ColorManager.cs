@@ -32,10 +32,10 @@ public class ColorManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Listeners are added in Awake but removed in OnDisable, so an object that is re-enabled is
-    /// not registered again.
+    /// Listeners are added in Awake and removed when the object is destroyed, so a hidden panel
+    /// still follows the events.
     /// </summary>
-    void OnDisable()
+    void OnDestroy()
     {
         EventAgregator.RemoveListener("ColoredActive", On);
         EventAgregator.RemoveListener("NoneColored", Off);

@@ -150,7 +150,7 @@ public class DataGraphManager : MonoBehaviour
 		}
 			
 		if (diff > 2) {
-			for (int i = 5; i > 6 - LostDays; i--) {
+			for (int i = 5; i > 6 - diff; i--) {
 				Stats.ResetDayGraph ("DayTrips", i, 0);
 				Stats.ResetDayGraph ("DayMood", i, 0);
 				Stats.ResetDayGraph ("DayTickets", i, 0);

@@ -96,6 +96,7 @@ public class DepoInterface : MonoBehaviour {
 			levelChooserWidget.gameObject.SetActive (false);
 			currentMode = Mode.trainChooser;
 		}
+		SwapButtons ();
 	}
 	
 	public void OnBuyButtonClick () {

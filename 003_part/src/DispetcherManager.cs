@@ -64,8 +64,7 @@ public class DispetcherManager : MonoBehaviour
         }
         else
         {
-            // StopRadio runs before working is cleared. Any clip callback still pending then
-            // reaches SetStatus with working false and does nothing.
+            // StopRadio drops the pending timer and clip callbacks before working is cleared.
             StopRadio();
             working = false;
         }
@@ -85,9 +84,10 @@ public class DispetcherManager : MonoBehaviour
         // Закончить речь если она идет 
         source.Stop();
         Radio = StatusRadio.Waiting;
-        // This only drops the pending timer. Clip callbacks already started stay harmless because
-        // SetStatus checks working.
+        // Drops the pending timer and clip callbacks, so turning the radio on again starts one
+        // fresh talk.
         CancelInvoke("SetStatus");
+        StopAllCoroutines();
         //Запустить звук конца общения
 
         SoundPlayer.Instance.Play(PostRadioName, 1);
@@ -141,10 +141,10 @@ public class DispetcherManager : MonoBehaviour
                 case StatusRadio.DispSayName:
                     // curQuestion and curName are kept so the driver's reply later uses the
                     // matching answer and call sign.
-                    curQuestion = Random.Range(0, Questions.Length - 1);
+                    curQuestion = Random.Range(0, Questions.Length);
 
-                    curName = Random.Range(0, DispNames.Length - 1);
-                    curVoiceMach = Random.Range(0, 1);
+                    curName = Random.Range(0, DispNames.Length);
+                    curVoiceMach = Random.Range(0, 2);
                     //Выбор позывного диспетчера
                     PlaySoundWithCallback(DispNames[curName].GetPhrase(), OnFinishedClip);
                     Radio = StatusRadio.DispQuestion;
@@ -188,8 +188,8 @@ public class DispetcherManager : MonoBehaviour
                     Radio = StatusRadio.End;
                     break;
                 case StatusRadio.MachSay:
-                    curVoiceMach = Random.Range(0, 1);
-                    PlaySoundWithCallback(MachSpeak[Random.Range(0, MachSpeak.Length - 1)].GetPhrase(curVoiceMach), OnFinishedClip);
+                    curVoiceMach = Random.Range(0, 2);
+                    PlaySoundWithCallback(MachSpeak[Random.Range(0, MachSpeak.Length)].GetPhrase(curVoiceMach), OnFinishedClip);
                     Radio = StatusRadio.MachSayR;
                     break;
                 case StatusRadio.MachSayR:
@@ -197,7 +197,7 @@ public class DispetcherManager : MonoBehaviour
                     Radio = StatusRadio.MachSayN;
                     break;
                 case StatusRadio.MachSayN:
-                    PlaySoundWithCallback(MachNames[Random.Range(0, MachNames.Length - 1)].GetPhrase(curVoiceMach), OnFinishedClip);
+                    PlaySoundWithCallback(MachNames[Random.Range(0, MachNames.Length)].GetPhrase(curVoiceMach), OnFinishedClip);
                     Radio = StatusRadio.DispAnswer;
                     SoundPlayer.Instance.Play(PreRadioName, 1);
                     break;

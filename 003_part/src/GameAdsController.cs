@@ -38,10 +38,9 @@ public class GameAdsController : MonoBehaviour
     {
         Timer.text = string.Empty + (int)SecondsTimer;
         WindowAds.SetActive(true);
-        // StopCoroutine is given a new enumerator here, not the running one, so a window that is
-        // already counting is not stopped by this call.
-        StopCoroutine(TimerAds());
-        StartCoroutine(TimerAds());
+        // A window that is already counting starts its countdown again.
+        StopCoroutine("TimerAds");
+        StartCoroutine("TimerAds");
     }
 
     public void TryBuyAds()

@@ -12,6 +12,7 @@ public class GirlPlayButtonControl : MonoBehaviour
     {
         GirlIdleBtn.SetActive(false);
         GirlActionBtn.SetActive(true);
+        CancelInvoke("DelayOff");
         Invoke("DelayOff",3f);
     }
     public void Replay()

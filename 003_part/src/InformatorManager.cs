@@ -103,7 +103,7 @@ public class InformatorManager : MonoBehaviour
                 case StateInfo.NameStationState:
                     //Если только приехали
 
-                    PlaySoundWithCallback(StationPhrase.GetPhrase(), OnFinishedClip);
+                    PlaySoundWithCallback(CurStation.NameStation.GetPhrase(), OnFinishedClip);
                     StatusInformator = StateInfo.DoorsAxis;
                     break;
                 case StateInfo.DoorsClose:
@@ -111,6 +111,12 @@ public class InformatorManager : MonoBehaviour
                     PlaySoundWithCallback(DoorsClose.GetPhrase(), OnFinishedClip);
 
                     StatusInformator = StateInfo.NextState;
+                    break;
+                case StateInfo.EndStation:
+                    // Конечная станция
+                    PlaySoundWithCallback(EndStation.GetPhrase(), OnFinishedClip);
+                    StatusInformator = StateInfo.NextState;
+                    Working = false;
                     break;
             }
         }

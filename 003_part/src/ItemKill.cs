@@ -20,11 +20,11 @@ public class ItemKill : MonoBehaviour
 
     void OnTriggerEnter(Collider col)
     {
-        // Checked is set before any other test, so each hazard reacts only to the first entry,
-        // even when that entry caused no death, such as while riding a train.
+        // Checked is set only by an entry that takes effect, off a train or, for the depot, on one
+        // too, so each hazard reacts once; passing it while riding a train leaves it armed.
         if (col.gameObject.CompareTag("CharacterMode") && !Checked)
         {
-            Checked = true;
+            Checked = StateDeath == TypeDeath.AwayDepo || col.gameObject.GetComponent<FPSController>().currentTrain == null;
             if (!col.gameObject.GetComponent<PlayerPassanger>().isDead)
             {
                 switch (StateDeath)

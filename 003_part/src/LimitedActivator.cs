@@ -51,7 +51,8 @@ public class LimitedActivator : MonoBehaviour
     public void OffItem()
     {
         CancelInvoke("Tick");
-        SalesManager.Instance.showSales = false;
+        if (SalesManager.Instance != null)
+            SalesManager.Instance.showSales = false;
         TimerItem.enabled = false;
         Lock.SetActive(true);
         NameTrain.SetActive(false);
@@ -62,7 +63,8 @@ public class LimitedActivator : MonoBehaviour
     void OffItem2()
     {
         CancelInvoke("Tick");
-        SalesManager.Instance.showSales = false;
+        if (SalesManager.Instance != null)
+            SalesManager.Instance.showSales = false;
         TimerItem.enabled = false;
         Lock.SetActive(true);
         NameTrain.SetActive(false);

@@ -17,8 +17,9 @@ public class LoopSoundGame : MonoBehaviour
         }
         else
         {
-            // The component is destroyed at the end of the frame, so Update can still run once
-            // with itemAudio null.
+            // The component is destroyed at the end of the frame; disabled now, Update does not
+            // run with itemAudio null.
+            enabled = false;
             Destroy(this);
         }
     }

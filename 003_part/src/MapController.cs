@@ -64,7 +64,7 @@ public class MapController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        nameScene = "game0";
+        nameScene = "game" + NumLine;
     }
 
     public void NextMap()

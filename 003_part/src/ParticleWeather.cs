@@ -57,10 +57,11 @@ public class ParticleWeather : MonoBehaviour
                 break;
 
             case 3:
-                // Instantiated under the spawn point and hidden until a "WeatherStatus" true
+                // Instantiated once under the spawn point and hidden until a "WeatherStatus" true
                 // arrives.
                 GameObject PrefabLoad = Resources.Load<GameObject>("GamePrefabs/Weather/RainParticle");
-                particleWeather = Instantiate(PrefabLoad, PointSpawnParticle);
+                if (!particleWeather)
+                    particleWeather = Instantiate(PrefabLoad, PointSpawnParticle);
 				particleWeather.transform.SetParent (PointSpawnParticle);
 				particleWeather.SetActive(false);
                 WeatherWithParticles = true;

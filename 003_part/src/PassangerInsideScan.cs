@@ -8,6 +8,7 @@ using UnityEngine;
 public class PassangerInsideScan : MonoBehaviour
 {
     private Train train;
+    private List<PassangerController> counted = new List<PassangerController>();
 
     private void OnEnable()
     {
@@ -43,12 +44,12 @@ public class PassangerInsideScan : MonoBehaviour
         train.passangersInTrain.Clear();
 
         BoxCollider col = GetComponent<BoxCollider>();
-        Vector3 boxPosition = col.transform.position + col.center;
-        Vector3 halfExtents = new Vector3(col.size.x / 2, col.size.y / 2, col.size.z / 2);
+        Vector3 boxPosition = col.transform.TransformPoint(col.center);
+        Vector3 halfExtents = Vector3.Scale(col.size, col.transform.lossyScale) * 0.5f;
 
         ExtDebug.DrawBox(boxPosition, halfExtents, col.transform.rotation, Color.white); //Функция для отладки  (Включается в перспективе только в режиме игры)
-        // Half extents use the collider's local size, so a scaled car object gives a box that does
-        // not match the visible trigger.
+        // Centre and half extents follow the car's rotation and scale, so the box matches the
+        // trigger.
         Collider[] coliders = Physics.OverlapBox(boxPosition, halfExtents, col.transform.rotation);
 
         foreach (var item in coliders)
@@ -72,8 +73,8 @@ public class PassangerInsideScan : MonoBehaviour
     {
         PassangerController passanger = col.GetComponentInParent<PassangerController>();
         // Counts only while the train stands still, so riders carried through a moving car do not
-        // change the count.
-        if (passanger && TrainEngine.Instance.speed == 0)
+        // change the count, and only riders counted on entry, once each.
+        if (passanger && TrainEngine.Instance.speed == 0 && counted.Remove(passanger))
         {
             GameController.Instance.passangersInTrain--;
 
@@ -101,6 +102,7 @@ public class PassangerInsideScan : MonoBehaviour
             }
             GameController.Instance.passangersTransfered++;
             GameController.Instance.passangersInTrain++;
+            counted.Add(passanger);
             UIPassangersCount.Instance.SignalPassengers();
 
             EventAgregator.Invoke("PassengerTick");

@@ -42,8 +42,8 @@ public class PassangersTask : BaseTask {
         PassangerCount++;
         Debug.Log(PassangerCount);
         PlayerPrefsHelper.SetInt("PassMission", PassangerCount);
-        // Needs strictly more than PassForWin: with 10, the 11th tick completes.
-        if (PassangerCount > PassForWin)
+        // With PassForWin 10, the 10th tick completes.
+        if (PassangerCount >= PassForWin)
         {
             CDebug.Log("Задание выполнено.");
             Done = true;

@@ -142,7 +142,8 @@ public class Quality : MonoBehaviour
 
     public void SetDefaultPass()
     {
-        QualitySettings.SetQualityLevel(0, true);
+        nowPass = 0;
+        SetPass(nowPass);
         nowPassangerText.text = Localizator.Localize(passangerParameters[nowPass]);
     }
     #endregion

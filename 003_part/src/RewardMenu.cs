@@ -32,7 +32,7 @@ public class RewardMenu : MonoBehaviour
     private DateTime RealDateTime;
     /// <summary>
     /// The shop instance reads access on each enable. If the key was never saved, access is
-    /// granted.
+    /// granted. The main-screen instance starts its timer and polling again on each enable.
     /// </summary>
     private void OnEnable()
     {
@@ -54,6 +54,13 @@ public class RewardMenu : MonoBehaviour
                 AccessBonus = true;
             }
         }
+        else
+        {
+            if (!AccessBonus)
+                StartCoroutine(RemaningTimeBtn(TimerText));
+            // The first call runs immediately, then once per second. OnDisable cancels it.
+            InvokeRepeating("CheckStatus", 0.0f, 1.0f);
+        }
     }
 
     private void OnDisable()
@@ -62,8 +69,8 @@ public class RewardMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// The main-screen instance reads access once and then polls the button state every second
-    /// until it is disabled.
+    /// The main-screen instance reads access once; while enabled it polls the button state every
+    /// second.
     /// </summary>
     void Awake()
     {
@@ -84,11 +91,6 @@ public class RewardMenu : MonoBehaviour
             {
                 AccessBonus = true;
             }
-
-            if (!AccessBonus)
-                StartCoroutine(RemaningTimeBtn(TimerText));
-            // The first call runs immediately, then once per second. OnDisable cancels it.
-            InvokeRepeating("CheckStatus", 0.0f, 1.0f);
         }
 
     }

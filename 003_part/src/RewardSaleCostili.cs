@@ -123,9 +123,7 @@ public class RewardSaleCostili : MonoBehaviour
     {
         podpiska = false;
         AMEvents.Ad.RewardedVideo.Success -= FinishReward;
-        // This removes InitReward rather than CloseReward, so CloseReward stays subscribed after
-        // unsubscribing.
-        AMEvents.Ad.RewardedVideo.Closed -= InitReward;
+        AMEvents.Ad.RewardedVideo.Closed -= CloseReward;
         AMEvents.Ad.RewardedVideo.Impression -= Podpiska;
     }
     public void GetReward()

@@ -135,10 +135,10 @@ public class SemaphoreRoute : MonoBehaviour {
                         j = temp.Count;
                     }
                 }
-                // Takes lastZonePoint-curIndex+1 points after the semaphore point. Example: with
-                // the point at 2 and the next two free, lastZonePoint is 4, so this takes 3 points
-                // starting at index 3.
-                sem.semItem.pointsZone.AddRange(temp.GetRange(curIndex + 1, lastZonePoint - curIndex + 1));
+                // Takes lastZonePoint-curIndex+1 points after the semaphore point, as far as the
+                // route goes. Example: with the point at 2 and the next two free, lastZonePoint is
+                // 4, so this takes 3 points starting at index 3; a point at the end takes none.
+                sem.semItem.pointsZone.AddRange(temp.GetRange(curIndex + 1, Mathf.Min(lastZonePoint - curIndex + 1, temp.Count - curIndex - 1)));
             }
         }
 

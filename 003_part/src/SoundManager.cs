@@ -86,11 +86,11 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     private bool CheckStartIdle()
     {
-        if (startIdleCurCount < startIdleMaxCount && (Time.timeSinceLevelLoad > lastSpeechTime + generalDelay))
+        if (Time.timeSinceLevelLoad > lastSpeechTime + generalDelay)
         {
             if (checkStart && Train.player.trainUserController.vertical == 0)
             {
-                if (TrainSpawnManager.currentSpawner < 1)
+                if (startIdleCurCount < startIdleMaxCount && TrainSpawnManager.currentSpawner < 1)
                 {
                     Play(startIdle);
                     lastSpeechTime = Time.timeSinceLevelLoad;

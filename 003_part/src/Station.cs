@@ -146,8 +146,8 @@ public class Station : MonoBehaviour
                     arrived.volume = UserSettings.SoundVolume;
 
                     arrived.Play();
-                    UIDoorsButton.lockedDoors = false;
                 }
+                UIDoorsButton.lockedDoors = false;
 
                 StopCoroutine("LeaveStation");
                 StopCoroutine("EnterStation");
@@ -177,6 +177,7 @@ public class Station : MonoBehaviour
     void TrainOpenDoors()
     {
         navMeshBuilder.UpdateNavMesh(false);
+        trainVagons.Clear();
         foreach (Train trainMain in trainScanCollider.ScanTrain())
         {
             trainVagons.Add(trainMain);

@@ -23,8 +23,7 @@ public class SwitchSlider : MonoBehaviour
     void Awake()
     {
         engine = GetComponent<TrainEngine>();
-        // Only the player's engine gets the lever view. Any other train destroys its own
-        // GameObject.
+        // Only the player's engine gets the lever view. Any other train drops this component.
         if (Train.player.trainController == engine)
         {
             view = Resources.Load<SwitchSliderView>("InterfacePrefabs/SwitchSliderView");
@@ -33,7 +32,7 @@ public class SwitchSlider : MonoBehaviour
         }
         else
         {
-            Destroy(gameObject);
+            Destroy(this);
             Debug.LogError("Train" + gameObject.name + "can't use TrainSliderControls becose is not a player");
         }
 
@@ -143,11 +142,12 @@ public class SwitchSlider : MonoBehaviour
     }
 
     /// <summary>
-    /// The brake button sets full brake and moves the lever index without refreshing its label.
+    /// The brake button sets full brake and moves the lever to it.
     /// </summary>
     void StopSpeed()
     {
         SpeedState = StateSpeed.T2;
         view.currentSwitch = -2;
+        view.CheckColor();
     }
 }

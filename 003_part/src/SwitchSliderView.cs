@@ -27,7 +27,7 @@ public class SwitchSliderView : MonoBehaviour {
 	/// Positive notches show "X1"/"X2" in the drive colour and negative ones "B1"/"B2" in the brake
 	/// colour.
 	/// </summary>
-	void CheckColor()
+	public void CheckColor()
 	{
 		if (currentSwitch > 0)
 		{

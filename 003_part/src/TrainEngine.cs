@@ -128,6 +128,8 @@ public class TrainEngine : MonoBehaviour
 
     private void OnDisable()
     {
+        EventAgregator.RemoveListener("StandartSpeed", SdtSpeedMode);
+        EventAgregator.RemoveListener("GradSpeed", GradSpeedMode);
         EventAgregator.RemoveListener("BreakRoute", Crash);
         EventAgregator.RemoveListener("SetX2", SetX2);
         EventAgregator.RemoveListener("SetX1", SetX1);
@@ -179,6 +181,11 @@ public class TrainEngine : MonoBehaviour
             GameController.damageEvent += SetWear;
 
         SpeedState = StateSpeed.O;
+    }
+
+    private void OnDestroy()
+    {
+        GameController.damageEvent -= SetWear;
     }
 
 
@@ -347,13 +354,14 @@ public class TrainEngine : MonoBehaviour
     }
 
     /// <summary>
-    /// Each physics step the train keeps moving toward the target. Once the distance stops
-    /// shrinking, the train has passed it. The main follower then snaps to the target, raises Crash
+    /// Each physics step the train keeps moving toward the target, measured afresh for each crash.
+    /// Once the distance stops shrinking, the train has passed it. The main follower then snaps to the target, raises Crash
     /// with the impact speed and blocks movement.
     /// </summary>
     IEnumerator CrashRoutine()
     {
         canRotation = false;
+        previosDistance = 99999;
         while (speed > 0)
         {
             float distance = Vector3.Distance(target.position, transform.position);

@@ -22,8 +22,7 @@ public class TrainFixedSliderControls : MonoBehaviour
     {
 
         engine = GetComponent<TrainEngine>();
-        // As with the lever, trains other than the player destroy their GameObject, and view then
-        // stays null for the subscription below.
+        // As with the lever, trains other than the player drop this component and get no view.
         if (Train.player.trainController == engine)
         {
             view = Resources.Load<TrainSliderView>("InterfacePrefabs/FixedControlls");
@@ -33,13 +32,14 @@ public class TrainFixedSliderControls : MonoBehaviour
         }
         else
         {
-            Destroy(gameObject);
+            Destroy(this);
             Debug.LogError("Train" + gameObject.name + "can't use TrainSliderControls becose is not a player");
+            return;
         }
 
      
         // The FixedSlider reports the notch; the slider value still sets the target speed in the
-        // drive notches and in T2.
+        // drive notches.
         view.slider.gameObject.GetComponent<FixedSlider>().changeSpeedState += SetStateSpeed;
 
     }
@@ -100,11 +100,10 @@ public class TrainFixedSliderControls : MonoBehaviour
                 else
                     engine.speed = 0;
                 break;
-            // T2 eases toward the slider target just as the drive notches do, so it brakes only as
-            // far as the slider is lowered.
+            // T2 eases toward a stop, as on the lever.
             case StateSpeed.T2:
                 if (engine.speed > 0)
-                    engine.speed = Mathf.Lerp(engine.speed , engine.maxSpeed * view.slider.value, Time.deltaTime * engine.acceleration);
+                    engine.speed = Mathf.Lerp(engine.speed , 0, Time.deltaTime * engine.acceleration);
                 else
                     engine.speed = 0;
                 break;

@@ -24,9 +24,8 @@ public class TrainModelSpawner : MonoBehaviour
 
         Instance = this;
 
-        // Spawning runs on every enable, so each re-enable adds another set of models to
-        // MenuTrains.
-        for (int i = 0; i < PrefabTrains.Length; i++)
+        // Spawning runs on every enable, but only for models not yet in MenuTrains.
+        for (int i = MenuTrains.Count; i < PrefabTrains.Length; i++)
         {
             SpawnItem(PrefabTrains[i], i);
         }

@@ -56,7 +56,7 @@ public class VagonController : MonoBehaviour
     private Quaternion rot;
     private float lastSpeed;
     public bool bot;
-    private Slider SpeedSlider;
+    public Slider SpeedSlider;
 
     void OnEnable()
     {
@@ -101,9 +101,8 @@ public class VagonController : MonoBehaviour
                     acceleration = 0.05f;
                 }
 
-                // Always lerps towards maxSpeed (17); the slider changes only how fast, not where
-                // to.
-                speed = Mathf.Lerp(speed, maxSpeed * (1f), Time.deltaTime * acceleration);
+                // Lerps towards the slider's share of maxSpeed (17).
+                speed = Mathf.Lerp(speed, maxSpeed * SpeedSlider.value, Time.deltaTime * acceleration);
         }
         else
         {

@@ -10,12 +10,12 @@ public class itemAudio : IRouteActivate
     public float volume = 1f;
 
 	/// <summary>
-	/// Only the player's train plays the clip.
+	/// Only the player's train plays the clip; without a train it plays as well.
 	/// </summary>
 	public override void Activate(MainTrain train=null)
 	{
 
-		if(train.isPlayer)
+		if(train == null || train.isPlayer)
 		{
 
 			// A pitch below 0.2 is treated as unset and replaced with 0.65. A volume of 0 is
