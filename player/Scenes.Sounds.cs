@@ -61,6 +61,7 @@ namespace Player
             manager.gameObject.AddComponent<SoundMute>();
             manager.NextStation = Phrase(manager.transform, "next");
             manager.RightDoors = Phrase(manager.transform, "right_doors");
+            manager.EndStation = Phrase(manager.transform, "end");
             foreach (var s in stations)
             {
                 var phrase = Kit.Obj(s.NameStation, manager.transform).AddComponent<StationPhrase>();
@@ -73,6 +74,8 @@ namespace Player
                 manager.NameStations[i].NextStation = manager.NameStations[(i + 1) % stations.Length];
                 manager.NameStations[i].PrevStation = manager.NameStations[(i + stations.Length - 1) % stations.Length];
             }
+            manager.NameStations[0].BackwardEnd = true;
+            manager.NameStations[stations.Length - 1].ForwardEnd = true;
             var next = Kit.Button(canvas, "NextStation", manager.SearchStation);
             UnityEventTools.AddPersistentListener(next.onClick, manager.ButtonInformator);
             var button = Kit.Button(canvas, "Informator", null);

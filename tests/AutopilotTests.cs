@@ -8,6 +8,7 @@ namespace Tests
     public class AutopilotTests
     {
         const string Button = "Canvas/Autopilot";
+        const string Console = "Canvas/AutopilotView(Clone)/PilotController/CommandText";
 
         static bool RunUntil(System.Func<bool> until, float seconds) { return UnityEngine.Engine.RunUntil(until, seconds); }
 
@@ -17,16 +18,22 @@ namespace Tests
             Play.Fresh("game");
             Play.Run("wait 0.5");
             var seen = DrivingTests.Record("OpenDoors", "CloseDoors", "ExitStation");
+            var head = Play.Get<Transform>("81-717.5(Clone)/Head");
+            Play.Run("set " + DrivingTests.Throttle + " 1");
+            Assert.True(RunUntil(() => head.position.z > 34f, 30f));
             Play.Run("click " + Button);
             Assert.Equal(1, PlayerPrefs.GetInt("Autopilot"));
             Assert.Equal("autopilotEnable", Play.Get<Image>(Button).sprite.name);
+            // The train enters the station (z 38.5) while the first message is still being typed.
+            Play.Run("wait 2.5");
+            Assert.Equal(">_Autopilot: stopping", Play.Get<Text>(Console).text);
 
             var front = Play.Get<Transform>("81-717.5(Clone)/Head/Front");
             Assert.True(RunUntil(() => seen.Count == 1, 60f));
             Assert.Equal(0f, TrainEngine.Instance.speed);
             Assert.InRange(95f - front.position.z, 1f, 3f);
             Play.Run("wait 2");
-            Assert.Equal(">_Autopilot: boarding", Play.Get<Text>("Canvas/AutopilotView(Clone)/PilotController/CommandText").text);
+            Assert.Equal(">_Autopilot: boarding", Play.Get<Text>(Console).text);
             Assert.False(RunUntil(() => seen.Count == 2, 12f));
             Assert.True(RunUntil(() => seen.Count == 3, 20f));
             Assert.Equal(new[] { "OpenDoors", "CloseDoors", "ExitStation" }, seen);

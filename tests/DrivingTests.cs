@@ -67,6 +67,9 @@ namespace Tests
             Assert.True(speed > 3f);
             Assert.Equal(((int)(speed * 3.6f) / 1.65f).ToString("N1"), Play.Get<Text>("Canvas/Speedometer/Speed").text);
             Assert.Equal("mph", Play.Get<Text>("Canvas/Speedometer/Metric").text);
+            Play.Run("set Canvas/FixedControlls(Clone)/Slider 0.19");
+            Play.Run("wait 10");
+            Assert.True(TrainEngine.Instance.speed < 4f, "the strongest brake notch brakes below the 4.75 m/s a 0.19 throttle holds");
             Play.Run("set Canvas/FixedControlls(Clone)/Slider 0");
             Assert.True(UnityEngine.Engine.RunUntil(() => TrainEngine.Instance.speed == 0f, 20f));
 

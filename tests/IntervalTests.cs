@@ -52,6 +52,7 @@ namespace Tests
             Play.Run("click Canvas/MainScreen/GameModesButton");
             Play.Run("click Canvas/GameModes/Intervals");
             Play.Run("load game");
+            Assert.Equal(new[] { 160f, 160f }, Play.Get<CheckpointManager>("Timetable").CheckPoints.Skip(1).Select(c => c.Distance));
             Assert.True(Play.Shown(Shelude + "StartSheludeWindow"));
             Assert.Equal(0f, Time.timeScale);
             Assert.Equal("Station C", Play.Get<Text>(Shelude + "StartSheludeWindow/ArrivalStation").text);

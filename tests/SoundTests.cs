@@ -47,6 +47,18 @@ namespace Tests
             Play.Run("click Canvas/NextStation");
             Assert.Contains("♪male_next_en", Sounds("Game/Informator"));
 
+            Play.Restart("game");
+            DriveUntil(1f, () => Play.Get<Transform>(Head).position.z > 350f);
+            DriveUntil(0f, () => TrainEngine.Instance.speed == 0f);
+            Play.Run("click Canvas/NextStation");
+            Play.Run("wait 3.1");
+            Assert.Contains("♪male_right_doors_en", Sounds("Game/Informator"));
+            Play.Run("wait 1.55");
+            Assert.Contains("♪male_end_en", Sounds("Game/Informator"));
+            Play.Run("wait 1.55");
+            Play.Run("click Canvas/NextStation");
+            Assert.Contains("♪male_next_en", Sounds("Game/Informator"));
+
             PlayerPrefs.SetString("InformatorVoice", "female");
             PlayerPrefs.Save();
             Play.Restart("game");
@@ -85,6 +97,22 @@ namespace Tests
             Play.Fresh("game");
             DriveUntil(1f, () => Play.Shown("StationB/Ambience"));
             Assert.Contains("♪male_B_en", Sounds(Informator));
+        }
+
+        [Fact]
+        public void TheStartHintPlaysTwiceWhileIdleAndOnceTheDriverMovedACrawlAsksToSpeedUp()
+        {
+            Play.Fresh("game");
+            Play.Run("wait 5.5");
+            Assert.Contains("♪hint_start", Sounds("Game/Hints"));
+            Play.Run("wait 5");
+            Assert.Contains("♪hint_start", Sounds("Game/Hints"));
+            Play.Run("wait 5");
+            Assert.DoesNotContain("♪", Sounds("Game/Hints"));
+            Play.Run("set " + DrivingTests.Throttle + " 1");
+            Play.Run("set " + DrivingTests.Throttle + " 0");
+            Play.Run("wait 6");
+            Assert.Contains("♪hint_speed_up", Sounds("Game/Hints"));
         }
 
         [Fact]
