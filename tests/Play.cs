@@ -17,9 +17,13 @@ namespace Tests
         static bool registered;
         public static readonly List<string> Errors = new List<string>();
 
-        /// <summary>A new player: empty PlayerPrefs, then the scene loaded and one frame run.</summary>
+        /// <summary>
+        /// A new player: empty PlayerPrefs and Random's first seed, so a test draws the same
+        /// numbers whichever tests ran before it; then the scene loaded and one frame run.
+        /// </summary>
         public static void Fresh(string scene)
         {
+            UnityEngine.Random.InitState(12345);
             var file = Path.Combine(Path.GetTempPath(), "metro-test-" + Guid.NewGuid().ToString("N") + ".json");
             Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", file);
             Restart(scene);

@@ -22,7 +22,8 @@ public class TrainFixedSliderControls : MonoBehaviour
     {
 
         engine = GetComponent<TrainEngine>();
-        // As with the lever, trains other than the player drop this component and get no view.
+        // As with the lever, trains other than the player drop this component and get no view;
+        // disabled at once, it runs no physics step before it is gone.
         if (Train.player.trainController == engine)
         {
             view = Resources.Load<TrainSliderView>("InterfacePrefabs/FixedControlls");
@@ -32,6 +33,7 @@ public class TrainFixedSliderControls : MonoBehaviour
         }
         else
         {
+            enabled = false;
             Destroy(this);
             Debug.LogError("Train" + gameObject.name + "can't use TrainSliderControls becose is not a player");
             return;
