@@ -15,7 +15,7 @@ namespace Player
         /// The weather window (WeatherMenu; MainScreen/Weather opens it and shows the choice), the
         /// menu's views (FrontCamera, CutScenesMenu with one cut-scene a depot train), the girl on
         /// the start screen (GirlPlayButtonControl; her action is a party), the version with the
-        /// store's badge (VersionApp, PlatformChecker), the experience counter and the screen helpers.
+        /// store's badge (VersionApp, PlatformChecker), the coins counter (gold) and the screen helpers.
         /// </summary>
         static partial void MenuWeather(Transform canvas, Transform main)
         {
@@ -77,7 +77,7 @@ namespace Player
             var platform = version.gameObject.AddComponent<PlatformChecker>();
             Kit.Set(platform, "androidEvents", Shows(Kit.Label(version.transform, "GooglePlay", "Google Play").gameObject));
             Kit.Set(platform, "iosEvents", Shows(Kit.Label(version.transform, "AppStore", "App Store").gameObject));
-            Kit.Label(main, "Exp").gameObject.AddComponent<NewUICoins>();
+            Kit.Label(main, "Coins").gameObject.AddComponent<NewUICoins>();
             Kit.Set(main.gameObject.AddComponent<iPhoneXFixer>(), "m_Transform", main);
             canvas.gameObject.AddComponent<OrientationDevice>();
             canvas.gameObject.AddComponent<NotificationController>();

@@ -172,13 +172,13 @@ namespace Tests
         public void SmallUiShowsVersionStoreCoinsTextsAndPlayTimeAndStarsFollowTheBadPoints()
         {
             Play.Fresh("menu");
-            Stats.Exp = 250;
+            Stats.Gold = 250;
             Play.Run("click Canvas/MainScreen/Weather");
             Play.Run("click " + W + "Prev");
             Play.Run("wait 0.3");
             Assert.Equal(Application.version, Text("Canvas/MainScreen/Version"));
             Assert.True(Play.Shown("Canvas/MainScreen/Version/GooglePlay") && !Play.Shown("Canvas/MainScreen/Version/AppStore"));
-            Assert.Equal("250", Text("Canvas/MainScreen/Exp"));
+            Assert.Equal("250", Text("Canvas/MainScreen/Coins"));
             Assert.Equal("Weather", Text(W + "Title"));
             Assert.Equal("Coming in version 2.0", Text(W + "ComingSoon"));
 

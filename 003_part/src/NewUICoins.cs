@@ -12,7 +12,7 @@ public class NewUICoins : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Refreshed every frame; it shows Stats.Exp as the coin count.
-        text.text = Stats.Exp + "";
+        // Refreshed every frame; it shows the gold balance as the coin count.
+        text.text = Stats.Gold + "";
 	}
 }
