@@ -70,11 +70,7 @@ namespace Tests
             PlayerPrefs.SetInt("Mission4Koef", 20);
             PlayerPrefs.SetInt("PassMission", 19);
             Trip();
-            var head = Play.Get<Transform>("81-717.5(Clone)/Head");
-            Play.Run("set " + DrivingTests.Throttle + " 1");
-            Assert.True(Engine.RunUntil(() => head.position.z > 50f, 30f));
-            Play.Run("set " + DrivingTests.Throttle + " 0");
-            Assert.True(Engine.RunUntil(() => TrainEngine.Instance.speed == 0f, 30f));
+            SoundTests.StopInStationA();
             Play.Run("click Canvas/DoorsBtnView(Clone)/Open");
             Assert.True(Engine.RunUntil(() => PlayerPrefs.GetInt("Mission4Done") == 1, 20f));
             Assert.Equal(20, PlayerPrefs.GetInt("PassMission"));

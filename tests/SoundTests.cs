@@ -21,7 +21,7 @@ namespace Tests
             Assert.True(Engine.RunUntil(until, 90f));
         }
 
-        static void StopInStationA()
+        internal static void StopInStationA()
         {
             DriveUntil(1f, () => Play.Get<Transform>(Head).position.z > 50f);
             DriveUntil(0f, () => TrainEngine.Instance.speed == 0f);

@@ -355,8 +355,8 @@ public class TrainEngine : MonoBehaviour
 
     /// <summary>
     /// Each physics step the train keeps moving toward the target, measured afresh for each crash.
-    /// Once the distance stops shrinking, the train has passed it. The main follower then snaps to the target, raises Crash
-    /// with the impact speed and blocks movement.
+    /// Once the distance stops shrinking, the train has passed it. The main follower then snaps to
+    /// the target, raises Crash with the impact speed and blocks movement.
     /// </summary>
     IEnumerator CrashRoutine()
     {
