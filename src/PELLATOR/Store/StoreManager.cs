@@ -119,9 +119,9 @@ namespace PELLATOR.Store
         {
             onItemPurchaseSuccess(item);
         }
-        private void SendOnRestorePurchases(Boolean r)
+        private void SendOnRestorePurchases(Boolean result)
         {
-            onRestorePurchases(r);
+            onRestorePurchases(result);
         }
         
         private void SendOnItemPurchaseFailed(PELLATORItemBase item)
@@ -131,8 +131,7 @@ namespace PELLATOR.Store
         
         public void BuyItem(String id)
         {
-            PELLATORItemBase item = FindItemByID(id);
-            BuyItem(item);
+            BuyItem(FindItemByID(id));
         }
         public void BuyItem(PELLATORItemBase item)
         {
@@ -298,8 +297,7 @@ namespace PELLATOR.Store
         {
             if (PurchaseDate != null)
             {
-                DateTime? endDate = PurchaseDate.Value + SubscriptionDuration.DurationAsTimeSpan;
-                return DateTime.UtcNow < endDate;
+                return DateTime.UtcNow < PurchaseDate.Value + SubscriptionDuration.DurationAsTimeSpan;
             }
 
             if (SubscriptionInfo == null)
@@ -330,8 +328,7 @@ namespace PELLATOR.Store
             
             try 
             {
-                var p = new SubscriptionManager(product, product.receipt);
-                SubscriptionInfo = p.getSubscriptionInfo();
+                SubscriptionInfo = new SubscriptionManager(product, product.receipt).getSubscriptionInfo();
                 PurchaseDate = SubscriptionInfo.getPurchaseDate();
             }
             catch (Exception e)
@@ -456,7 +453,7 @@ namespace PELLATOR.Store
             UnityPurchasing.Initialize(this, builder);
         }
 
-        public void Buy(PELLATORItemBase item, Action<PELLATORItemBase> c, Action<PELLATORItemBase> f)
+        public void Buy(PELLATORItemBase item, Action<PELLATORItemBase> success, Action<PELLATORItemBase> failure)
         {
             if (isPurchasing)
             {
@@ -464,8 +461,8 @@ namespace PELLATOR.Store
             }
 
             isPurchasing = true;
-            callback = c;
-            fail = f;
+            callback = success;
+            fail = failure;
 
             try
             {
@@ -532,10 +529,10 @@ namespace PELLATOR.Store
             return PurchaseProcessingResult.Complete;
         }
 
-        public void OnPurchaseFailed(Product i, PurchaseFailureReason p)
+        public void OnPurchaseFailed(Product product, PurchaseFailureReason reason)
         {
             isPurchasing = false;
-            PELLATORItemBase item = PELLATORStoreManager.Instance[i.definition.id];
+            PELLATORItemBase item = PELLATORStoreManager.Instance[product.definition.id];
             
             Debug.LogError("[DDDSTORE]: Can't buy item" + item.id);
             
@@ -601,8 +598,7 @@ namespace PELLATOR.Store
 
         private void UpdateProduct(Product item)
         {
-            var found = PELLATORStoreManager.Instance[item.definition.id];
-            found?.UpdateInfo(item);
+            PELLATORStoreManager.Instance[item.definition.id]?.UpdateInfo(item);
         }
         
         #endregion
