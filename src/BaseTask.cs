@@ -72,8 +72,7 @@ public abstract class BaseTask : MonoBehaviour {
     public virtual void SetMissionParams()
     {
         // The int overload excludes the upper bound: from 3, to 6 gives 3, 4 or 5.
-        int tempter = Random.Range(from, to);
-        Koef = tempter;
+        Koef = Random.Range(from, to);
         if(AMConfigsParser.AMBuildParamsInside.build_type == "screenshot"){
             Koef = 1;
         }

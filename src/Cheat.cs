@@ -17,13 +17,13 @@ public class Cheat : MonoBehaviour
     // Cheat buttons are shown only in the "screenshot" build type; every other build hides them.
     if(AMConfigsParser.AMBuildParamsInside.build_type=="screenshot")
     {
-    foreach (GameObject C in CheatsBtn)
-        {C.SetActive(true);}
+    foreach (GameObject btn in CheatsBtn)
+        {btn.SetActive(true);}
     }
     else
     {
-    foreach (GameObject C in CheatsBtn)
-        {C.SetActive(false);}
+    foreach (GameObject btn in CheatsBtn)
+        {btn.SetActive(false);}
     }
 	}
  void Update()

@@ -38,15 +38,13 @@ public class ColorChangerController : MonoBehaviour {
 
     public void Save() {
         // Requires nowSlot to be below savedSlots.Count; only that one slot is written.
-        string s = JsonUtility.ToJson(trainColor.savedSlots[nowSlot]);
-        PlayerPrefsHelper.SetString(trainColor.trainName + "_ColorSlot_" + nowSlot, s);
+        PlayerPrefsHelper.SetString(trainColor.trainName + "_ColorSlot_" + nowSlot, JsonUtility.ToJson(trainColor.savedSlots[nowSlot]));
 
     }
 
     public void SaveAll() {
         for (int i = 0; i < trainColor.savedSlots.Count; i++) {
-            string s = JsonUtility.ToJson(trainColor.savedSlots[i]);
-            PlayerPrefsHelper.SetString(trainColor.trainName + "_ColorSlot_" + i, s);
+            PlayerPrefsHelper.SetString(trainColor.trainName + "_ColorSlot_" + i, JsonUtility.ToJson(trainColor.savedSlots[i]));
         }
 
     }

@@ -93,11 +93,10 @@ public class ColorManager : MonoBehaviour
     public void SetEffect(Color32 CurColor)
     {
         ColorParticle.SetActive(true);
-        Color32 col = CurColor;
         var main = ColorDust.main;
         // ParticleSystem.main is a struct handle, so setting startColor on it changes the particle
         // system itself.
-        main.startColor = (Color)col;
+        main.startColor = (Color)CurColor;
         ColorDust.Play();
         SoundPlayer.Instance.Play("colorSelect", 1.5f);
     }

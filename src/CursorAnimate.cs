@@ -71,15 +71,15 @@ public class CursorAnimate : MonoBehaviour
     /// <summary>
     /// Page 1 is the charts page; reopening it restores the last chosen tab rather than resetting.
     /// </summary>
-    public void OpenPage(int num)
+    public void OpenPage(int page)
     {
         for (int i = 0; i < Pages.Length; i++)
         {
             Pages[i].color = NonActive;
         }
 
-        Pages[num].color = TopColor;
-        if(num == 1)
+        Pages[page].color = TopColor;
+        if(page == 1)
         {
             ClickCursor(curCursor);
         }

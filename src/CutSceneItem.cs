@@ -9,10 +9,10 @@ public class CutSceneItem : MonoBehaviour
 
     public void SelectRandomCam()
     {
-        int num = Random.Range(0, Cams.Length);
+        int selected = Random.Range(0, Cams.Length);
         for (int i = 0; i < Cams.Length; i++)
         {
-            Cams[i].SetActive(i == num);
+            Cams[i].SetActive(i == selected);
         }
     }
 }

@@ -9,7 +9,7 @@ public class CutScenesMenu : MonoBehaviour
 {
     public static CutScenesMenu Instance;
     /// <summary>
-    /// TrainsCut and cameraItems are matched by index; num must be valid for both arrays.
+    /// TrainsCut and cameraItems are matched by index; numTrain must be valid for both arrays.
     /// </summary>
     public GameObject[] TrainsCut = new GameObject[4];
     public CutSceneItem[] cameraItems = new CutSceneItem[4];
@@ -21,16 +21,16 @@ public class CutScenesMenu : MonoBehaviour
 		Instance = this;
 	}
     
-    public void SelectTrainCut(int num)
+    public void SelectTrainCut(int numTrain)
     {
         MainCam.SetActive(false);
         watchAuto = true;
-        SelectCam(num);
+        SelectCam(numTrain);
     }
 
-    public void SelectCam(int num)
+    public void SelectCam(int numTrain)
     {
-        numCut = num;
+        numCut = numTrain;
         foreach (GameObject TrainsC in TrainsCut)
         {
             TrainsC.SetActive(false);
@@ -40,8 +40,8 @@ public class CutScenesMenu : MonoBehaviour
         {
             // Cancels the old repeat first so switching trains never leaves two timers running.
             CancelInvoke("SelectNewCam");
-            TrainsCut[num].SetActive(true);
-            cameraItems[num].SelectRandomCam();
+            TrainsCut[numTrain].SetActive(true);
+            cameraItems[numTrain].SelectRandomCam();
 
             InvokeRepeating("SelectNewCam",5,5);
         }
