@@ -48,8 +48,7 @@ public class AutopilotController : MonoBehaviour
                 StopAllCoroutines();
                 if (view)
                 {
-                    string temp_res = Localizator.GetString("pilot_calibration");
-                    view.SetTextConsole(temp_res);      
+                    view.SetTextConsole(Localizator.GetString("pilot_calibration"));      
                 }
 
                 StartCoroutine(InTunnel());
@@ -59,8 +58,7 @@ public class AutopilotController : MonoBehaviour
                 StopAllCoroutines();
                 if (view)
                 {
-                    string temp_res = Localizator.GetString("pilot_stop");
-                    view.SetTextConsole(temp_res);
+                    view.SetTextConsole(Localizator.GetString("pilot_stop"));
                 }
 
                 StartCoroutine(OnStationEnter());
@@ -70,8 +68,7 @@ public class AutopilotController : MonoBehaviour
                 StopAllCoroutines();
                 if (view)
                 {
-                   string temp_res = Localizator.GetString("pilot_load");
-                    view.SetTextConsole(temp_res);
+                   view.SetTextConsole(Localizator.GetString("pilot_load"));
                 }
 
                 StartCoroutine(OnStationStay());
@@ -80,8 +77,7 @@ public class AutopilotController : MonoBehaviour
                 StopAllCoroutines();
                 if (view)
                 {
-                    string temp_res = Localizator.GetString("pilot_start");
-                    view.SetTextConsole(temp_res);
+                    view.SetTextConsole(Localizator.GetString("pilot_start"));
                 }
 
                 StartCoroutine(OnStationExit());
@@ -90,8 +86,7 @@ public class AutopilotController : MonoBehaviour
                 StopAllCoroutines();
                 if (view)
                 {
-                    string temp_res = Localizator.GetString("pilot_route");
-                    view.SetTextConsole(temp_res);
+                    view.SetTextConsole(Localizator.GetString("pilot_route"));
                 }
 
                 StartCoroutine(OnDepoEnter());
@@ -172,8 +167,8 @@ public class AutopilotController : MonoBehaviour
             }
             else if (Mathf.Abs(train.trainController.speed - train.trainSpeedLimits.GetCurrentLimit()) < 2)
             {
-                float temp_speed = Mathf.InverseLerp(0, train.trainController.maxSpeed,train.trainSpeedLimits.GetCurrentLimit());
-                speed = Mathf.Lerp(speed, temp_speed, Time.deltaTime);
+                float clampSpeed = Mathf.InverseLerp(0, train.trainController.maxSpeed,train.trainSpeedLimits.GetCurrentLimit());
+                speed = Mathf.Lerp(speed, clampSpeed, Time.deltaTime);
             }
             else if (train.trainController.speed < train.trainSpeedLimits.GetCurrentLimit())
             {
@@ -272,9 +267,9 @@ public class AutopilotController : MonoBehaviour
                 else if (Mathf.Abs(train.trainController.speed -
                                    train.trainSpeedLimits.GetCurrentLimit()) < 2)
                 {
-                    float temp_speed = Mathf.InverseLerp(0, train.trainController.maxSpeed,
+                    float clampSpeed = Mathf.InverseLerp(0, train.trainController.maxSpeed,
                         train.trainSpeedLimits.GetCurrentLimit());
-                    speed = Mathf.Lerp(speed, temp_speed, Time.deltaTime);
+                    speed = Mathf.Lerp(speed, clampSpeed, Time.deltaTime);
                 }
                 else if (train.trainController.speed < train.trainSpeedLimits.GetCurrentLimit())
                 {
@@ -383,14 +378,14 @@ public class AutopilotController : MonoBehaviour
 
     #region helper
     /// <summary>
-    /// Distance on the ground plane only; dy holds the z difference and height is ignored.
+    /// Distance on the ground plane only; height is ignored.
     /// </summary>
     private float Distance(Vector3 v1, Vector3 v2)
     {
         float dx = v1.x - v2.x;
-        float dy = v1.z - v2.z;
+        float dz = v1.z - v2.z;
 
-        return Mathf.Sqrt(dx * dx + dy * dy);
+        return Mathf.Sqrt(dx * dx + dz * dz);
     }
     #endregion
 }

@@ -78,16 +78,14 @@ public class AutopilotV1 : MonoBehaviour {
 			case State.inTunnel: 
 				{
 					StopAllCoroutines ();
-					string text = Localizator.GetString ("pilot_calibration");
-					SetTextConsole (text );
+					SetTextConsole (Localizator.GetString ("pilot_calibration"));
 					StartCoroutine (InTunnel ());
 					break;
 				}
 			case State.onStationEnter: 
 				{
 					StopAllCoroutines ();
-					string text = Localizator.GetString ("pilot_stop");
-					SetTextConsole (text);
+					SetTextConsole (Localizator.GetString ("pilot_stop"));
 					StartCoroutine (OnStationEnter ());
 
 					break;
@@ -95,24 +93,21 @@ public class AutopilotV1 : MonoBehaviour {
 			case State.onStationStay: 
 				{
 					StopAllCoroutines ();
-					string text = Localizator.GetString ("pilot_load");
-					SetTextConsole (text);
+					SetTextConsole (Localizator.GetString ("pilot_load"));
 					StartCoroutine (OnStationStay ());
 					break;
 				}
 			case State.onStationExit: 
 				{
 					StopAllCoroutines ();
-					string text = Localizator.GetString ("pilot_start");
-					SetTextConsole (text);
+					SetTextConsole (Localizator.GetString ("pilot_start"));
 					StartCoroutine (OnStationExit ());
 					break;
 				}
 			case State.onDepoEnter: 
 				{
 					StopAllCoroutines ();
-					string text = Localizator.GetString ("pilot_route");
-					SetTextConsole (text);
+					SetTextConsole (Localizator.GetString ("pilot_route"));
 					StartCoroutine (OnDepoEnter ());
 					break;
 				}
@@ -204,20 +199,20 @@ public class AutopilotV1 : MonoBehaviour {
 					yield return null;
 				}
 	
-					var train = Train.player.trainController;
+					var trainEngine = Train.player.trainController;
 
 				// Throttle steps 0.01 per frame toward the recommended speed; within 2 units it
 				// eases toward recommendation / maxSpeed instead, e.g. 40 of 80 gives 0.5.
-				if (train.speed > TrainSpeedControlManager.Instance.speedRecomendation) {
+				if (trainEngine.speed > TrainSpeedControlManager.Instance.speedRecomendation) {
 					// Above the recommendation the throttle is not lowered below 0.1, so the train
 					// keeps some throttle.
 					if (speed > 0.1f) {
 						speed -= 0.01f;
 					}
-				} else if (Mathf.Abs(train.speed - TrainSpeedControlManager.Instance.speedRecomendation) < 2) {
-					var clampSpeed = Mathf.InverseLerp(0, train.maxSpeed, TrainSpeedControlManager.Instance.speedRecomendation);
+				} else if (Mathf.Abs(trainEngine.speed - TrainSpeedControlManager.Instance.speedRecomendation) < 2) {
+					var clampSpeed = Mathf.InverseLerp(0, trainEngine.maxSpeed, TrainSpeedControlManager.Instance.speedRecomendation);
 					speed = Mathf.Lerp (speed, clampSpeed, Time.deltaTime);	
-				} else if (train.speed < TrainSpeedControlManager.Instance.speedRecomendation) {
+				} else if (trainEngine.speed < TrainSpeedControlManager.Instance.speedRecomendation) {
 					speed += 0.01f;
 				} 
     		    yield return null;					
@@ -392,9 +387,9 @@ public class AutopilotV1 : MonoBehaviour {
 		timeOnStation = stationTime;
 		while (timeOnStation > 0) {
 
-			// The stop timer only counts down while the game menu is in state 0 and the choose
+			// The stop timer only counts down while the game menu is in the Play state and the choose
 			// window is hidden.
-			if ((int)NGameMenu.Instance.State == 0 && !ChooseWindow.activeSelf)
+			if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Play && !ChooseWindow.activeSelf)
 			{ 
 				timeOnStation --;
 			}
