@@ -23,7 +23,7 @@ public class CharacterMode : MonoBehaviour
 
     private int StationSpawnNum;
 
-    private GameObject FPSPrefab;
+    private GameObject FPSInstance;
 
     void Awake()
     {
@@ -50,12 +50,12 @@ public class CharacterMode : MonoBehaviour
                 StationSpawnNum = StationSpawnTest;
             }
 
-            FPSPrefab = Instantiate(PassangerFPS, SpawnPoints[StationSpawnNum].position, SpawnPoints[StationSpawnNum].rotation);
+            FPSInstance = Instantiate(PassangerFPS, SpawnPoints[StationSpawnNum].position, SpawnPoints[StationSpawnNum].rotation);
 
             // If StationsManager is not there yet, the passenger is attached 0.35 s later instead.
             if (StationsManager.Instance != null)
             {
-                StationsManager.Instance.stations[StationSpawnNum].playerPassanger = FPSPrefab.GetComponent<FPSController>();
+                StationsManager.Instance.stations[StationSpawnNum].playerPassanger = FPSInstance.GetComponent<FPSController>();
             }
             else
             {
@@ -93,7 +93,7 @@ public class CharacterMode : MonoBehaviour
     /// </summary>
     void DelayActivation()
     {
-        StationsManager.Instance.stations[StationSpawnNum].playerPassanger = FPSPrefab.GetComponent<FPSController>();
+        StationsManager.Instance.stations[StationSpawnNum].playerPassanger = FPSInstance.GetComponent<FPSController>();
     }
 
 

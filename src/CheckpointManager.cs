@@ -167,8 +167,7 @@ public class CheckpointManager : MonoBehaviour
         arrivalTime = arrivalTime.AddHours(hours);
         arrivalTime = arrivalTime.AddMinutes(minutes);
         arrivalTime = arrivalTime.AddSeconds(seconds);
-        var fTime = hours.ToString("00") + ":" + minutes.ToString("00") + ":" + seconds.ToString("00");
-        FinalShelude = fTime;
+        FinalShelude = hours.ToString("00") + ":" + minutes.ToString("00") + ":" + seconds.ToString("00");
         DateTime cTime = new DateTime();
         cTime = departureTime;
         for (int i = 0; i < CheckPoints.Count; i++)

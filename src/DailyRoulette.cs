@@ -97,7 +97,7 @@ public class DailyRoulette : MonoBehaviour {
 		{
 			Valute = Localizator.GetString("golx");
 			// Keep the value from before multiplying so the coroutine counts up from it.
-			int Temp = ResultGold;
+			int StartMoney = ResultGold;
             ResultGold = ResultGold * ResultKoef;
             // With no multiplier the gold amount shows at once. Duration is left at zero, so later
             // spins stay instant too.
@@ -105,16 +105,16 @@ public class DailyRoulette : MonoBehaviour {
             {
                Duration = 0;
             }
-			StartCoroutine("LerpCoins", Temp);
+			StartCoroutine("LerpCoins", StartMoney);
 		}
 		else
 		{					
             // Silver keeps Duration as it is, so it animates unless an earlier gold spin set
             // Duration to zero.
-            int Temp = ResultSilver;
+            int StartMoney = ResultSilver;
 			ResultSilver = ResultSilver * ResultKoef;
 			Valute = Localizator.GetString("silxw");
-			StartCoroutine("LerpCoins", Temp);
+			StartCoroutine("LerpCoins", StartMoney);
 		}
 		
 	}
@@ -131,8 +131,7 @@ public class DailyRoulette : MonoBehaviour {
             // t goes from 0 to 1 over Duration seconds of game time.
             float t = (end - Time.time)/Duration;
             t = 1 - t;
-            float temp = Mathf.Lerp(startNum, endNum, t);
-            ResultCard.text = string.Empty+(int)temp+" "+ Valute;
+            ResultCard.text = string.Empty+(int)Mathf.Lerp(startNum, endNum, t)+" "+ Valute;
             yield return null;
         }
         
@@ -162,12 +161,12 @@ public class DailyRoulette : MonoBehaviour {
 		DownRoulette.StopAllCoroutines();
         DownRoulette.ResetToBeginning();
         DownRoulette.gameObject.transform.position = new Vector3(DownRoulette.transform.position.x, DownRoulette.transform.position.y, DownRoulette.transform.position.z);
-        foreach (GameObject g in CursorsTarget)
+        foreach (GameObject cursor in CursorsTarget)
         {
-            g.GetComponent<TweenAlphaCanvas>().ResetToBeginning();
-            g.GetComponent<TweenAlphaCanvas>().enabled = false;
+            cursor.GetComponent<TweenAlphaCanvas>().ResetToBeginning();
+            cursor.GetComponent<TweenAlphaCanvas>().enabled = false;
             // Color takes values from 0 to 1, so 255 clamps to white; alpha 0 hides the cursor.
-            g.GetComponent<Image>().color = new Color(255, 255, 255, 0);
+            cursor.GetComponent<Image>().color = new Color(255, 255, 255, 0);
         }
     }
 	

@@ -117,10 +117,10 @@ public class DataGraphManager : MonoBehaviour
 	}
 
 	//Ресортирует дни, если игрок не играл достаточно - два и больше дня 
-	public void Resort (int N, float value, string typeName)
+	public void Resort (int Graphday, float value, string typeName)
 	{
 		//Количество дней, в которые игрок не заходил
-		int LostDays = N - 6;
+		int LostDays = Graphday - 6;
 		//Количество уже записанных дней-кроме первого
 		int Days = 6 - LostDays;
 		ResortDate (LostDays);
@@ -166,12 +166,10 @@ public class DataGraphManager : MonoBehaviour
 	{
 		if (first) {
 			PlayerPrefsHelper.SetString (FirstDayGraph, Now ().ToString ());
-			DateTime tempDate = Now ();
-			SetTextDates (tempDate);
+			SetTextDates (Now ());
 		} else {
 			if (PlayerPrefsHelper.HasKey (FirstDayGraph)) {
-				DateTime tempDate = DateTime.Parse (PlayerPrefsHelper.GetString (FirstDayGraph, string.Empty));
-				SetTextDates (tempDate);
+				SetTextDates (DateTime.Parse (PlayerPrefsHelper.GetString (FirstDayGraph, string.Empty)));
 			} else { SetDates (true); }
 		}
 	}
