@@ -74,7 +74,7 @@ public class DepoController : MonoBehaviour {
 				DestroyImmediate (currentVagon.gameObject);
 			
 			// Lifted 0.38 units above this object so the model sits on the depot track.
-			currentTrain = Instantiate (trainPrefabs [i], new Vector3 (transform.position.x, transform.position.y + 0.38f, transform.position.z), transform.rotation) as Train;
+			currentTrain = Instantiate (trainPrefabs [i], new Vector3 (transform.position.x, transform.position.y + 0.38f, transform.position.z), transform.rotation);
 			// The model is for display only: movement, input, driving logic, its camera and its
 			// lights are turned off.
 			currentTrain.enabled = false;
@@ -86,7 +86,7 @@ public class DepoController : MonoBehaviour {
 			
 
 			if (spawnVagons) {
-				currentVagon = Instantiate (vagonPrefabs [i], currentTrain.vagonLink.position, currentTrain.vagonLink.rotation) as Train;
+				currentVagon = Instantiate (vagonPrefabs [i], currentTrain.vagonLink.position, currentTrain.vagonLink.rotation);
 				currentVagon.enabled = false;
 				currentVagon.GetComponent<RouteFollower> ().enabled = false;	
 				currentVagon.GetComponentInChildren<TrainEngine> ().enabled = false;
