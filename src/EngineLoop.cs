@@ -51,8 +51,8 @@ public class EngineLoop : MonoBehaviour
                 // Volume falls as speed rises. At half max speed, 1 - 0.5 * 1.5 = 0.25. From two
                 // thirds of max speed the value is 0 or below, and the AudioSource clamps it to
                 // silence.
-                float min = 1 - Train.player.trainController.speed / Train.player.trainController.maxSpeed * 1.5f;
-                source.volume = min * UserSettings.SoundVolume * 0.9f;
+                float volume = 1 - Train.player.trainController.speed / Train.player.trainController.maxSpeed * 1.5f;
+                source.volume = volume * UserSettings.SoundVolume * 0.9f;
             }
         }
         else

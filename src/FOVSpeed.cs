@@ -3,7 +3,7 @@ using UnityEngine;
 public class FOVSpeed : MonoBehaviour
 {
     private Camera cam;
-    private bool NoAutostop;
+    private bool autoStopped;
 
     private void Start()
     {
@@ -13,7 +13,7 @@ public class FOVSpeed : MonoBehaviour
     private void Update()
     {
         // FOV runs from 50 at rest to 60 at maxSpeed; at half speed it is 55.
-        if (!NoAutostop)
+        if (!autoStopped)
             cam.fieldOfView = 50 + TrainEngine.Instance.speed / TrainEngine.Instance.maxSpeed * 10 ;
         else
             cam.fieldOfView = Mathf.Lerp(cam.fieldOfView, 50, Time.deltaTime);
@@ -22,7 +22,7 @@ public class FOVSpeed : MonoBehaviour
 
     public void AutoStop()
     {
-        NoAutostop = true;
+        autoStopped = true;
     }
 
 }

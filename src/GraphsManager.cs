@@ -33,25 +33,25 @@ public class GraphsManager : MonoBehaviour
 		ReadDates();
 	}
 
-	public void SelectPage(int num)
+	public void SelectPage(int page)
 	{		
-		numPage = num;
+		numPage = page;
 		if(numPage != 1) { RepostManager.Instance.SetBtn(false);}
-		if (num == 0)
+		if (page == 0)
 		{
 			foreach (var item in MoodContainer) { item.SetActive(true); }
 			foreach (var item in TripsContainer) { item.SetActive(false); }
 			foreach (var item in TicketsContainer) {item.SetActive(false);}
 			LoadMood();
 		}
-		if (num == 1)
+		if (page == 1)
 		{
 			foreach (var item in MoodContainer) { item.SetActive(false); }
 			foreach (var item in TripsContainer) { item.SetActive(true); }
 			foreach (var item in TicketsContainer) { item.SetActive(false); }
 			LoadTrips();
 		}
-		if (num == 2)
+		if (page == 2)
 		{
 			foreach (var item in MoodContainer) { item.SetActive(false); }
 			foreach (var item in TripsContainer) { item.SetActive(false); }
