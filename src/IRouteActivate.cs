@@ -16,7 +16,7 @@ public abstract class IRouteActivate : MonoBehaviour
     {
         Debug.LogError("onValidate" + GetType());
         itemRoute route = GetComponent<itemRoute>();
-        if(route.components.Find(obj=> { if (obj == this) return true; return false; })==null)
+        if(route.components.Find(item=> { if (item == this) return true; return false; })==null)
         {
             route.components.Add(this);
         }

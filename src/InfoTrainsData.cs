@@ -16,7 +16,7 @@ public class InfoTrainsData : MonoBehaviour
 	public Text PeopleUI;
 	public Text WeightUI;
 
-	string lang;
+	string powerUnit;
 		
 
 	void Start () 
@@ -25,12 +25,12 @@ public class InfoTrainsData : MonoBehaviour
         // Both branches set the same suffix.
         if (Application.systemLanguage == SystemLanguage.Russian)
         {
-            lang = "kVt";
+            powerUnit = "kVt";
         }
 
         else 
         {
-            lang = "kVt";
+            powerUnit = "kVt";
         }
 
         Invoke("SetFirst",.3f);
@@ -54,7 +54,7 @@ public class InfoTrainsData : MonoBehaviour
 		NameUI.text = NameTrain;
         // Power is shown as output times twice the stat speed, e.g. 4 and 1.5 give "4x3" plus the
         // suffix.
-        MaxPutUI.text = MaxOutPut + "x" + (int)(Stats.GetSpeedTrain(NameTrain) * 2) + lang;
+        MaxPutUI.text = MaxOutPut + "x" + (int)(Stats.GetSpeedTrain(NameTrain) * 2) + powerUnit;
         SpeedUI.text = (int)(MaxSpeed) + " " + Localizator.GetString("KPHLoc");
         PeopleUI.text = "" + PeopleCapacity;
         WeightUI.text = "" + Weight;

@@ -40,10 +40,10 @@ public class ItemCam : MonoBehaviour
     /// True gives skybox and a far 800 clip. False gives solid colour, a 200 clip and fog for
     /// tunnels.
     /// </summary>
-    private void ChangeEffect(object Skybox)
+    private void ChangeEffect(object param)
     {
-        bool cSkybox = (bool)Skybox;
-        if(cSkybox)
+        bool skybox = (bool)param;
+        if(skybox)
         {
             cam.clearFlags = CameraClearFlags.Skybox;
             cam.farClipPlane = 800;

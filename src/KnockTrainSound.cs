@@ -51,7 +51,7 @@ public class KnockTrainSound : MonoBehaviour
 
                 // Pitch is 1 + 0.7 × ratio, capped at 1.6; the cap takes effect above about 86% of
                 // max speed.
-                source.pitch = (float)(1 + koef * 0.7f);
+                source.pitch = 1 + koef * 0.7f;
                 if (source.pitch > 1.6f)
                     source.pitch = 1.6f;
                 source.mute = false;

@@ -24,8 +24,8 @@ public class LerpLightsPlayer : MonoBehaviour
     {
         var end = Time.time + duration;
         // ambientIntensity is read here but never changed; only fog is faded.
-        var startNum = RenderSettings.ambientIntensity;
-        var startNum2 = RenderSettings.fogDensity;
+        var startAmbient = RenderSettings.ambientIntensity;
+        var startFog = RenderSettings.fogDensity;
 
         while (Time.time < end)
         {
@@ -33,7 +33,7 @@ public class LerpLightsPlayer : MonoBehaviour
             var t = (end - Time.time) / duration;
             t = 1f - t;
 
-            RenderSettings.fogDensity = Mathf.Lerp(startNum2, target, t);
+            RenderSettings.fogDensity = Mathf.Lerp(startFog, target, t);
             yield return null;
         }
 
