@@ -85,7 +85,6 @@ public class ItemCam : MonoBehaviour
 
     private void ChangeOcclusion(object param)
     {
-        bool occlusion = (bool)param;
-        cam.useOcclusionCulling = occlusion;
+        cam.useOcclusionCulling = (bool)param;
     }
 }
