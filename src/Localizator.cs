@@ -27,12 +27,12 @@ public static class Localizator
     public static string GetString(string key)
     {
         Load();
-        string[] t;
-        if (key == null || !texts.TryGetValue(key, out t))
+        string[] translations;
+        if (key == null || !texts.TryGetValue(key, out translations))
             return null;
-        if (defaultLanguage == SystemLanguage.Russian && !string.IsNullOrEmpty(t[1]))
-            return t[1];
-        return t[0];
+        if (defaultLanguage == SystemLanguage.Russian && !string.IsNullOrEmpty(translations[1]))
+            return translations[1];
+        return translations[0];
     }
 
     /// <summary>
@@ -58,10 +58,10 @@ public static class Localizator
         }
         foreach (string line in data.text.Split('\n'))
         {
-            string l = line.TrimEnd('\r');
-            if (l.Length == 0 || l.StartsWith("#"))
+            string entry = line.TrimEnd('\r');
+            if (entry.Length == 0 || entry.StartsWith("#"))
                 continue;
-            string[] parts = l.Split('\t');
+            string[] parts = entry.Split('\t');
             texts[parts[0]] = new[] { parts.Length > 1 ? parts[1] : "", parts.Length > 2 ? parts[2] : "" };
         }
     }

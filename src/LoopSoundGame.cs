@@ -38,7 +38,7 @@ public class LoopSoundGame : MonoBehaviour
                 // 1 − 1.5 × ratio: full at a stop, silent at two thirds of max speed, and negative
                 // above that, which clamps to 0.
                 var koef = 1 - Train.player.trainController.speed / (Train.player.trainController.maxSpeed) * 1.5f;
-                itemAudio.volume = ((float)koef) * UserSettings.SoundVolume;
+                itemAudio.volume = koef * UserSettings.SoundVolume;
             }
         }
         else

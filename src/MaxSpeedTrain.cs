@@ -31,7 +31,7 @@ public class MaxSpeedTrain : MonoBehaviour
                 var koef = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
                 source.volume = 1.5f * koef * UserSettings.SoundVolume;                
                 // Pitch 1 + 0.33 × ratio, reaching 1.33 at max speed.
-                source.pitch = (float)(1 + koef * 0.33f);
+                source.pitch = 1 + koef * 0.33f;
             }
         }
         else source.mute = true;
