@@ -8,7 +8,7 @@ public class ManagerInformator : MonoBehaviour
     public bool test;
     public string TestScene;
     private string curScene;
-    private GameObject temp;
+    private GameObject informator;
     /// <summary>
     /// Loads the informator prefab from a Resources path built from the level and voice. The prefab
     /// must exist and hold an AutoInformator, or the following lines fail.
@@ -28,9 +28,9 @@ public class ManagerInformator : MonoBehaviour
 
 		ItemInformator = Resources.Load<GameObject>(findFolder);
 
-		temp = Instantiate(ItemInformator);
-		temp.transform.SetParent(gameObject.transform);
-		trainThis.InformatorTrain = temp.GetComponent<AutoInformator>();
+		informator = Instantiate(ItemInformator);
+		informator.transform.SetParent(gameObject.transform);
+		trainThis.InformatorTrain = informator.GetComponent<AutoInformator>();
 		trainThis.InformatorTrain.AutoPlay = AutoPlay;
 		// если это 3д мод, то подкорректировать положение информатора, чтобы не маячил перед лицом
 		if (Stats.CharacterMode == 1)

@@ -39,7 +39,7 @@ public class MapController : MonoBehaviour
     public GameObject BuyRoutePanel;
     public GameObject AccessContainer;
     public string nameScene;
-    private bool auto;
+    private bool selectedOnce;
 
     public int PriceMapSilver;
     public int PriceMapGold;
@@ -106,13 +106,13 @@ public class MapController : MonoBehaviour
 
         // The first call, from OnEnable, skips the map pan so the map doesn't animate on open;
         // every later selection pans.
-        if (auto)
+        if (selectedOnce)
         {
             ChangeTransform();
         }
         else
         {
-            auto = true;
+            selectedOnce = true;
         }
 
 
@@ -186,32 +186,32 @@ public class MapController : MonoBehaviour
         {
             if (plus)
             {
-                float inputFrom = MapContainerTween.to.x;
-                float oldFrom = inputFrom;
+                float newScale = MapContainerTween.to.x;
+                float oldScale = newScale;
 
-                inputFrom += Koef;
+                newScale += Koef;
                 // A step that would pass MaxScale (or fall below MinScale) is dropped whole rather
                 // than clamped, e.g. at 1.8 with Koef 0.5 and MaxScale 2 nothing happens.
-                if (inputFrom <= MaxScale)
+                if (newScale <= MaxScale)
                 {
                     Working = true;
-                    MapContainerTween.to = new Vector3(inputFrom, inputFrom, inputFrom);
-                    MapContainerTween.from = new Vector3(oldFrom, oldFrom, oldFrom);
+                    MapContainerTween.to = new Vector3(newScale, newScale, newScale);
+                    MapContainerTween.from = new Vector3(oldScale, oldScale, oldScale);
                     MapContainerTween.ResetToBeginning();
                     MapContainerTween.PlayForward();
                 }
             }
             else
             {
-                float inputTo = MapContainerTween.to.x;
-                float oldTo = inputTo;
+                float newScale = MapContainerTween.to.x;
+                float oldScale = newScale;
 
-                inputTo -= Koef;
-                if (inputTo >= MinScale)
+                newScale -= Koef;
+                if (newScale >= MinScale)
                 {
                     Working = true;
-                    MapContainerTween.to = new Vector3(inputTo, inputTo, inputTo);
-                    MapContainerTween.from = new Vector3(oldTo, oldTo, oldTo);
+                    MapContainerTween.to = new Vector3(newScale, newScale, newScale);
+                    MapContainerTween.from = new Vector3(oldScale, oldScale, oldScale);
                     MapContainerTween.ResetToBeginning();
                     MapContainerTween.PlayForward();
                 }
