@@ -17,15 +17,15 @@ public class OfferOffline : MonoBehaviour
 
     void CheckStatusPrices()
     {
-        foreach (GameObject i in Prices)
+        foreach (GameObject price in Prices)
         {
             // Prices show only while connected; loaders take their place while offline.
-            i.SetActive(AMUtils.AMNetwork.IsConnected());
+            price.SetActive(AMUtils.AMNetwork.IsConnected());
         }
 
-        foreach (GameObject i in Loaders)
+        foreach (GameObject loader in Loaders)
         {
-            i.SetActive(!AMUtils.AMNetwork.IsConnected());
+            loader.SetActive(!AMUtils.AMNetwork.IsConnected());
         }
     }
 }

@@ -33,11 +33,11 @@ public class ParticleWeather : MonoBehaviour
 	void StatusParticles(object param)
 	{
 		// The event payload must be a bool, or the cast throws.
-		bool el = (bool)param;
+		bool status = (bool)param;
 
 		if(particleWeather)
 		{
-			particleWeather.SetActive(el);
+			particleWeather.SetActive(status);
 		}
 	}
 

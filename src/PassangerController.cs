@@ -125,8 +125,8 @@ public class PassangerController : MonoBehaviour
             trains.Sort((t1, t2) => { return Vector3.Distance(t1.stayCollider.transform.position, transform_this.position).CompareTo(Vector3.Distance(t2.stayCollider.transform.position, transform_this.position)); });
             Vector3 rndPosition = Utils.GetRandomPositionInsideCollider(trains[0].stayCollider);
 
-            float minDistance = 50;
-            float currentDistance = Mathf.InverseLerp(0, minDistance, Vector3.Distance(transform.position, rndPosition));
+            float maxDistance = 50;
+            float currentDistance = Mathf.InverseLerp(0, maxDistance, Vector3.Distance(transform.position, rndPosition));
             speed = Mathf.Lerp(minSpeed, maxSpeed, currentDistance);
             worker.enabled = false;
             worker.enabled = true;

@@ -43,8 +43,8 @@ public class PassangerPopUp : MonoBehaviour
     {
 
         // Payload has to be a boxed int that is a valid index into NameStations.
-        var b = (int)param;
-        StationUI.text = Localizator.GetString(NameStations[b]);
+        var numStation = (int)param;
+        StationUI.text = Localizator.GetString(NameStations[numStation]);
         PopUpStation.SetActive(true);
     }
 
