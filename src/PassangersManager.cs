@@ -103,14 +103,12 @@ public class PassangersManager : MonoBehaviour
 
     public PassangerController GetNewPassanger()
     {
-        var newPassanger = Instantiate(passangerPrefabs[UnityEngine.Random.Range(0, passangerPrefabs.Length)]);
-        return newPassanger;
+        return Instantiate(passangerPrefabs[UnityEngine.Random.Range(0, passangerPrefabs.Length)]);
     }
 
     public PassangerController GetNewPassanger(Vector3 position, Quaternion rotation)
     {
-        var newPassanger = Instantiate(passangerPrefabs[UnityEngine.Random.Range(0, passangerPrefabs.Length)], position, rotation);
-        return newPassanger;
+        return Instantiate(passangerPrefabs[UnityEngine.Random.Range(0, passangerPrefabs.Length)], position, rotation);
     }
 
     public void ReturnPassanger(PassangerController passanger)
@@ -138,11 +136,11 @@ public class PassangersManager : MonoBehaviour
         // An unknown stored setting falls back to the mid tier.
         switch (PlayerPrefsHelper.GetInt("PassDensity",0))
         {
-            case 0:
+            case (int)PassengerDensity.Low:
                 return (int)(maxPasssangersCount / 100 * low);
-            case 1:
+            case (int)PassengerDensity.Normal:
                 return (int)(maxPasssangersCount / 100 * mid);
-            case 2:
+            case (int)PassengerDensity.High:
                 return (int)(maxPasssangersCount / 100 * high);
             default:
                 return (int)(maxPasssangersCount / 100 * mid);
