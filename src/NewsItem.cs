@@ -60,11 +60,11 @@ public class NewsItem : MonoBehaviour
         RateNews(idNews, reaction);
     }
 
-    public static void RateNews(string numNews, string reaction)
+    public static void RateNews(string newsId, string reaction)
     {
         Dictionary<string, string> param = new Dictionary<string, string>()
             {
-              { "Source", numNews},
+              { "Source", newsId},
               { "Action", reaction},
             };
 

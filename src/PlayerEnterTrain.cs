@@ -27,8 +27,8 @@ public class PlayerEnterTrain : MonoBehaviour
             }
             else
             {
-                int i = PlayerPrefsHelper.GetInt("PlayerPassangerAds", 0);
-                PlayerPrefsHelper.SetInt("PlayerPassangerAds", i + 1);
+                int adsCounter = PlayerPrefsHelper.GetInt("PlayerPassangerAds", 0);
+                PlayerPrefsHelper.SetInt("PlayerPassangerAds", adsCounter + 1);
             }
             col.gameObject.transform.SetParent(this.gameObject.transform);
             // Measured after reparenting, this is the angle between local and world rotation,

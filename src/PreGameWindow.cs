@@ -119,8 +119,8 @@ public class PreGameWindow : MonoBehaviour
         }
     }
 
-    public void SetCharacterMode(int i)
+    public void SetCharacterMode(int mode)
     {
-        Stats.CharacterMode = i;
+        Stats.CharacterMode = mode;
     }
 }

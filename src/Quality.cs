@@ -21,7 +21,7 @@ public class Quality : MonoBehaviour
         // Saved indexes are used unchecked; they must be within qualityParameters and
         // passangerParameters, and the quality index also within Unity's quality levels.
         nowQuality = PlayerPrefsHelper.GetInt("Quality", 2);
-        nowPass = PlayerPrefsHelper.GetInt("PassDensity", 1);
+        nowPass = PlayerPrefsHelper.GetInt("PassDensity", (int)PassengerDensity.Normal);
         SetQuality(nowQuality);
         SetPass(nowPass);
         nowQualityText.text = Localizator.Localize(qualityParameters[nowQuality]);
