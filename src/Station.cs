@@ -117,7 +117,7 @@ public class Station : MonoBehaviour
             TrainUserControls.tryEndRoute = true;
         }
     }
-    public void OnStationEnter(Train t)
+    public void OnStationEnter(Train train)
     {
         if (!trainEnter)
         {
@@ -138,7 +138,7 @@ public class Station : MonoBehaviour
 
             TrainSpeedControlManager.Instance.ticketForOut = true;
 
-            if (!t.trainController.isEventTrain && t.currentStation != this)
+            if (!train.trainController.isEventTrain && train.currentStation != this)
             {
                 if (UserSettings.SoundVolume > 0.1f)
                 {
@@ -151,7 +151,7 @@ public class Station : MonoBehaviour
 
                 StopCoroutine("LeaveStation");
                 StopCoroutine("EnterStation");
-                StartCoroutine("EnterStation", t);
+                StartCoroutine("EnterStation", train);
 
                 HelpSpeedUI.Instance.visibleHelp = false;
                 TrainUserControls.evtCam(false);
@@ -178,9 +178,9 @@ public class Station : MonoBehaviour
     {
         navMeshBuilder.UpdateNavMesh(false);
         trainVagons.Clear();
-        foreach (Train trainMain in trainScanCollider.ScanTrain())
+        foreach (Train vagon in trainScanCollider.ScanTrain())
         {
-            trainVagons.Add(trainMain);
+            trainVagons.Add(vagon);
         }
 
         foreach (var trainVagon in trainVagons)
@@ -225,7 +225,7 @@ public class Station : MonoBehaviour
         navMeshBuilder.UpdateNavMesh(false);
     }
 
-    public void OnStationExit(Train t)
+    public void OnStationExit(Train train)
     {
         if (trainEnter)
         {
@@ -241,14 +241,14 @@ public class Station : MonoBehaviour
             EventAgregator.RemoveListener("OpenDoors", InvokeTrainOpenDoors);
             EventAgregator.RemoveListener("CloseDoors", TrainCloseDoors);
 
-            if (!t.trainController.isEventTrain && t.currentStation == this)
+            if (!train.trainController.isEventTrain && train.currentStation == this)
             {
                 arrived.enabled = false;
                 HelpSpeedUI.Instance.visibleHelp = true;
                 TrainUserControls.evtCam(true);
                 StopCoroutine("EnterStation");
                 StopCoroutine("LeaveStation");
-                StartCoroutine("LeaveStation", t);
+                StartCoroutine("LeaveStation", train);
                 if (VRTrainHelper.Instance != null)
                 {
                     VRTrainHelper.Instance.OnTunnel();
@@ -257,11 +257,11 @@ public class Station : MonoBehaviour
         }
     }
 
-    IEnumerator LeaveStation(Train t)
+    IEnumerator LeaveStation(Train train)
     {
         yield return new WaitForSeconds(STATION_CORUTINE_DELAY);
-        t.currentStation = null;
-        if (Train.player == t)
+        train.currentStation = null;
+        if (Train.player == train)
         {
             TrainSpeedControlManager.Instance.StopRecomendation();
             stopPositionForward.gameObject.SetActive(false);
@@ -272,14 +272,14 @@ public class Station : MonoBehaviour
         KillAllPassangers();
     }
 
-    IEnumerator EnterStation(Train t)
+    IEnumerator EnterStation(Train train)
     {
         yield return new WaitForSeconds(STATION_CORUTINE_DELAY);
         GameController.Instance.trains[0].currentStation = this;
         GameController.Instance.trains[1].currentStation = this;
-        if (Train.player == t)
+        if (Train.player == train)
         {
-            if (t.trainController.follower.forward)
+            if (train.trainController.follower.forward)
             {
                 stopPositionForward.gameObject.SetActive(true);
                 TrainSpeedControlManager.Instance.StartRecomendation(stopPositionForward.position);

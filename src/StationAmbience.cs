@@ -6,24 +6,24 @@ using UnityEngine;
 /// </summary>
 public class StationAmbience : MonoBehaviour
 {
-    private AudioSource item;
+    private AudioSource source;
 
     void OnEnable()
     {
         if (GetComponent<AudioSource>())
         {
-            item = GetComponent<AudioSource>();
+            source = GetComponent<AudioSource>();
         }
         else
         {
             Destroy(this);
             return;
         }
-        item.volume = UserSettings.SoundVolume;
+        source.volume = UserSettings.SoundVolume;
     }
 
     void Update()
     {        
-        item.volume = UserSettings.SoundVolume;
+        source.volume = UserSettings.SoundVolume;
     }
 }

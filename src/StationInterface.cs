@@ -15,11 +15,11 @@ public class StationInterface : MonoBehaviour
     /// Argument order differs from the field order: the third argument is the build type and the
     /// fourth the depth.
     /// </summary>
-    public void SetInfo(string NameInput, string DateInput, string BuildInput, string DeepType, string PlatformInput, string Bio)
+    public void SetInfo(string NameInput, string DateInput, string BuildInput, string DeepInput, string PlatformInput, string Bio)
     {
         NameStation.text = NameInput;
         DateOpened.text = DateInput;
-        DeepBuild.text = DeepType;
+        DeepBuild.text = DeepInput;
         TypeBuild.text = BuildInput;
         Platforms.text = PlatformInput;
         BioStation.text = Bio;

@@ -30,11 +30,11 @@ public class StationsManager : MonoBehaviour {
     /// </summary>
     public List<Station> GetPreviosStations(Station curentStation)
     {
-        List<Station> temp = new List<Station>();
-        temp.AddRange(stations);
-        temp.Reverse();
-        var curIndex = temp.FindIndex(station => station == curentStation);
-        return temp.GetRange(curIndex + 1, stations.Count - 1 - curIndex);
+        List<Station> reversed = new List<Station>();
+        reversed.AddRange(stations);
+        reversed.Reverse();
+        var curIndex = reversed.FindIndex(station => station == curentStation);
+        return reversed.GetRange(curIndex + 1, stations.Count - 1 - curIndex);
     }
 
     public List<Station> GetPlayerForwardStations()
