@@ -65,9 +65,9 @@ public class RepostManager : MonoBehaviour
     }
 	
 
-	public void SetBtn(bool res)
+	public void SetBtn(bool active)
 	{
-		RepostBtn.SetActive(res);
+		RepostBtn.SetActive(active);
 	}
 
 	public void SetButton()

@@ -150,11 +150,11 @@ public class RewardMenu : MonoBehaviour
             {
                 // The stored string is parsed with Convert.ToDateTime, so it must use the same
                 // culture format that Now().ToString() wrote.
-                DateTime rentTime = Convert.ToDateTime(PlayerPrefsHelper.GetString(LASTPRIZEGAME, string.Empty));
-                TimeSpan maxRent = new TimeSpan(0, TimeWaitMin, 0);
+                DateTime lastGameTime = Convert.ToDateTime(PlayerPrefsHelper.GetString(LASTPRIZEGAME, string.Empty));
+                TimeSpan waitTime = new TimeSpan(0, TimeWaitMin, 0);
                 // Example: with a 30-minute wait, a last game at 12:00 and now at 12:10, this
                 // shows 20 : 00.
-                TimeSpan remainingTime = maxRent.Subtract(Now().Subtract(rentTime));
+                TimeSpan remainingTime = waitTime.Subtract(Now().Subtract(lastGameTime));
                 // Only the Minutes and Seconds parts are shown, so any whole hours in the
                 // remainder do not appear.
                 text.text = string.Empty + remainingTime.Minutes.ToString("00") + " : " + remainingTime.Seconds.ToString("00");

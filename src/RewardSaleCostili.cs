@@ -170,9 +170,9 @@ public class RewardSaleCostili : MonoBehaviour
         OnTrainSet(nowTrain);
     }
 
-    private int GetRewardCount(string trainName)
+    private int GetRewardCount(string trainIndex)
     {
-        return PlayerPrefsHelper.GetInt("NeedRewards" + trainName, needRewards);
+        return PlayerPrefsHelper.GetInt("NeedRewards" + trainIndex, needRewards);
     }
 
     private void InitReward()

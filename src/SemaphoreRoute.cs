@@ -108,37 +108,37 @@ public class SemaphoreRoute : MonoBehaviour {
             sem.semItem = item;
             sem.semItem.pointsZone.Clear();
         }
-        List<itemRoute> temp = new List<itemRoute>(route.points);
+        List<itemRoute> points = new List<itemRoute>(route.points);
         // Zones are taken in travel direction, so a backward route walks the points in reverse.
         if (!forward)
         {
-            temp.Reverse();
+            points.Reverse();
         }
 
-        foreach (var point in temp)
+        foreach (var point in points)
         {
             SemaphorPoint sem = point.GetComponent<SemaphorPoint>();
             if (sem != null)
             {
-                int curIndex = temp.FindIndex(_item => _item == point);
+                int curIndex = points.FindIndex(_item => _item == point);
                 int lastZonePoint = curIndex;
                 // The bound is Count-1, so the last route point never extends a zone; setting j to
                 // Count ends the loop at the next SemaphorPoint.
-                for (int j = curIndex + 1; j < temp.Count-1; j++)
+                for (int j = curIndex + 1; j < points.Count-1; j++)
                 {
-                    if (temp[j].GetComponent<SemaphorPoint>() == null)
+                    if (points[j].GetComponent<SemaphorPoint>() == null)
                     {
                         lastZonePoint++;
                     }
                     else
                     {
-                        j = temp.Count;
+                        j = points.Count;
                     }
                 }
                 // Takes lastZonePoint-curIndex+1 points after the semaphore point, as far as the
                 // route goes. Example: with the point at 2 and the next two free, lastZonePoint is
                 // 4, so this takes 3 points starting at index 3; a point at the end takes none.
-                sem.semItem.pointsZone.AddRange(temp.GetRange(curIndex + 1, Mathf.Min(lastZonePoint - curIndex + 1, temp.Count - curIndex - 1)));
+                sem.semItem.pointsZone.AddRange(points.GetRange(curIndex + 1, Mathf.Min(lastZonePoint - curIndex + 1, points.Count - curIndex - 1)));
             }
         }
 
