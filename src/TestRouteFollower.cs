@@ -14,7 +14,7 @@ public class TestRouteFollower : MonoBehaviour
 	public int cur;
 	bool forward;
 
-	public System.Action<int> onNextPointMain = obj => { };
+	public System.Action<int> onNextPointMain = index => { };
 
 	void Awake ()
 	{

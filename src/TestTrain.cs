@@ -14,7 +14,7 @@ public class TestTrain : MonoBehaviour
 	public float speed;
 	float fixedY;
 	Rigidbody rbTrain;
-	Vector3 t;
+	Vector3 toTarget;
 	Vector3 pos;
 	Quaternion toRot;
 	Quaternion rot;
@@ -65,9 +65,9 @@ public class TestTrain : MonoBehaviour
 			angularSpeed = 1;	
 		}
 
-		t = target.position - transform.position;
+		toTarget = target.position - transform.position;
 		
-		toRot = Quaternion.LookRotation(t);
+		toRot = Quaternion.LookRotation(toTarget);
 		
 		rot = Quaternion.Lerp(transform.rotation, toRot, Time.deltaTime * angularSpeed);
 		

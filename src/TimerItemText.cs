@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Refreshes the game timer text once per second while the menu state is 0.
+/// Refreshes the game timer text once per second while the menu state is Play.
 /// </summary>
 public class TimerItemText : MonoBehaviour
 {
@@ -17,7 +17,7 @@ public class TimerItemText : MonoBehaviour
 
     private void checkTime()
     {
-        if((int)NGameMenu.Instance.State == 0)
+        if(NGameMenu.Instance.State == NGameMenu.NGameMenuState.Play)
         {
             text.text = Timer.Instance.ResultTimeGame();
         }

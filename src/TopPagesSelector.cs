@@ -22,8 +22,7 @@ public class TopPagesSelector : MonoBehaviour
 	private void OnOpenPage (object param)
 	{
 		// The event parameter must be a boxed int, or the cast throws.
-		int macro = (int)param;
-		OpenPage(macro);
+		OpenPage((int)param);
 	}
 	
 	/// <summary>
