@@ -100,7 +100,7 @@ public class TrainEngine : MonoBehaviour
     private Train train;
     private TrainUserControls controls;
     private Rigidbody rbTrain;
-    private Vector3 t;
+    private Vector3 toTarget;
     private Vector3 pos;
     private Quaternion toRot;
     private Quaternion rot;
@@ -326,10 +326,10 @@ public class TrainEngine : MonoBehaviour
             {
                 // The train points at the follower's target and moves forward by speed·dt.
                 // MovePosition keeps the Rigidbody's interpolation and collision handling.
-                t = target.position - transform.position;
+                toTarget = target.position - transform.position;
                 if (canRotation)
                 {
-                    toRot = Quaternion.LookRotation(t);
+                    toRot = Quaternion.LookRotation(toTarget);
                     if (LerpTrain)
                         rot = Quaternion.Lerp(transform.rotation, toRot, Time.deltaTime * angularSpeed);
                     else

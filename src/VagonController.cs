@@ -50,7 +50,7 @@ public class VagonController : MonoBehaviour
     private bool forwardDirection = true;
     private float fixedY;
     private Rigidbody rbTrain;
-    private Vector3 t;
+    private Vector3 toVagon;
     private Vector3 pos;
     private Quaternion toRot;
     private Quaternion rot;
@@ -122,15 +122,15 @@ public class VagonController : MonoBehaviour
         
         if (forwardDirection)
         {
-            t = ForwardVagon.position - transform.position;
+            toVagon = ForwardVagon.position - transform.position;
         }
         else
         {
-            t = BackVagon.position - transform.position;
+            toVagon = BackVagon.position - transform.position;
         }
 
 
-        toRot = Quaternion.LookRotation(t);
+        toRot = Quaternion.LookRotation(toVagon);
         
         rot = toRot;
           rot = Quaternion.Lerp(transform.rotation, toRot, Time.deltaTime * angularSpeed);

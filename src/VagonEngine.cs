@@ -15,7 +15,7 @@ public class VagonEngine : MonoBehaviour
     private float fixedY;
     private VagonTrain train;
     Rigidbody rbTrain;
-    Vector3 t;
+    Vector3 toTarget;
     Vector3 pos;
     Quaternion toRot;
     Quaternion rot;
@@ -44,14 +44,14 @@ public class VagonEngine : MonoBehaviour
             speed = train.trainController.speed;
             angularSpeed = train.trainController.angularSpeed;
 
-            t = target.position - transform.position;
+            toTarget = target.position - transform.position;
 
 
             // With LerpTrain false the car points straight at its target every step; with it true
             // it turns smoothly.
             if (canRotation)
             {
-                toRot = Quaternion.LookRotation(t);
+                toRot = Quaternion.LookRotation(toTarget);
                 if (LerpTrain)
                     rot = Quaternion.Lerp(transform.rotation, toRot, Time.deltaTime * angularSpeed);
                 else
