@@ -43,7 +43,7 @@ public class TrainModelSpawner : MonoBehaviour
     {
         GameObject instnatiateObj;
 
-        instnatiateObj = Instantiate(Prefab) as GameObject;
+        instnatiateObj = Instantiate(Prefab);
         instnatiateObj.GetComponent<MenuTrain>().Index = i;
         instnatiateObj.transform.SetParent(PointSpawn.transform, false);
         MenuTrains.Add(instnatiateObj);

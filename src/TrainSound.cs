@@ -42,8 +42,8 @@ public class TrainSound : MonoBehaviour
                 float koef = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
                 // The factor of 3 makes it reach full volume at one third of max speed when the
                 // setting is 1.
-                source.volume = (float)(3 * koef * UserSettings.SoundVolume);
-                source.pitch = (float)(1 + koef * 0.33f);
+                source.volume = 3 * koef * UserSettings.SoundVolume;
+                source.pitch = 1 + koef * 0.33f;
                 // The cap limits pitch to 1.1, reached at about 30% of max speed.
                 if (source.pitch > 1.1f)
                     source.pitch = 1.1f;

@@ -32,7 +32,7 @@ public class TrainSpeedLimits : MonoBehaviour
     public void SetNewLimit(float newLimit, float speedKoef)
     {
         // Example: newLimit 36 with speedKoef 3.6 sets a limit of 10.
-        currentSpeedLimit = (float) newLimit /speedKoef;
+        currentSpeedLimit = newLimit /speedKoef;
     }
 
     private void Update()

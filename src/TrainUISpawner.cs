@@ -43,7 +43,7 @@ public class TrainUISpawner : MonoBehaviour
     public void SpawnItem(GameObject Prefab, int i)
     {
         GameObject instnatiateObj;
-        instnatiateObj = Instantiate(Prefab) as GameObject;
+        instnatiateObj = Instantiate(Prefab);
 
         // A prefab may carry a UI item, stats, or both; only UI items are placed under Target.
         if (instnatiateObj.GetComponent<MenuTrain>())
