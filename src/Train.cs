@@ -98,22 +98,22 @@ public class Train : MonoBehaviour
     /// </summary>
     void EnableNavMesh()
     {
-        foreach (var m in trainNavModels)
+        foreach (var model in trainNavModels)
         {
-            var e = m.GetComponent<NavMeshSourceTag>();
-            if (e != null)
-                e.enabled = true;
+            var sourceTag = model.GetComponent<NavMeshSourceTag>();
+            if (sourceTag != null)
+                sourceTag.enabled = true;
             else
-                m.AddComponent<NavMeshSourceTag>();
+                model.AddComponent<NavMeshSourceTag>();
         }
     }
     void DisableNavMesh()
     {
-        foreach (var m in trainNavModels)
+        foreach (var model in trainNavModels)
         {
-            var e = m.GetComponent<NavMeshSourceTag>();
-            if (e != null)
-                e.enabled = false;
+            var sourceTag = model.GetComponent<NavMeshSourceTag>();
+            if (sourceTag != null)
+                sourceTag.enabled = false;
         }
     }
 
@@ -124,9 +124,9 @@ public class Train : MonoBehaviour
     private void Start()
     {
         bool inList = false;
-        foreach (var t in GameController.Instance.trains)
+        foreach (var train in GameController.Instance.trains)
         {
-            if (t == this)
+            if (train == this)
             {
                 inList = true;
             }

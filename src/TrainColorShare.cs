@@ -32,15 +32,15 @@ public class TrainColorShare : MonoBehaviour {
         // Subscribes once per share and unsubscribes in the callback, so handlers do not pile up.
         VSSHARE.OnScreenshotTaken += OnScreenShotTakenDelegate;
 
-        foreach (var i in disabledObj)
+        foreach (var item in disabledObj)
         {
             // Null entries are skipped, so destroyed objects in the lists are tolerated.
-            if(i)i.SetActive(false);
+            if(item)item.SetActive(false);
         }
 
-        foreach (var i in enabledObj)
+        foreach (var item in enabledObj)
         {
-            if (i) i.SetActive(true);
+            if (item) item.SetActive(true);
         }
 
         VSSHARE.DOTakeScreenShot();
@@ -55,14 +55,14 @@ public class TrainColorShare : MonoBehaviour {
 
         VSSHARE.OnScreenshotTaken -= OnScreenShotTakenDelegate;
 
-        foreach (var i in disabledObj)
+        foreach (var item in disabledObj)
         {
-            if (i) i.SetActive(true);
+            if (item) item.SetActive(true);
         }
 
-        foreach (var i in enabledObj)
+        foreach (var item in enabledObj)
         {
-            if (i) i.SetActive(false);
+            if (item) item.SetActive(false);
         }
     }
 }

@@ -7,14 +7,14 @@ public static class Utils
     /// </summary>
     public static Transform CreateEmpty(Transform parent = null)
     {
-        Transform t = new GameObject("Empty").transform;
+        Transform empty = new GameObject("Empty").transform;
         if (parent != null)
         {
-            t.SetParent(parent, false);
-            t.localPosition = Vector3.zero;
-            t.localRotation = Quaternion.identity;
+            empty.SetParent(parent, false);
+            empty.localPosition = Vector3.zero;
+            empty.localRotation = Quaternion.identity;
         }
-        return t;
+        return empty;
     }
 
     /// <summary>
@@ -22,7 +22,7 @@ public static class Utils
     /// </summary>
     public static Vector3 GetRandomPositionInsideCollider(Collider collider)
     {
-        Bounds b = collider.bounds;
-        return new Vector3(Random.Range(b.min.x, b.max.x), b.min.y, Random.Range(b.min.z, b.max.z));
+        Bounds bounds = collider.bounds;
+        return new Vector3(Random.Range(bounds.min.x, bounds.max.x), bounds.min.y, Random.Range(bounds.min.z, bounds.max.z));
     }
 }
