@@ -109,27 +109,27 @@ public class WayController : MonoBehaviour
         CurrentLenght = 0;
     }
 
-    public void LoadLinear(int num)
+    public void LoadLinear(int index)
     {
-        CurrentBlock.Add(frontTunnel[num]);
+        CurrentBlock.Add(frontTunnel[index]);
         CurrentBlock[CurrentBlock.Count - 1].ChangePosition();
-        frontTunnel.Remove(frontTunnel[num]);
+        frontTunnel.Remove(frontTunnel[index]);
     }
 
-    public void LoadTurn(int num)
+    public void LoadTurn(int index)
     {
-        CurrentBlock.Add(turnTunnel[num]);
+        CurrentBlock.Add(turnTunnel[index]);
         CurrentBlock[CurrentBlock.Count - 1].ChangePosition();
-        turnTunnel.Remove(turnTunnel[num]);
+        turnTunnel.Remove(turnTunnel[index]);
     }
 
     /// <summary>
     /// Station blocks are never removed from StationBlock, so one station object is reused each
     /// time its index comes up.
     /// </summary>
-    public void LoadStation(int num)
+    public void LoadStation(int index)
     {
-        CurrentBlock.Add(StationBlock[num]);
+        CurrentBlock.Add(StationBlock[index]);
         CurrentBlock[CurrentBlock.Count - 1].ChangePosition();
     }
 
@@ -137,9 +137,9 @@ public class WayController : MonoBehaviour
     /// Always releases CurrentBlock[0], the oldest block, whatever block called it; blocks must
     /// therefore be returned in the order they were placed. Throws if CurrentBlock is empty.
     /// </summary>
-    public void ReturnBlock(TileBlock.TypeBlock item)
+    public void ReturnBlock(TileBlock.TypeBlock type)
     {
-        switch (item)
+        switch (type)
         {
             case TileBlock.TypeBlock.Linear:
                 frontTunnel.Add(CurrentBlock[0]);
