@@ -9,8 +9,7 @@ public class TutorialTrainSpawner : TrainSpawnManager {
     void Awake()
     {
         TrainSpawnManager.Instance = this;
-        string GameTrain = Stats.GetGameTrain();
-        Debug.Log("LoadTrain=" + GameTrain);
+        Debug.Log("LoadTrain=" + Stats.GetGameTrain());
         // Index 0 is always used, whatever train Stats reports.
         currentPrefab = 0;
         AnalyticsGame.SelectTrain(currentPrefab);

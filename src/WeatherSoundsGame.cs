@@ -120,8 +120,7 @@ public class WeatherSoundsGame : MonoBehaviour
     void WeatherStatus(object enable)
     {
         // The event parameter must be a bool.
-        bool inside = (bool)enable;
-        GameAudioObject.SetActive(inside);
+        GameAudioObject.SetActive((bool)enable);
 
     }
     // Присвоить погодные звуки

@@ -34,7 +34,6 @@ public class WipesTrain : MonoBehaviour
     private void SetWipes(object param)
     {
         // Payload has to be a bool; true starts the wipers and false stops them.
-        var b = (bool)param;
-        WipesAnimation.enabled = b;
+        WipesAnimation.enabled = (bool)param;
     }
 }
