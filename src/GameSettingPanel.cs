@@ -125,7 +125,7 @@ public class GameSettingPanel : MonoBehaviour
 	public void LoadMetric()
 	{
 		// The stored factor equals 1.65 when miles are selected; any other value shows km/h.
-		if (Stats.GetMetric() == 1.65f) { Metric.text = Localizator.GetString("MPHLoc"); }
+		if (Stats.GetMetric() == Stats.MphFactor) { Metric.text = Localizator.GetString("MPHLoc"); }
 		else { Metric.text = Localizator.GetString("KPHLoc"); }
 	}
 
@@ -209,7 +209,7 @@ public class GameSettingPanel : MonoBehaviour
 	{
 		if (change == true)
 		{
-			if (Stats.GetMetric() == 1.65f)
+			if (Stats.GetMetric() == Stats.MphFactor)
 			{
 				Stats.SetMetric(true);
 				Metric.text = Localizator.GetString("KPHLoc");
@@ -224,7 +224,7 @@ public class GameSettingPanel : MonoBehaviour
 		}
 		else
 		{
-			if (Stats.GetMetric() == 1.65f)
+			if (Stats.GetMetric() == Stats.MphFactor)
 			{
 				Metric.text = Localizator.GetString("MPHLoc");
 				EventAgregator.Invoke("MphActive");

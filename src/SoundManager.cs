@@ -31,7 +31,7 @@ public class SoundManager : MonoBehaviour
     private float lastStationIdleTime;
     private float lastStopTime;
 
-    private bool STERO;
+    private bool stoppedDoorsOpen;
 
     private bool anySoundPlayed;
 
@@ -134,22 +134,22 @@ public class SoundManager : MonoBehaviour
     }
 
     /// <summary>
-    /// STERO records when a stop with open doors began; lastStopTime is written here but not read
+    /// stoppedDoorsOpen records when a stop with open doors began; lastStopTime is written here but not read
     /// in the code shown.
     /// </summary>
     private bool CheckOnStationIdleDoorsOpen()
     {
         if (GameController.Instance.IsTrainStopped && DoorsController.Instance.isOpenDoors())
         {
-            if (!STERO)
+            if (!stoppedDoorsOpen)
             {
-                STERO = true;
+                stoppedDoorsOpen = true;
                 lastStopTime = Time.timeSinceLevelLoad;
             }
         }
         else
         {
-            STERO = false;
+            stoppedDoorsOpen = false;
         }
 
         // Repeats every generalDelay while stopped with open doors and nobody left to board.

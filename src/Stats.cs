@@ -10,7 +10,7 @@ public static class Stats
     /// <summary>Experience points a level takes.</summary>
     public const int ExpPerLevel = 1000;
     const float KphFactor = 1f;
-    const float MphFactor = 1.65f;
+    public const float MphFactor = 1.65f;
 
     public static int Gold
     {

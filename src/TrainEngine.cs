@@ -242,7 +242,7 @@ public class TrainEngine : MonoBehaviour
                         acceleration = 0.25f;
                     else
                         acceleration = 0.05f;
-                    float suspificus;
+                    float loweredSpeed;
                     switch (SpeedState)
                     {
                         case StateSpeed.X2:
@@ -260,8 +260,8 @@ public class TrainEngine : MonoBehaviour
                                     // Both assignments go through the setter, so stop events can
                                     // fire on the brief drop value. The result is only a small
                                     // step toward speed minus 90·dt.
-                                    speed = suspificus = speed - Time.deltaTime * 90;
-                                    speed = Mathf.Lerp(lastSpeedt, suspificus, Time.deltaTime * acceleration);
+                                    speed = loweredSpeed = speed - Time.deltaTime * 90;
+                                    speed = Mathf.Lerp(lastSpeedt, loweredSpeed, Time.deltaTime * acceleration);
                                 }
                                 else
                                     speed = 0;
@@ -275,8 +275,8 @@ public class TrainEngine : MonoBehaviour
                                 if (speed > 0)
                                 {
                                     float lastSpeedt = speed;
-                                    speed = suspificus = speed - Time.deltaTime * 200;
-                                    speed = Mathf.Lerp(lastSpeedt, suspificus, Time.deltaTime * acceleration);
+                                    speed = loweredSpeed = speed - Time.deltaTime * 200;
+                                    speed = Mathf.Lerp(lastSpeedt, loweredSpeed, Time.deltaTime * acceleration);
                                 }
                                 else
                                     speed = 0;

@@ -31,7 +31,7 @@ public class TypeSpeed : MonoBehaviour
     /// </summary>
     public void ChangeMetric(bool change)
     {
-        bool kph = Stats.GetMetric() != 1.65f;
+        bool kph = Stats.GetMetric() != Stats.MphFactor;
         if (change)
         {
             kph = !kph;

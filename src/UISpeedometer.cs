@@ -36,6 +36,6 @@ public class UISpeedometer : MonoBehaviour
 
     void SetMetricLabel()
     {
-        Metric.text = Localizator.GetString(KoefSpeed == 1.65f ? "MPHLoc" : "KPHLoc");
+        Metric.text = Localizator.GetString(KoefSpeed == Stats.MphFactor ? "MPHLoc" : "KPHLoc");
     }
 }
